@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Sun pickup; faction 1 credits 资源_阳光 and 阳光框, any other faction the second counter.
+/// </summary>
+public class Data_阳光 : MonoBehaviour
+{
+	public bool 拾取状态;
+
+	public int 阳光值;
+
+	public float 尺寸;
+
+	public float X速度;
+
+	public float Y速度;
+
+	public float Y落点;
+
+	public bool 从天而降;
+
+	public int 阵营;
+
+	public SpriteRenderer 光芒;
+
+	public SpriteRenderer 阳光内核;
+
+	public List<AudioClip> 音效_拾取 = new List<AudioClip>();
+
+	private float 生命周期 = 4f;
+
+	private void Start()
+	{
+		if (this.从天而降)
+		{
+			this.Y速度 = -1f;
+			return;
+		}
+		// Integer range -3 to 2.
+		this.X速度 = (float)UnityEngine.Random.Range(-3, 3);
+		this.Y速度 = 8f;
+	}
+
+	private void Update()
+	{
+		this.光芒.transform.Rotate(new Vector3(0f, 0f, -1f) * 50f * Time.deltaTime * Mannger_游戏管理器.GetMannger.游戏属性_游戏速度, Space.World);
+		if (this.拾取状态)
+		{
+			if (Mannger_UI管理器.GetMannger != null)
+			{
+				Vector3 vector;
+				if (this.阵营 == 1)
+				{
+					vector = Camera.main.ScreenToWorldPoint(Mannger_UI管理器.GetMannger.UI_阳光框.transform.position);
+				}
+				else
+				{
+					vector = Camera.main.ScreenToWorldPoint(Mannger_UI管理器.GetMannger.UI_阳光框2.transform.position);
+				}
+				vector.z = 0f;
+				base.transform.position = Vector3.Lerp(base.transform.position, vector, Time.deltaTime * 3f);
+				if (Vector3.Distance(base.transform.position, vector) < 1f)
+				{
+					UnityEngine.Object.Destroy(base.gameObject);
+					return;
+				}
+			}
+		}
+		else
+		{
+			base.transform.Translate(new Vector2(this.X速度, 0f) * this.尺寸 * Time.deltaTime * Mannger_游戏管理器.GetMannger.游戏属性_游戏速度, Space.World);
+			base.transform.Translate(new Vector2(0f, this.Y速度) * this.尺寸 * Time.deltaTime * Mannger_游戏管理器.GetMannger.游戏属性_游戏速度, Space.World);
+			if (base.transform.position.y < this.Y落点)
+			{
+				base.transform.position = new Vector2(base.transform.position.x, this.Y落点);
+				// Thrown sun collects itself on landing; sun from the sky waits for a click.
+				if (!this.从天而降 && !this.拾取状态)
+				{
+					this.拾取阳光();
+				}
+			}
+			if (!this.从天而降)
+			{
+				this.Y速度 -= 20f * Time.deltaTime * Mannger_游戏管理器.GetMannger.游戏属性_游戏速度;
+				this.X速度 = Mathf.Lerp(this.X速度, 0f, Time.deltaTime * 2f);
+			}
+			// About 13 s of life at speed 1; the last 3.3 s fade.
+			this.生命周期 -= Time.deltaTime * Mannger_游戏管理器.GetMannger.游戏属性_游戏速度 * 0.3f;
+			if (this.生命周期 <= 1f)
+			{
+				this.阳光内核.color = new Color(1f, 1f, 1f, this.生命周期);
+				this.光芒.color = new Color(1f, 1f, 1f, this.生命周期);
+			}
+			if (this.生命周期 <= 0f)
+			{
+				UnityEngine.Object.Destroy(base.gameObject);
+			}
+		}
+	}
+
+	public void 拾取阳光()
+	{
+		// Prevents counting the same sun twice.
+		if (!this.拾取状态)
+		{
+			this.拾取状态 = true;
+			if (this.阵营 == 1)
+			{
+				Mannger_UI管理器.GetMannger.资源_阳光 += this.阳光值;
+			}
+			else
+			{
+				Mannger_UI管理器.GetMannger.资源_阳光2 += this.阳光值;
+			}
+			输出.输出_音效(this.音效_拾取[UnityEngine.Random.Range(0, this.音效_拾取.Count)]);
+		}
+	}
+}

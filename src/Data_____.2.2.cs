@@ -1,0 +1,33 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks units as in water while they overlap this trigger.
+/// </summary>
+public class Data_水路判断 : MonoBehaviour
+{
+	private void Start()
+	{
+	}
+
+	private void Update()
+	{
+	}
+
+	private void OnTriggerEnter2D(Collider2D collision)
+	{
+		Data_单位主属性 component = collision.GetComponent<Data_单位主属性>();
+		if (component != null)
+		{
+			component.判断_在水中 = true;
+		}
+	}
+
+	private void OnTriggerExit2D(Collider2D collision)
+	{
+		Data_单位主属性 component = collision.GetComponent<Data_单位主属性>();
+		if (component != null)
+		{
+			component.判断_在水中 = false;
+		}
+	}
+}

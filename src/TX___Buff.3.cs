@@ -1,0 +1,68 @@
+using DragonBones;
+using UnityEngine;
+
+/// <summary>
+/// Marker that follows a unit while its 状态_反伤 stays above zero, and is removed when that runs out
+/// or the unit is gone.
+/// </summary>
+public class TX_反伤Buff : MonoBehaviour
+{
+    //获取DB骨骼
+    public UnityArmatureComponent Data_Arm;
+    //动画名称
+    public string 动画;
+    //模型幅度
+    public float 高度;
+    //ID
+    public Data_单位主属性 Data_主属性;
+    private void Start()
+    {
+        Data_Arm.animation.Play(动画, -1);
+        Data_Arm.AddEventListener(EventObject.FRAME_EVENT, 响应_事件响应);
+        // Sets sorting order and position at once, so the marker does not appear at its spawn spot
+        // for one frame.
+        Update();
+
+        if (PlayerPrefs.GetInt("开关特效") == 1)
+        {
+            Destroy(this.gameObject);
+        }
+    }
+    private void Update()
+    {
+        //实时更新层级
+        Data_Arm.GetComponent<UnityEngine.Rendering.SortingGroup>().sortingOrder = (int)(transform.position.y * -100) + 1000;
+
+        //沙盒调整大小
+        if (Mannger_UI管理器.GetMannger.沙盒模式 && Mannger_UI管理器.GetMannger.沙盒数据_大小 > 0)
+        {
+            // Sandbox size replaces the scale only when it is positive; otherwise the prefab scale
+            // is kept.
+            transform.localScale = new Vector3(Mannger_UI管理器.GetMannger.沙盒数据_大小, Mannger_UI管理器.GetMannger.沙盒数据_大小, Mannger_UI管理器.GetMannger.沙盒数据_大小);
+        }
+
+        // Unity's overloaded == also catches a unit whose object has been destroyed.
+        if (Data_主属性 == null)
+        {
+            Destroy(this.gameObject);
+            return;
+        }
+        if (Data_主属性.状态_反伤 <= 0)
+        {
+            Destroy(this.gameObject);
+            return;
+        }
+
+        //跟随
+        transform.position = Data_主属性.transform.position + new Vector3(0, Data_主属性.判断_高度 + 高度, 0);
+    }
+    //监听到事件回调
+    private void 响应_事件响应(string type, EventObject obj)
+    {
+        //如果名字为DEATH
+        if (obj.name == "DEATH")
+        {
+            Destroy(this.gameObject);
+        }
+    }
+}
