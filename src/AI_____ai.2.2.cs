@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Rendering;
 using static Data_单位主属性;
-using static 伤害_结算;
-using static 特效_倍速;
-using static 特效_闪光;
 
 /// <summary>
 /// Strikes every valid enemy in its own row and the rows above and below with lightning. Damage and

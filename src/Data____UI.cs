@@ -3,7 +3,7 @@ using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using 获取现实时间;
+using static 获取现实时间;
 using Process = System.Diagnostics.Process;
 /// <summary>
 /// This main-menu controller keeps the labels and buttons in step with PlayerPrefs every frame. UI

@@ -1162,17 +1162,17 @@ public class Data_单位主属性 : MonoBehaviour
 					GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Obj_豌豆射手"), base.transform.position, Quaternion.identity);
 					UnityEngine.Object.Destroy(gameObject.gameObject);
 					gameObject.GetComponent<Data_单位主属性>().判断_阵营 = 判断_阵营;
-					Data_子弹主属性 component = UnityEngine.Object.Instantiate<GameObject>(gameObject.GetComponent<AI_豌豆射手ai>().物体_子弹, base.transform.position + new Vector3(判断_当前方向 * 1f, 0f, 0f) + new Vector3(UnityEngine.Random.Range(-0.8f, 0.8f), 0f, 0f), Quaternion.identity).GetComponent<Data_子弹主属性>();
-					component.判断_阵营 = 判断_阵营;
-					component.攻击_伤害值 = 攻击_伤害值;
-					component.判断_行 = 判断_行;
-					component.生命值_上限值 = 1f;
-					component.生命值_当前值 = 1f;
-					component.移动_方向 = new Vector2(射击_子弹方向, 射击_子弹方向2);
-					component.移动_移动速度 = 射击_子弹速度;
-					component.判断_高度 = 射击_子弹高度;
-					component.碰撞_碰撞箱上位置 = component.transform.position.x;
-					component.transform.localScale = new Vector3(判断_当前方向 * 属性修正_尺寸, 属性修正_尺寸, 属性修正_尺寸);
+					Data_子弹主属性 component1 = UnityEngine.Object.Instantiate<GameObject>(gameObject.GetComponent<AI_豌豆射手ai>().物体_子弹, base.transform.position + new Vector3(判断_当前方向 * 1f, 0f, 0f) + new Vector3(UnityEngine.Random.Range(-0.8f, 0.8f), 0f, 0f), Quaternion.identity).GetComponent<Data_子弹主属性>();
+					component1.判断_阵营 = 判断_阵营;
+					component1.攻击_伤害值 = 攻击_伤害值;
+					component1.判断_行 = 判断_行;
+					component1.生命值_上限值 = 1f;
+					component1.生命值_当前值 = 1f;
+					component1.移动_方向 = new Vector2(射击_子弹方向, 射击_子弹方向2);
+					component1.移动_移动速度 = 射击_子弹速度;
+					component1.判断_高度 = 射击_子弹高度;
+					component1.碰撞_碰撞箱上位置 = component1.transform.position.x;
+					component1.transform.localScale = new Vector3(判断_当前方向 * 属性修正_尺寸, 属性修正_尺寸, 属性修正_尺寸);
 					// The one-second cooldown is set on the last bullet. If 射击_子弹数量 is 0 or less
 					// the loop never runs, and the cooldown stays as it was.
 					if ((float)i >= 射击_子弹数量 - 1f)
