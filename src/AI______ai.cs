@@ -184,7 +184,7 @@ public class AI_燃爆向日葵ai : MonoBehaviour
     private void 事件响应_伤害(object[] A)
     {
         // Explosive shock damage kills outright, whatever the health.
-        if ((伤害_弹药类型)A[2] == 伤害_弹药类型.爆炸冲击伤害) Data_主属性.生命值_当前值 = 0f;
+        if ((伤害_弹药类型)A[3] == 伤害_弹药类型.爆炸冲击伤害) Data_主属性.生命值_当前值 = 0f;
     }
 
     private void 响应_事件响应(string type, EventObject obj)

@@ -446,8 +446,8 @@ public class AI_高手僵尸ai : MonoBehaviour
     //伤害响应
     void 事件响应_伤害(object[] A)
     {
-        // Expects the damage type at index 3 of the message arguments; a shorter array throws.
-        var 伤害类型 = (伤害_攻击类型)A[3];
+        // The attack type is at index 1 of the message arguments.
+        var 伤害类型 = (伤害_攻击类型)A[1];
         if (伤害类型 == 伤害_攻击类型.毁伤 || 伤害类型 == 伤害_攻击类型.穿伤 || 伤害类型 == 伤害_攻击类型.钝伤)
         {
 
