@@ -230,6 +230,31 @@ public class 战场
 		return "未分胜负";
 	}
 
+	/// <summary>
+	/// A fresh menu scene 场景 (the main menu and the level, endless and achievement screens share
+	/// one script): Data_主界面UI with a widget named after each of its fields, the time manager,
+	/// the music player and the date reader. What an unlock reveals starts hidden.
+	/// </summary>
+	public static Data_主界面UI 主界面(string 场景 = "场景_主界面")
+	{
+		Engine.Reset(场景);
+		var 界面 = new GameObject("主界面UI").AddComponent<Data_主界面UI>();
+		var 隐藏 = new[] { "困难_僵王复仇", "困难_主要关卡", "特殊_我是僵尸", "存档显示开关", "种子模式", "修改器" };
+		foreach (var 字段 in typeof(Data_主界面UI).GetFields())
+		{
+			if (字段.FieldType != typeof(GameObject) && !typeof(Component).IsAssignableFrom(字段.FieldType)) continue;
+			var 物 = new GameObject(字段.Name) { layer = 界面层 };
+			物.SetActive(!隐藏.Contains(字段.Name));
+			字段.SetValue(界面, 字段.FieldType == typeof(GameObject) ? 物 : 物.AddComponent(字段.FieldType));
+		}
+		new GameObject("游戏时间管理器").AddComponent<游戏时间管理器>();
+		var 播放器 = new GameObject("音乐播放器") { tag = "音乐播放器" };
+		播放器.AddComponent<AudioSource>();
+		补音效(播放器.AddComponent<Data_音乐播放器>());
+		new GameObject("获取现实时间").AddComponent<获取现实时间>();
+		return 界面;
+	}
+
 	/// <summary>A unit prefab: tag 单位, a box collider, an armature child playing 动画, Data_单位主属性 and the AI T.</summary>
 	public static GameObject 单位<T>(string 名字, string 标签, int 阵营, float 生命, float 伤害, float 范围, params (string 名, Clip 片段)[] 动画) where T : MonoBehaviour
 	{
