@@ -455,7 +455,7 @@ public class Mannger_UI管理器 : MonoBehaviour{
 								if(ai != null){
 									if(资源.状态机_状态 != "df"){
 										资源.状态机_状态 = "df";
-										Object OB = Instantiate (ai.物体_状态切换,transform.position,Quaternion.identity);
+										Object OB = Instantiate (ai.物体_状态切换,资源.transform.position,Quaternion.identity);
 										输出.输出_音效(ai.音效_状态切换[Random.Range(0, ai.音效_状态切换.Count)]);
 										资源.特性_免疫碾压秒杀 = true;
 										资源.状态_胡萝卜角龙防御 = 1f;
