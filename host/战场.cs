@@ -34,11 +34,12 @@ public class 战场
 	/// <summary>
 	/// A fresh battle scene for level 关卡: managers, camera, music, rows, cells, mowers, fail line,
 	/// edge, spawner with its wave prefab "刷怪器_<关卡>", the sun, and one pick card (a gatling pea
-	/// against hook zombies). 布置 runs before the first frame, as the scene's saved values would.
+	/// against hook zombies). 布置 runs before the first frame, as the scene's saved values would;
+	/// 保留存档 keeps the PlayerPrefs of the run before, as entering a scene again does.
 	/// </summary>
-	public static 战场 建造(string 关卡 = "前院白天", Action<战场> 布置 = null)
+	public static 战场 建造(string 关卡 = "前院白天", Action<战场> 布置 = null, bool 保留存档 = false)
 	{
-		Engine.Reset(场景);
+		Engine.Reset(场景, 保留存档);
 		PlayerPrefs.SetString("关卡", 关卡);
 		var 场 = new 战场();
 		Engine.NameLayer(场景层, "场景范围");

@@ -3,7 +3,6 @@
 // beyond it (sandbox panel, second bar, endless texts, extra prefabs) is filled in here.
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using DragonBones;
 using UnityEngine;
 using UnityEngine.UI;
@@ -71,7 +70,6 @@ public class BattleModesTests
 	}
 
 	/// <summary>PlayerPrefs as kept on disk between scene loads (the stand-in's store).</summary>
-	static Dictionary<string, object> 存盘 => (Dictionary<string, object>)typeof(PlayerPrefs).GetField("values", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 
 	/// <summary>A PVP scene: second bar, picker and info panel, score boards, selectors, incomes, a zombie pick card for side 2; column 8 is side 2's.</summary>
 	static 战场 PVP场(out Data_卡槽 僵尸卡)
@@ -308,9 +306,8 @@ public class BattleModesTests
 		场.刷怪器.刷怪器存档();
 		int 阳光 = 场.界面.资源_阳光;
 		float 时间 = 场.刷怪器.时间;
-		var 盘 = new Dictionary<string, object>(存盘);
 
-		场 = 战场.建造(布置: s => { foreach (var kv in 盘) 存盘[kv.Key] = kv.Value; PlayerPrefs.SetInt("读档执行2", 1); });
+		场 = 战场.建造(布置: s => PlayerPrefs.SetInt("读档执行2", 1), 保留存档: true);
 		步();
 		场.界面.存档读取数据();
 		var 读后 = Object.FindObjectsOfType<Data_单位主属性>().Select(u => (u.标签, u.判断_阵营, u.transform.position, u.初始位置, u.生命值_当前值)).OrderBy(u => u.标签).ToList();

@@ -29,8 +29,8 @@ namespace UnityEngine
         /// <summary>Called after LoadScene has dropped the old scene, with the new scene's name, so the host can build it.</summary>
         public static event Action<string> SceneLoaded;
 
-        /// <summary>Clears every object, invoke, asset, setting and PlayerPrefs key: a fresh start.</summary>
-        public static void Reset(string scene = "")
+        /// <summary>Clears every object, invoke, asset and setting, and the PlayerPrefs keys unless kept: a fresh start.</summary>
+        public static void Reset(string scene = "", bool keepPlayerPrefs = false)
         {
             // The old world's objects are gone: statics that still hold them see null, as after an unload.
             foreach (var g in objects) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
@@ -38,7 +38,7 @@ namespace UnityEngine
             layers.Clear(); ignoredLayers.Clear(); contacts.Clear(); Log.Clear();
             SceneLoaded = null; pendingScene = null;
             SceneManagement.SceneManager.active = scene;
-            PlayerPrefs.DeleteAll();
+            if (!keepPlayerPrefs) PlayerPrefs.DeleteAll();
             Time.time = 0; Time.deltaTime = 0;
             Input.Clear();
             Random.InitState(0);
