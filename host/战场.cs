@@ -47,6 +47,7 @@ public class 战场
 		for (int i = 0; i <= 界面层; i++) Physics2D.IgnoreLayerCollision(i, 界面层);
 
 		var 相机 = new GameObject("Main Camera") { tag = "MainCamera" };
+		相机.transform.position = new Vector3(0f, 0f, -10f);
 		相机.AddComponent<Camera>();
 		场.镜头 = 相机.AddComponent<Mannger_镜头管理器>();
 		new GameObject("游戏时间管理器").AddComponent<游戏时间管理器>();

@@ -1462,7 +1462,7 @@ public class Data_单位主属性 : MonoBehaviour
 		// Statuses are also forwarded to the damage proxy unit and still apply to this unit.
 		if (替受伤害_判定点 != null)
 		{
-			输出.输出_状态(替受伤害.gameObject, stateName, duration);
+			输出.输出_状态(替受伤害_判定点.gameObject, stateName, duration);
 		}
 		if (!特性_非实体单位 || stateName == "受伤")
 		{
