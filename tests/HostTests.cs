@@ -1,6 +1,9 @@
 using UnityEngine;
 using Xunit;
 
+// The stand-in engine is one static world: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 public class HostTests
 {
     [Fact]
