@@ -228,6 +228,7 @@ public class UnitAiTests
 		var 辣椒 = 预制.GetComponent<AI_幽灵辣椒ai>();
 		辣椒.Data_Audio = 预制.AddComponent<AudioSource>();
 		辣椒.持续攻击 = 预制.AddComponent<AudioSource>();
+		辣椒.持续攻击.clip = new AudioClip { name = "持续攻击" };
 		辣椒.物体_特效 = Engine.Prefab("幽灵特效");
 		var 标记 = 辣椒.物体_子弹 = Engine.Prefab("Tx_幽灵辣椒攻击Buff");
 		var 标记脚本 = 标记.AddComponent<TX_幽灵辣椒攻击Buff>();
