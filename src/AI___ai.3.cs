@@ -251,7 +251,7 @@ public class AI_窝瓜ai : MonoBehaviour
                     }
                     else
                     {
-                        return false;
+                        return true;
                     }
                 }
                 return true;

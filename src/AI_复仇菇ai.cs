@@ -8,6 +8,14 @@ public class AI_复仇菇ai : MonoBehaviour
 {
     public Data_单位主属性 Data_主属性;
 
+    /// <summary>
+    /// Stands from the start: Data_单位主属性.OnDestroy only calls a standing or attacking one.
+    /// </summary>
+    private void Start()
+    {
+        Data_主属性.状态机_状态 = "stand";
+    }
+
     public void 复仇菇攻击()
     {
         List<Data_单位主属性> 单位 = Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行);
