@@ -417,11 +417,12 @@ public class UnitAi2Tests
 		var 别行 = 靶(2, 2, 3);
 		var 瓜 = 放<Data_单位主属性>(窝瓜预制(), 3, 2);
 		var 镜 = 场.镜头.transform;
+		var 静 = 镜.position;
 		bool 晃 = false;
 		float 落点 = 0f;
 		Engine.Run(3f, 0.02f, () =>
 		{
-			晃 |= 镜.position != Vector3.zero;
+			晃 |= 镜.position != 静;
 			if (瓜 != null) 落点 = 瓜.transform.position.x;
 			return 瓜 == null;
 		});
@@ -434,7 +435,7 @@ public class UnitAi2Tests
 		Assert.Equal(300f, 别行.生命值_当前值);
 		// Mannger_镜头管理器.震动: the camera shook and is back at rest.
 		Assert.True(晃);
-		Assert.True(镜.position == Vector3.zero);
+		Assert.True(镜.position == 静);
 	}
 
 	[Fact]
@@ -447,14 +448,15 @@ public class UnitAi2Tests
 		Engine.Run(2f, 0.02f, () => 瓜.状态机_状态 == "attack");
 		输出.输出_伤害(敌.gameObject, 瓜.gameObject, 1000f, 伤害_攻击类型.切割, 伤害_属性类型.物理, 伤害_弹药类型.啃食近战);
 		Assert.Equal(300f, 瓜.生命值_当前值);
+		var 静 = 场.镜头.transform.position;
 		bool 晃 = false;
-		Engine.Run(1f, 0.02f, () => { 晃 |= 场.镜头.transform.position != Vector3.zero; return 瓜.生命值_当前值 <= 0f; });
+		Engine.Run(1f, 0.02f, () => { 晃 |= 场.镜头.transform.position != 静; return 瓜.生命值_当前值 <= 0f; });
 		// Spent at impact in water: no shake and no longer able to swim; only DEATH removes it.
 		Assert.Equal(150f, 敌.生命值_当前值);
 		Assert.False(瓜.特性_可下水);
 		Engine.Step(0.02f);
 		Assert.True(瓜 != null);
-		Engine.Run(1f, 0.02f, () => { 晃 |= 场.镜头.transform.position != Vector3.zero; return 瓜 == null; });
+		Engine.Run(1f, 0.02f, () => { 晃 |= 场.镜头.transform.position != 静; return 瓜 == null; });
 		Assert.True(瓜 == null);
 		Assert.False(晃);
 	}
