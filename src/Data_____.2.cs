@@ -71,7 +71,7 @@ public class Data_地图格子 : MonoBehaviour
                         else Mannger_UI管理器.GetMannger.全局_当前选择卡槽2 = null;
                     }
                 }
-                if (data.资源_单位.name == "Bt_铲子")
+                else if (data.资源_单位.name == "Bt_铲子")
                 {
                     输出.输出_音效(Mannger_UI管理器.GetMannger.音效_铲子[UnityEngine.Random.Range(0, Mannger_UI管理器.GetMannger.音效_铲子.Count)]);
                     GameObject obj = (GameObject)GameObject.Instantiate(data.资源_单位, transform.position + new Vector3(-1, 0.25f, 0), Quaternion.identity);

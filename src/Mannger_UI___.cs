@@ -893,15 +893,15 @@ public class Mannger_UI管理器 : MonoBehaviour{
 			if(无尽模式 == true){
 				UI_游戏失败_无尽.gameObject.SetActive(true);
 				if(PlayerPrefs.GetInt("无尽存档") > 0 && 无尽模式2 == false){
-					UI_游戏失败文字_无尽.text = "你坚持了 " + PlayerPrefs.GetInt("无尽_当前波数",PlayerPrefs.GetInt("无尽_当前波数") - 1).ToString() + " 波";
+					UI_游戏失败文字_无尽.text = "你坚持了 " + (PlayerPrefs.GetInt("无尽_当前波数") - 1).ToString() + " 波";
 					PlayerPrefs.SetInt("无尽存档",0);
 				}
 				if(PlayerPrefs.GetInt("无尽存档2") > 0 && 无尽模式2 == true){
-					UI_游戏失败文字_无尽.text = "你坚持了 " + PlayerPrefs.GetInt("无尽_当前波数2",PlayerPrefs.GetInt("无尽_当前波数2") - 1).ToString() + " 波";
+					UI_游戏失败文字_无尽.text = "你坚持了 " + (PlayerPrefs.GetInt("无尽_当前波数2") - 1).ToString() + " 波";
 					PlayerPrefs.SetInt("无尽存档2",0);
 				}
 				if(PlayerPrefs.GetInt("无尽存档3") > 0 && 无尽模式3 == true){
-					UI_游戏失败文字_无尽.text = "你坚持了 " + PlayerPrefs.GetInt("无尽_当前波数3",PlayerPrefs.GetInt("无尽_当前波数3") - 1).ToString() + " 波";
+					UI_游戏失败文字_无尽.text = "你坚持了 " + (PlayerPrefs.GetInt("无尽_当前波数3") - 1).ToString() + " 波";
 					PlayerPrefs.SetInt("无尽存档3",0);
 				}
 			}else{

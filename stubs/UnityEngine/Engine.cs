@@ -32,6 +32,8 @@ namespace UnityEngine
         /// <summary>Clears every object, invoke, asset, setting and PlayerPrefs key: a fresh start.</summary>
         public static void Reset(string scene = "")
         {
+            // The old scene's objects die with it, as on a scene load: a static reference to one reads null.
+            foreach (var g in objects) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
             objects.Clear(); invokes.Clear(); destroys.Clear(); kept.Clear(); assets.Clear();
             layers.Clear(); ignoredLayers.Clear(); contacts.Clear(); Log.Clear();
             SceneLoaded = null; pendingScene = null;
