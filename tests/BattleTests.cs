@@ -7,6 +7,9 @@ using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
+// The stand-in engine is one static world: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 /// <summary>The battle screen jobs B1-B9: set-up, card choice, waves, win, loss, sun, planting, shovel, mower.</summary>
 public class BattleTests
 {
@@ -157,10 +160,14 @@ public class BattleTests
     [Fact]
     public void B4_last_wave_cleared_wins_with_panel_achievement_music_flag_and_clip()
     {
-        var 场 = 战场.建造("最终之战", s => { 助.波("最终之战").最大波数 = 2; s.界面.资源_阳光 = 1000; });
+        // The host example's battle, played to its end as the README's start command plays it.
+        var 场 = 战场.建造("最终之战");
         var 行 = new List<string>();
-        Assert.Equal("胜利", 场.开战(120f, 行.Add));
-        Assert.Equal(3, 行.Count(l => l.Contains("死亡 钩索僵尸")));
+        Assert.Equal("胜利", 场.开战(300f, 行.Add));
+        Assert.Contains(行, l => l.Contains("第 3 波"));
+        Assert.Contains(行, l => l.Contains("种植 机枪豌豆"));
+        Assert.Equal(6, 行.Count(l => l.Contains("死亡 钩索僵尸")));
+        Assert.DoesNotContain(Engine.Log, l => l != null && l.StartsWith("Exception"));
         Assert.Equal(1, PlayerPrefs.GetInt("成就_一周目"));
         Assert.True(场.音乐.胜利);
         Assert.True(场.界面.游戏结束);
