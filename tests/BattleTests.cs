@@ -454,7 +454,6 @@ public class BattleTests
         var 界 = 场.界面;
         var 格 = 场.格子;
         var 豆 = 助.战斗卡(场.植物, 25);
-        豆.种植_普通 = true;
         助.种(豆, 格[0, 0]);
         助.种(豆, 格[0, 0]);
         Assert.Single(助.单位("机枪豌豆"));
@@ -482,6 +481,7 @@ public class BattleTests
 
         var 壳 = 助.战斗卡(助.植物("南瓜罩", d => { d.种植判断_普通 = false; d.种植判断_外壳 = true; }));
         壳.种植_外壳 = true;
+        壳.种植_普通 = false;
         var 铲 = 助.战斗卡(场.铲子);
         for (int 列 = 5; 列 <= 6; 列++)
         {
