@@ -21,6 +21,7 @@ namespace UnityEngine
         internal static readonly Dictionary<string, int> layers = new Dictionary<string, int>();
         internal static readonly HashSet<(int, int)> ignoredLayers = new HashSet<(int, int)>();
         static readonly HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
+        static readonly List<(Collider2D, Collider2D)> dropped = new List<(Collider2D, Collider2D)>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static string pendingScene;
 
@@ -32,8 +33,9 @@ namespace UnityEngine
         /// <summary>Clears every object, invoke, asset, setting and PlayerPrefs key: a fresh start.</summary>
         public static void Reset(string scene = "")
         {
+            foreach (var g in objects) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
             objects.Clear(); invokes.Clear(); destroys.Clear(); kept.Clear(); assets.Clear();
-            layers.Clear(); ignoredLayers.Clear(); contacts.Clear(); Log.Clear();
+            layers.Clear(); ignoredLayers.Clear(); contacts.Clear(); dropped.Clear(); Log.Clear();
             SceneLoaded = null; pendingScene = null;
             SceneManagement.SceneManager.active = scene;
             PlayerPrefs.DeleteAll();
@@ -183,6 +185,12 @@ namespace UnityEngine
                     if (a.gameObject == b.gameObject || !Collide(a.gameObject.layer, b.gameObject.layer)) continue;
                     if (a.Overlaps(b)) now.Add((a, b));
                 }
+            foreach (var pair in dropped)
+            {
+                Touch(pair.Item1, pair.Item2, "OnTriggerExit2D");
+                Touch(pair.Item2, pair.Item1, "OnTriggerExit2D");
+            }
+            dropped.Clear();
             foreach (var pair in now.Where(p => !contacts.Contains(p)).ToList())
             {
                 Touch(pair.Item1, pair.Item2, "OnTriggerEnter2D");
@@ -195,6 +203,17 @@ namespace UnityEngine
             }
             contacts.Clear();
             contacts.UnionWith(now);
+        }
+
+        /// <summary>A disabled collider loses its contacts, as Unity destroys them: they exit at the next
+        /// physics step, and if it is enabled again, what it still overlaps enters anew.</summary>
+        internal static void Disable(Collider2D c)
+        {
+            foreach (var pair in contacts.Where(p => p.Item1 == c || p.Item2 == c).ToList())
+            {
+                contacts.Remove(pair);
+                dropped.Add(pair);
+            }
         }
 
         internal static bool Collide(int a, int b) => !ignoredLayers.Contains((Math.Min(a, b), Math.Max(a, b)));
