@@ -21,6 +21,7 @@ namespace UnityEngine
         internal static readonly Dictionary<string, int> layers = new Dictionary<string, int>();
         internal static readonly HashSet<(int, int)> ignoredLayers = new HashSet<(int, int)>();
         static readonly HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
+        static readonly List<(Collider2D, Collider2D)> dropped = new List<(Collider2D, Collider2D)>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static string pendingScene;
 
@@ -35,7 +36,7 @@ namespace UnityEngine
             // The old world's objects are gone: statics that still hold them see null, as after an unload.
             foreach (var g in objects) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
             objects.Clear(); invokes.Clear(); destroys.Clear(); kept.Clear(); assets.Clear();
-            layers.Clear(); ignoredLayers.Clear(); contacts.Clear(); Log.Clear();
+            layers.Clear(); ignoredLayers.Clear(); contacts.Clear(); dropped.Clear(); Log.Clear();
             SceneLoaded = null; pendingScene = null;
             SceneManagement.SceneManager.active = scene;
             if (!keepPlayerPrefs) PlayerPrefs.DeleteAll();
@@ -185,6 +186,12 @@ namespace UnityEngine
                     if (a.gameObject == b.gameObject || !Collide(a.gameObject.layer, b.gameObject.layer)) continue;
                     if (a.Overlaps(b)) now.Add((a, b));
                 }
+            foreach (var pair in dropped)
+            {
+                Touch(pair.Item1, pair.Item2, "OnTriggerExit2D");
+                Touch(pair.Item2, pair.Item1, "OnTriggerExit2D");
+            }
+            dropped.Clear();
             foreach (var pair in now.Where(p => !contacts.Contains(p)).ToList())
             {
                 Touch(pair.Item1, pair.Item2, "OnTriggerEnter2D");
@@ -197,6 +204,17 @@ namespace UnityEngine
             }
             contacts.Clear();
             contacts.UnionWith(now);
+        }
+
+        /// <summary>A disabled collider loses its contacts, as Unity destroys them: they exit at the next
+        /// physics step, and if it is enabled again, what it still overlaps enters anew.</summary>
+        internal static void Disable(Collider2D c)
+        {
+            foreach (var pair in contacts.Where(p => p.Item1 == c || p.Item2 == c).ToList())
+            {
+                contacts.Remove(pair);
+                dropped.Add(pair);
+            }
         }
 
         internal static bool Collide(int a, int b) => !ignoredLayers.Contains((Math.Min(a, b), Math.Max(a, b)));
