@@ -63,8 +63,8 @@ public class 战场
 			物体("行" + 行, new Vector3(2f, 行Y(行)), 行层, new Vector2(30f, 1.9f)).AddComponent<Data_行单位集主属性>().序号 = 行;
 			for (int 列 = 0; 列 < 列数; 列++)
 			{
-				var 格 = new GameObject("格子") { tag = "地图格子" };
-				格.transform.position = new Vector3(列X(列), 行Y(行));
+				var 格 = 物体("格子", new Vector3(列X(列), 行Y(行)), 界面层, new Vector2(1.5f, 2f));
+				格.tag = "地图格子";
 				格.AddComponent<Image>();
 				场.格子[行 - 1, 列] = 格.AddComponent<Data_地图格子>();
 				场.格子[行 - 1, 列].格子类型_地面可放置 = true;

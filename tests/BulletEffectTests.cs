@@ -488,16 +488,6 @@ public class BulletEffectTests
         return Object.Instantiate(预制, 位置, Quaternion.identity).GetComponent<T>();
     }
 
-    /// <summary>The map cells' click boxes, which the garlic probes for.</summary>
-    static void 格子碰撞(战场 场)
-    {
-        foreach (var 格 in 场.格子)
-        {
-            格.gameObject.layer = 战场.界面层;
-            格.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(1.5f, 2f);
-        }
-    }
-
     static TX_大蒜换行 大蒜(Data_单位主属性 单位)
     {
         单位.状态_大蒜 = 1f;
@@ -514,7 +504,6 @@ public class BulletEffectTests
     public void Effects_move_lanes_hold_in_the_field_bring_souls_home_and_fade()
     {
         var 场 = 场景();
-        格子碰撞(场);
         var A = 靶(2f, 1);
         var B = 靶(6.5f, 3);
         var 南瓜 = 战场.单位<AI_灵魂南瓜罩ai>("Obj_灵魂南瓜罩", "灵魂南瓜罩", 1, 300f, 0f, 0f, ("stand0", new Clip(1f)));
@@ -561,7 +550,6 @@ public class BulletEffectTests
     public void Garlic_lane_change_picks_a_neighbouring_lane_and_is_cancelled_by_a_move()
     {
         var 场 = 场景();
-        格子碰撞(场);
         var 底 = 靶(-3f, 5);
         var 中 = 靶(3f, 3);
         var 移 = 靶(0f, 3);
