@@ -98,7 +98,8 @@ public class BattleTests
         Assert.Equal(2, 界.UI_卡牌框集.Count);
         Assert.All(界.UI_卡牌框集, k => Assert.True(k.模式_被选卡框 && k.transform.parent == 界.UI_卡牌框));
         Assert.Equal("前院白天", 界.UI_关卡名称.text);
-        var 预览 = Assert.Single(界.UI_僵尸预览);
+        Assert.Equal(1, 界.UI_僵尸预览.childCount);
+        var 预览 = 界.UI_僵尸预览.GetChild(0);
         Assert.NotNull(预览.GetComponent<Data_僵尸预览>());
         Assert.Equal(0.8f, 预览.localScale.x);
         Assert.Same(场.僵尸, 场.刷怪器.敌人1);

@@ -405,7 +405,7 @@ public class BulletEffectTests
 
     static MonoBehaviour 挂(Type 类型, Data_单位主属性 单位, float 高度 = 1f)
     {
-        var 脚本 = (MonoBehaviour)Object.Instantiate(标记(类型)).GetComponent(类型);
+        var 脚本 = Object.Instantiate(标记(类型).GetComponent<MonoBehaviour>());
         类型.GetField("Data_主属性").SetValue(脚本, 单位);
         类型.GetField("高度").SetValue(脚本, 高度);
         return 脚本;

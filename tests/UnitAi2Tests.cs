@@ -40,13 +40,8 @@ public class UnitAi2Tests
 
 	static Data_单位主属性 D(GameObject 物) => 物.GetComponent<Data_单位主属性>();
 
-	// A unit without AI: a target that stands where it is put.
-	static GameObject 靶预制(string 标签, int 阵营)
-	{
-		var 预 = 战场.单位<AI_空格ai>("Obj_" + 标签, 标签, 阵营, 300f, 0f, 0f);
-		Object.DestroyImmediate(预.GetComponent<AI_空格ai>());
-		return 预;
-	}
+	// A unit whose AI holds fields only: a target that stands where it is put.
+	static GameObject 靶预制(string 标签, int 阵营) => 战场.单位<AI_灵魂南瓜罩ai>("Obj_" + 标签, 标签, 阵营, 300f, 0f, 0f);
 
 	static Data_单位主属性 靶(int 阵营, int 行, int 列, float dx = 0f) => 放<Data_单位主属性>(靶预制("靶", 阵营), 行, 列, dx);
 

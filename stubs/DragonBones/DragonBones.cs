@@ -39,7 +39,7 @@ namespace DragonBones
         internal Clip clip;
         internal int playTimes, played;
         internal float time;
-        public bool isCompleted => playTimes > 0 && played >= playTimes;
+        internal bool isCompleted => playTimes > 0 && played >= playTimes;
     }
 
     public class Animation
@@ -48,7 +48,7 @@ namespace DragonBones
         internal Animation(UnityArmatureComponent owner) { this.owner = owner; }
 
         public float timeScale = 1;
-        public AnimationState current { get; private set; }
+        internal AnimationState current { get; private set; }
         public string lastAnimationName => current?.name;
 
         public AnimationState Play(string animationName, int playTimes = -1)
@@ -115,7 +115,6 @@ namespace DragonBones
         public Armature armature => armatureValue ??= new Armature { name = armatureName };
 
         public void AddEventListener(string type, ListenerDelegate<EventObject> listener) => listeners.Add((type, listener));
-        public void RemoveEventListener(string type, ListenerDelegate<EventObject> listener) => listeners.Remove((type, listener));
 
         internal void Dispatch(string eventName)
         {

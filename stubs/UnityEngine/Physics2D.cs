@@ -56,7 +56,7 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        public static int NameToLayer(string name) => Engine.layers.TryGetValue(name, out int l) ? l : -1;
+        static int NameToLayer(string name) => Engine.layers.TryGetValue(name, out int l) ? l : -1;
         public static int GetMask(params string[] names) =>
             names.Select(NameToLayer).Where(l => l >= 0).Aggregate(0, (m, l) => m | 1 << l);
     }
