@@ -61,7 +61,7 @@ namespace UnityEngine
         public static void Register(string path, Object asset) => assets[path] = asset;
         internal static Object Asset(string path) => assets.TryGetValue(path, out var a) ? a : null;
 
-        /// <summary>Names a layer for LayerMask.GetMask and NameToLayer.</summary>
+        /// <summary>Names a layer for LayerMask.GetMask.</summary>
         public static void NameLayer(int layer, string name) => layers[name] = layer;
 
         /// <summary>Runs one frame of deltaTime seconds.</summary>
