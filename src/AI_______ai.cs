@@ -81,11 +81,11 @@ public class AI_小种子_无尽ai : MonoBehaviour
         {
             // The random 0.8 to 1.2 factor is drawn every frame, so playback speed jitters a
             // little.
-            this.Data_主属性.Data_Arm.animation.timeScale = Data_主属性.属性修正_全局速度 * Data_主属性.属性修正_移动速度 * UnityEngine.Random.Range(0.8f, 1.2f);
+            this.Data_主属性.Data_Arm.animation.timeScale = Data_主属性.属性修正_全局速度 * Data_主属性.属性修正_移动速度 * Mannger_游戏管理器.GetMannger.游戏属性_游戏速度 * UnityEngine.Random.Range(0.8f, 1.2f);
         }
         if (Data_主属性.状态机_状态 == "attack")
         {
-            this.Data_主属性.Data_Arm.animation.timeScale = Data_主属性.属性修正_全局速度 * Data_主属性.属性修正_攻击速度 * UnityEngine.Random.Range(0.8f, 1.2f);
+            this.Data_主属性.Data_Arm.animation.timeScale = Data_主属性.属性修正_全局速度 * Data_主属性.属性修正_攻击速度 * Mannger_游戏管理器.GetMannger.游戏属性_游戏速度 * UnityEngine.Random.Range(0.8f, 1.2f);
         }
     }
 

@@ -330,9 +330,9 @@ public class AI_高手僵尸ai : MonoBehaviour
     }
 
     /// <summary>
-    /// Splash filter for the strike events: excludes the current target, allows only ground-level
-    /// collision types and uses a fixed horizontal reach of 3 × size, with no row check because the
-    /// caller already gathers three rows.
+    /// Splash filter for the strike events: allows only ground-level collision types and uses a
+    /// fixed horizontal reach of 3 × size, with no row check because the caller already gathers
+    /// three rows.
     /// </summary>
     bool 判断_目标判断_近战范围(Data_单位主属性 data)
     {
@@ -342,10 +342,6 @@ public class AI_高手僵尸ai : MonoBehaviour
         }
 
         //从上向下 按行走动 非自身角色 集合刷新 集体判断
-        if (data == Data_主属性.判断_当前目标)
-        {
-            return false;
-        }
         if (Data_主属性.判断_阵营 == data.判断_阵营)
         {
             return false;

@@ -723,6 +723,7 @@ public class Data_卡槽 : MonoBehaviour
 				选卡关联.种植_底座 = false;
 				选卡关联.种植_咖啡豆 = false;
 				选卡关联.种植_宇宙豆 = false;
+				选卡关联.种植_灵魂豆 = false;
 				选卡关联.种植_墓碑放置 = false;
 				选卡关联.无法使用 = false;
 				选卡关联.点击立即触发 = false;
@@ -770,6 +771,7 @@ public class Data_卡槽 : MonoBehaviour
 					list[i].种植_底座 = 种植_底座;
 					list[i].种植_咖啡豆 = 种植_咖啡豆;
 					list[i].种植_宇宙豆 = 种植_宇宙豆;
+					list[i].种植_灵魂豆 = 种植_灵魂豆;
 					list[i].种植_墓碑放置 = 种植_墓碑放置;
 					list[i].无法使用 = 无法使用;
 					list[i].点击立即触发 = 点击立即触发;
@@ -835,6 +837,7 @@ public class Data_卡槽 : MonoBehaviour
 			种植_底座 = false;
 			种植_咖啡豆 = false;
 			种植_宇宙豆 = false;
+			种植_灵魂豆 = false;
 			选卡关联 = null;
 			无法使用 = false;
 			点击立即触发 = false;

@@ -504,6 +504,7 @@ public class Data_刷怪器 : MonoBehaviour
         // Restores state only when 读档执行2 is positive, so a fresh level keeps its Inspector values.
         if (读档执行2 > 0)
         {
+            PlayerPrefs.SetInt("读档执行2", 0);
             波数 = PlayerPrefs.GetInt("存档当前波数");
             最大波数 = PlayerPrefs.GetInt("存档最大波数");
             初始出兵时间 = PlayerPrefs.GetFloat("存档初始出兵时间");

@@ -31,7 +31,11 @@ public class Data_音乐播放器 : MonoBehaviour
 
 	private void Awake()
 	{
-		Data_音乐播放器.Getmannger = this;
+		// A duplicate that a new scene holds leaves Getmannger on the player that stays.
+		if (Data_音乐播放器.Getmannger == null)
+		{
+			Data_音乐播放器.Getmannger = this;
+		}
 		// Kept across scene loads; duplicates are removed in Start.
 		UnityEngine.Object.DontDestroyOnLoad(this);
 		this.Data_Audio = base.transform.GetComponent<AudioSource>();

@@ -1140,6 +1140,7 @@ public class Data_单位主属性 : MonoBehaviour
 		if (火色 == 1)
 		{
 			颜色_当前颜色 = Color.Lerp(颜色_当前颜色, new Color(3f, 0f, 0f), 0.5f);
+			状态_爆炸抗性 *= 0f;
 		}
 		if (蓝色 == 1)
 		{
@@ -1149,6 +1150,7 @@ public class Data_单位主属性 : MonoBehaviour
 		if (白色 == 1)
 		{
 			颜色_当前颜色 = Color.Lerp(颜色_当前颜色, new Color(0f, 0f, 2f), 0.5f);
+			状态_物理抗性 *= 0f;
 		}
 		// In sandbox, each firing flag spawns a throwaway shooter prefab only to read its bullet
 		// prefab. Destroy is deferred to the end of the frame, so the component reads after it

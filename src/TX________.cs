@@ -37,7 +37,7 @@ public class TX_灵魂南瓜罩灵魂 : MonoBehaviour
         // Steers from a point half a unit below the orb toward the target's height point.
         transform.Translate((目标.transform.position + new Vector3(0, 目标.Data_主属性.判断_高度) - (transform.position + new Vector3(0, -0.5f))).normalized * speed * Time.deltaTime * Mannger_游戏管理器.GetMannger.游戏属性_游戏速度);
 
-        if (Vector2.Distance(transform.position + new Vector3(0, -0.5f), 目标.transform.position) < 0.25f)
+        if (Vector2.Distance(transform.position + new Vector3(0, -0.5f), 目标.transform.position + new Vector3(0, 目标.Data_主属性.判断_高度)) < 0.25f)
         {
             输出.输出_音效(音效_灵魂[Random.Range(0, 音效_灵魂.Count)]);
 

@@ -209,10 +209,18 @@ public class BattleTests
     [Fact]
     public void B7_battle_card_then_cell_plants_the_unit_charges_sun_and_resets_cooldown()
     {
-        var 场 = 战场.建造();
+        var 场 = 战场.建造(布置: s =>
+        {
+            s.界面.卡牌框数 = 2;
+            var 魂卡 = 战场.卡牌("灵魂豆卡", 助.植物("灵魂豆", d => d.种植判断_普通 = false), 0, 0f, s.界面.UI_选择卡牌框);
+            (魂卡.种植_地面单位, 魂卡.种植_普通, 魂卡.种植_灵魂豆) = (false, false, true);
+            s.选卡.Add(魂卡);
+        });
+        Engine.Step(助.帧);
+        场.选卡[1].点击();
         助.开打(场);
         var 界 = 场.界面;
-        var 卡 = 界.UI_卡牌框集[0];
+        var 卡 = 界.UI_卡牌框集[1];
         var 格 = 场.格子[2, 3];
         卡.点击();
         Assert.Same(卡, 界.全局_当前选择卡槽);
@@ -225,6 +233,13 @@ public class BattleTests
         Assert.False(卡.选中);
         Assert.Null(界.全局_当前选择卡槽);
         Assert.Contains("音效_种植植物", 助.音效());
+        // the soul bean goes only onto a ghost
+        Object.Instantiate(助.植物("幽灵", d => d.种族_幽灵 = true), 场.格子[3, 3].transform.position + new Vector3(0f, -0.5f), Quaternion.identity);
+        Engine.Step(助.帧);
+        助.种(界.UI_卡牌框集[0], 场.格子[4, 4]);
+        Assert.Empty(助.单位("灵魂豆"));
+        场.格子[3, 3].点击();   // a refused cell leaves the card chosen
+        Assert.Single(助.单位("灵魂豆"));
     }
 
     [Fact]

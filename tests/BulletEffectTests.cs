@@ -514,6 +514,7 @@ public class BulletEffectTests
         var 椒 = Object.Instantiate(辣椒, new Vector3(-5f, 战场.行Y(5) - 0.5f), Quaternion.identity).GetComponent<AI_幽灵辣椒ai>();
         椒.灵魂 = 9f;
         Engine.Step(0.02f);
+        罩.Data_主属性.判断_高度 = 椒.Data_主属性.判断_高度 = 0.5f;   // raised owners, as on a water base
 
         var 蒜 = 大蒜(A);
         var 磁 = Object.Instantiate(标记(typeof(TX_磁暴红莓电磁), new Clip(1f, 1, (1f, "DEATH")))).GetComponent<TX_磁暴红莓电磁>();

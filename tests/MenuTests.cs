@@ -133,7 +133,7 @@ public class MenuTests
         var 成就 = new[] { ui.成就1, ui.成就2, ui.成就3, ui.成就4, ui.成就5, ui.成就6, ui.成就7, ui.成就8 };
         Assert.All(成就, t => Assert.Equal("???", t.text));
         Assert.Equal(new[] { "历史最高： 30 波", "历史最高： 0 波", "历史最高： 7 波" }, new[] { ui.无尽最高波数, ui.无尽最高波数2, ui.无尽最高波数3 }.Select(t => t.text));
-        foreach (var 键 in new[] { "成就_内测人员", "成就_一周目", "成就_二周目", "成就_苏木叶三人组成员", "成就_环太平洋", "成就_西游记", "解锁沙盒", "虫虫助手" })
+        foreach (var 键 in new[] { "成就_内测人员", "成就_一周目", "成就_二周目", "成就_苏木叶三人组成员", "成就_环太平洋", "成就_西天取经", "解锁沙盒", "虫虫助手" })
             PlayerPrefs.SetInt(键, 1);
         走();
         Assert.Equal(new[] { "成就：内测人员", "成就：一周目", "成就：二周目", "成就：给苏木叶三连", "成就：环太平洋", "成就：西游记", "成就：沙盒之王", "成就：虫虫来的大佬！" },
@@ -313,7 +313,7 @@ public class MenuTests
 
         ui.刷怪器读取数据();
         Assert.Equal((3, 0), (场.刷怪器.最大波数, 场.刷怪器.波数));
-        PlayerPrefs.SetInt("读档执行2", 1);   // a slot marked for loading (nothing in src/ sets this flag)
+        PlayerPrefs.SetInt("读档执行2", 1);   // a slot marked for loading, as 场景读档 marks it
         PlayerPrefs.SetInt("存档当前波数", 2);
         PlayerPrefs.SetInt("存档最大波数", 4);
         PlayerPrefs.SetFloat("存档时间", 7f);
@@ -359,6 +359,9 @@ public class MenuTests
         走();
         Assert.Equal(乐.gameObject, Assert.Single(GameObject.FindGameObjectsWithTag("音乐播放器")));
         Assert.Equal(new[] { "音乐_主菜单", "音乐_前院黑夜" }, 乐.Data_Audio.played.Select(c => c.name));
+        Data_音乐播放器.Getmannger.胜利 = true;   // the win reaches the player that stays
+        走();
+        Assert.False(乐.Data_Audio.isPlaying);
     }
 
     [Fact]

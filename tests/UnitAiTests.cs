@@ -82,12 +82,17 @@ public class UnitAiTests
 	public void U4_百变史莱姆僵尸_bites_and_revives_after_a_death()
 	{
 		场景();
-		var 史 = 放<AI_百变史莱姆僵尸ai>(史莱姆(), 3, 0f);
+		var 预制 = 史莱姆();
+		var 史 = 放<AI_百变史莱姆僵尸ai>(预制, 3, 0f);
 		var 植 = 放(靶("坚果", 1), 3, -0.5f);
+		var 群 = Enumerable.Range(0, 8).Select(i => 放(预制, 1, 2f * i)).ToList();
 		Engine.Run(1f);
 		Assert.InRange(植.生命值_当前值, 940f, 999f);
 		Assert.Equal(1, 史.Data_主属性.火色 + 史.Data_主属性.蓝色 + 史.Data_主属性.白色);
-		输出.输出_伤害(植.gameObject, 史.gameObject, 100f, 伤害_攻击类型.切割, 伤害_属性类型.物理, 伤害_弹药类型.直线弹药);
+		// red loses its blast resistance and white its physical one, and each holds
+		Assert.True(群.Any(d => d.火色 == 1) && 群.Any(d => d.白色 == 1));
+		Assert.All(群, d => Assert.Equal((d.火色 == 1 ? 0f : 1f, d.白色 == 1 ? 0f : 1f), (d.状态_爆炸抗性, d.状态_物理抗性)));
+		输出.输出_伤害(植.gameObject, 史.gameObject, 100f, 伤害_攻击类型.切割, 伤害_属性类型.暗影, 伤害_弹药类型.直线弹药);
 		Engine.Run(1f);
 		Assert.Equal("death_fh", 史.Data_主属性.状态机_状态);
 		Engine.Run(7f);
@@ -115,6 +120,10 @@ public class UnitAiTests
 		预制.GetComponent<Data_单位主属性>().攻击_间隔上限 = 1f;
 		var 甲 = 放(预制, 3, -4f);
 		var 乙 = 放(预制, 4, -4f);
+		场.游戏.游戏属性_游戏速度 = 0f;   // paused: its clip stands still and nothing spawns
+		Engine.Run(1f);
+		Assert.True(甲 != null && 乙 != null && 数("向日葵") == 0);
+		场.游戏.游戏属性_游戏速度 = 1f;
 		Engine.Run(1f);
 		Assert.True(甲 == null && 乙 == null);
 		Assert.Equal(1, 数("向日葵"));
@@ -525,11 +534,12 @@ public class UnitAiTests
 		预制.GetComponent<AI_高手僵尸ai>().召唤间隔_上限 = 100f;
 		预制.GetComponent<Data_单位主属性>().攻击_间隔上限 = 0.5f;
 		var 王 = 放(预制, 3, 0f);
-		放(靶("坚果", 1), 3, -1f);
-		var 旁 = new[] { 放(靶("豌豆", 1), 2, -2f), 放(靶("豌豆", 1), 1, -2f), 放(靶("豌豆", 1), 4, -2f), 放(靶("豌豆", 1), 2, 2f) };
+		var 坚果 = 放(靶("坚果", 1), 3, -1f);   // its target
+		var 旁 = new[] { 坚果, 放(靶("豌豆", 1), 2, -2f), 放(靶("豌豆", 1), 1, -2f), 放(靶("豌豆", 1), 4, -2f), 放(靶("豌豆", 1), 2, 2f) };
 		Engine.Run(3f, 0.02f, () => 王.状态机_状态 == "tc");
+		Assert.Same(坚果, 王.判断_当前目标);
 		Engine.Run(1f, 0.02f, () => 王.状态机_状态 == "gd");
-		Assert.Equal(new[] { 850f, 850f, 1000f, 1000f }, 旁.Select(d => d.生命值_当前值));
+		Assert.Equal(new[] { 850f, 850f, 850f, 1000f, 1000f }, 旁.Select(d => d.生命值_当前值));
 		无异常();
 	}
 }
