@@ -160,7 +160,7 @@ public class BattleModesTests
 	}
 
 	[Fact]
-	public void 点击技能_转头收费_射程轮换_罐子_榛子炮_风滚草_霸王蕉_美须藤_燃爆向日葵存取()
+	public void 点击技能_转头收费_射程轮换_罐子_榛子炮_风滚草_霸王蕉_燃爆向日葵存取()
 	{
 		var 场 = 战场.建造(布置: s => PlayerPrefs.SetInt("开关实验模式", 1));
 		var 界 = 场.界面;
@@ -173,14 +173,9 @@ public class BattleModesTests
 		var 炮 = 放(炮预, 战场.列X(4), 1);
 		var 风 = 放(可点<AI_野虎草ai>("风滚草"), 战场.列X(5), 1);
 		var 蕉 = 放(可点<AI_野虎草ai>("霸王蕉"), 战场.列X(6), 1);
-		var 藤 = 放(可点<AI_美须藤ai>("美须藤"), 战场.列X(1), 3);
-		var 邻 = 放(预制("邻", 1), 战场.列X(2), 2);
-		var 远 = 放(预制("远", 1), 战场.列X(2), 5);
-		var 敌 = 放(预制("敌", 2), 战场.列X(3), 3);
 		步();
 		虎.判断_当前方向 = 1f; // its facing, which a live AI keeps
 		界.资源_阳光 = 100;
-		foreach (var u in new[] { 邻, 远, 敌 }) u.状态_美须藤守护 = 5f;
 		点(虎);
 		Assert.Equal((-1f, 50), (虎.判断_当前方向, 界.资源_阳光));
 		点(虎);
@@ -198,11 +193,6 @@ public class BattleModesTests
 		点(风);
 		点(蕉);
 		Assert.Equal(("attack", true), (风.状态机_状态, 蕉.状态_无法移动));
-		点(藤);
-		Assert.Equal("spell", 藤.状态机_状态);
-		Assert.True(邻.状态_美须藤守护 == 0f && 远.状态_美须藤守护 > 0f && 敌.状态_美须藤守护 > 0f);
-		点(藤);
-		Assert.Equal("stand", 藤.状态机_状态);
 
 		var 葵预 = 可点<AI_燃爆向日葵ai>("燃爆向日葵", ("attack0", new Clip(0.5f, 1, (0.2f, "ATTACK"), (0.5f, "ATTACK_END"))));
 		葵预.GetComponent<Data_单位主属性>().攻击_间隔上限 = 9.5f;

@@ -608,7 +608,7 @@ public class UnitAi2Tests
 	}
 
 	[Fact]
-	public void U43_美须藤_a_click_on_the_vine_lifts_the_guard_of_its_side_in_three_rows()
+	public void U43_美须藤_a_click_on_the_vine_guards_its_side_in_three_rows_and_the_next_lifts_the_guard()
 	{
 		开场();
 		var 藤预 = 战场.单位<AI_美须藤ai>("Obj_美须藤", "美须藤", 1, 300f, 0f, 0f, ("stand0", new Clip(1f)));
@@ -616,17 +616,30 @@ public class UnitAi2Tests
 		点.tag = "点击碰撞";
 		点.layer = 战场.界面层;
 		点.AddComponent<BoxCollider2D>().isTrigger = true;
+		var 标 = Engine.Prefab("TX_美须藤Buff");
+		标.AddComponent<TX_美须藤Buff>().Data_Arm = 战场.骨架(标.transform);
+		藤预.GetComponent<AI_美须藤ai>().物体_BUFF = 标;
 		var 藤 = 放<Data_单位主属性>(藤预, 3, 2);
-		var 解 = new[] { 靶(1, 2, 2), 靶(1, 3, 4), 靶(1, 4, 8) };
+		var 守 = new[] { 藤, 靶(1, 2, 2), 靶(1, 3, 4), 靶(1, 4, 8) };
 		var 留 = new[] { 靶(1, 5, 2), 靶(2, 3, 5) };
-		foreach (var u in 解.Concat(留)) u.状态_美须藤守护 = 10f;
 		Engine.Step(0.02f);
-		Input.mousePosition = 藤.transform.position;
-		Input.buttonsDown.Add(0);
-		Engine.Step(0.02f);
-		Assert.All(解, u => Assert.Equal(0f, u.状态_美须藤守护));
-		Assert.All(留, u => Assert.Equal(10f, u.状态_美须藤守护));
+		void 点藤()
+		{
+			Input.mousePosition = 藤.transform.position;
+			Input.buttonsDown.Add(0);
+			Engine.Run(0.1f);
+		}
+		点藤();
 		Assert.Equal("spell", 藤.状态机_状态);
+		Assert.All(守, u => Assert.Equal(1f, u.状态_美须藤守护));
+		Assert.All(留, u => Assert.Equal(0f, u.状态_美须藤守护));
+		var 标记 = Object.FindObjectsOfType<TX_美须藤Buff>().Select(b => b.Data_主属性).ToList();
+		Assert.Equal(守.Length, 标记.Count);   // one marker on each
+		Assert.All(守, u => Assert.Contains(u, 标记));
+		点藤();
+		Assert.Equal("stand", 藤.状态机_状态);
+		Assert.All(守, u => Assert.Equal(0f, u.状态_美须藤守护));
+		Assert.Empty(Object.FindObjectsOfType<TX_美须藤Buff>());
 	}
 
 	[Fact]
