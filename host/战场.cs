@@ -33,7 +33,7 @@ public class 战场
 
 	/// <summary>
 	/// A fresh battle scene for level 关卡: managers, camera, music, rows, cells, mowers, fail line,
-	/// edge, spawner with its wave prefab "刷怪器_<关卡>", the sun, and one pick card (a gatling pea
+	/// edges, spawner with its wave prefab "刷怪器_<关卡>", the sun, and one pick card (a gatling pea
 	/// against hook zombies). 布置 runs before the first frame, as the scene's saved values would;
 	/// 保留存档 keeps the PlayerPrefs of the run before, as entering a scene again does.
 	/// </summary>
@@ -73,6 +73,8 @@ public class 战场
 		物体("失败底线", new Vector3(-9.5f, 0f), 场景层, new Vector2(1f, 12f)).AddComponent<Data_失败底线>();
 		物体("边界", new Vector3(-13f, 0f), 场景层, new Vector2(2f, 30f)).AddComponent<Wj_边界>();
 		物体("边界", new Vector3(15f, 0f), 场景层, new Vector2(2f, 30f)).AddComponent<Wj_边界>();
+		物体("边界", new Vector3(1f, 10f), 场景层, new Vector2(30f, 2f)).AddComponent<Wj_边界>();
+		物体("边界", new Vector3(1f, -10f), 场景层, new Vector2(30f, 2f)).AddComponent<Wj_边界>();
 
 		场.割草机预制 = 物体("Bt_割草机", Vector3.zero, 子弹层, new Vector2(1f, 1f), true);
 		var 草机 = 补音效(场.割草机预制.AddComponent<Wj_割草机>());
@@ -126,6 +128,11 @@ public class 战场
 
 		场.刷怪器 = 补音效(new GameObject("刷怪器").AddComponent<Data_刷怪器>());
 		场.刷怪器.物体_旗帜 = Engine.Prefab("旗帜");
+		场.刷怪器.图像_字幕_准备 = new Sprite { name = "准备" };
+		场.刷怪器.图像_字幕_安放 = new Sprite { name = "安放" };
+		场.刷怪器.图像_字幕_植物 = new Sprite { name = "植物" };
+		场.刷怪器.图像_字幕_一大波僵尸正在接近 = new Sprite { name = "一大波" };
+		场.刷怪器.图像_字幕_最后一波 = new Sprite { name = "最后一波" };
 		场.刷怪器.进度条_进度 = 控件<Image>("进度条_进度");
 		场.刷怪器.进度条_僵尸头部 = 控件<Image>("进度条_僵尸头部");
 		场.刷怪器.UI_卡槽 = 控件<Transform>("UI_卡槽");

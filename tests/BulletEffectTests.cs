@@ -233,6 +233,10 @@ public class BulletEffectTests
         跑(() => A.生命值_当前值 < 1000f, 1.1f);
         Assert.Equal(975f, A.生命值_当前值, 3);
         Assert.Equal(1000f, C.生命值_当前值);
+        var 上 = 发射(预制, -8f, 1, 25f, 生命: 5f);   // out of reach of both, turned up as after a hit
+        上.transform.rotation = Quaternion.Euler(0f, 0f, 90f);
+        跑(() => 上 == null, 2f);
+        Assert.True(上 == null);   // the top edge removes it
     }
 
     // ---- rules the bullets rest on ----
@@ -622,6 +626,11 @@ public class BulletEffectTests
         Assert.InRange(物.图像.GetComponent<SpriteRenderer>().color.a, 0.01f, 0.99f);
         跑(() => false, 0.5f);
         Assert.True(物 == null);
+        var 片 = 战场.掉落物("掉落物_胳膊");   // the spin, either way round, is 200 to 399 degrees a second
+        var 旋 = Enumerable.Range(0, 8).Select(_ => Object.Instantiate(片).GetComponent<Data_掉落物主属性>()).ToList();
+        Engine.Step(0.02f);
+        Assert.All(旋, d => Assert.InRange(Mathf.Abs(d.R速度), 200f, 399f));
+        Assert.Contains(旋, d => d.R速度 < -200f);
 
         转.动画结束();
         转.动画开始();

@@ -77,9 +77,9 @@ namespace UnityEngine
                 Message(mb, "Start");
             }
             foreach (var mb in live) if (mb.started && Runs(mb)) Message(mb, "FixedUpdate");
+            Triggers();
             foreach (var mb in live) if (mb.started && Runs(mb)) Message(mb, "Update");
             RunInvokes();
-            Triggers();
             foreach (var mb in live) if (mb.started && Runs(mb)) Message(mb, "LateUpdate");
             Input.Clear();
             EndFrame();

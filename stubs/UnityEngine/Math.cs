@@ -120,7 +120,7 @@ namespace UnityEngine
         internal static void InitState(int seed) => generator = new System.Random(seed);
         /// <summary>Inclusive of both ends.</summary>
         public static float Range(float min, float max) => min + (float)generator.NextDouble() * (max - min);
-        /// <summary>max exclusive; min when max &lt;= min.</summary>
-        public static int Range(int min, int max) => max <= min ? min : generator.Next(min, max);
+        /// <summary>min inclusive, max exclusive, either way round; min when max == min.</summary>
+        public static int Range(int min, int max) => max == min ? min : max < min ? generator.Next(max + 1, min + 1) : generator.Next(min, max);
     }
 }
