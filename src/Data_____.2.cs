@@ -517,7 +517,7 @@ public class Data_地图格子 : MonoBehaviour
                                 dat.状态_无法攻击 = mngr.沙盒数据_无法攻击;
                                 dat.特征_无敌 = mngr.沙盒数据_无敌;
                                 // The gun statuses (豌豆, 西瓜, …) do not count down, so 1 keeps the unit firing.
-                                if (mngr.沙盒给予buff != "")
+                                if (mngr.沙盒数据栏_给予buff.text != "")
                                 {
                                     输出.输出_状态(dat.gameObject, mngr.沙盒给予buff, 1f);
                                 }

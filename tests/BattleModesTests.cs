@@ -470,6 +470,11 @@ public class BattleModesTests
 		Assert.Equal(4, Object.FindObjectsOfType<Data_子弹主属性>().Length);
 		Engine.Run(1f, 帧);
 		Assert.Equal(8, Object.FindObjectsOfType<Data_子弹主属性>().Length);
+		界.沙盒数据栏_给予buff.text = "";   // an emptied box gives no gun
+		步();
+		场.格子[1, 4].点击();
+		步();
+		Assert.Equal(0f, Object.FindObjectsOfType<AI_机枪豌豆ai>().Select(a => a.GetComponent<Data_单位主属性>()).Single(d => !种.Contains(d)).射击_豌豆);
 		卡.点击();
 		Assert.Equal(("", "0", false), (界.沙盒数据栏_生命值.text, 界.沙盒数据栏_子弹数量.text, 界.全局_当前选择卡槽 != null));
 	}
