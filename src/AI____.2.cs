@@ -139,9 +139,8 @@ public class AI_风滚草ai : MonoBehaviour
 
         //—— [3]稳态/移动态 → 转攻击/转移动
         if (!Data_主属性.特征_无法攻击 && (当前状态 == "stand" || 当前状态 == "attack")) { 状态改变_攻击(); }
-        // 状态改变_移动 sets "attack" here as well, so the move transition only re-asserts the rolling
-        // state.
-        if (!Data_主属性.特征_无法移动 && 当前状态 == "attack") { 状态改变_移动(); }
+        // 状态改变_移动 sets "attack" here as well, so with no target a standing unit rolls again.
+        if (!Data_主属性.特征_无法移动 && 当前状态 == "stand") { 状态改变_移动(); }
 
         //—— [4]移动态缓行收敛
         if (当前状态 != "attack")
@@ -283,7 +282,7 @@ public class AI_风滚草ai : MonoBehaviour
 
         if ((Vector2.Distance(transform.position, data.transform.position)) - data.判断_厚度 <= Data_主属性.攻击_范围 * Data_主属性.属性修正_尺寸 && data.判断_行 == Data_主属性.判断_行)//减单位厚度=攻击范围，
         {
-            //————假如当前目标不为null，只有距离近的才进入
+            // Every enemy in contact range is hit, nearer than the current target or not.
             if (Data_主属性.判断_当前目标 != null && data != Data_主属性.判断_当前目标)
             {
                 if (((Vector2.Distance(transform.position, data.transform.position)) - data.判断_厚度) < ((Vector2.Distance(transform.position, Data_主属性.判断_当前目标.transform.position)) - Data_主属性.判断_当前目标.判断_厚度))
@@ -292,7 +291,7 @@ public class AI_风滚草ai : MonoBehaviour
                 }
                 else
                 {
-                    return false;
+                    return true;
                 }
             }
             return true;
@@ -318,7 +317,7 @@ public class AI_风滚草ai : MonoBehaviour
             //—— [5-2]事件：攻击结束
             case "ATTACK_END":
                 // Falls back to stand. On the next frame the attack transition resumes rolling
-                // only if a target is set and attacking is allowed.
+                // when a target is set and attacking is allowed, the move transition when none is.
                 Data_主属性.状态机_状态 = "stand";
                 break;
             //—— [5-3]事件：音效

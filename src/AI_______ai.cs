@@ -96,9 +96,9 @@ public class AI_小种子_无尽ai : MonoBehaviour
 
         if (tran == "stand")
         {
-            // Any timer value other than the cap starts the attack. A seed spawned with an
-            // uncharged timer attacks right away.
-            if (Data_主属性.攻击_间隔 != Data_主属性.攻击_间隔上限)
+            // Any timer value other than the cap starts the attack, unless the seed may not
+            // attack. A seed spawned with an uncharged timer attacks right away.
+            if (Data_主属性.攻击_间隔 != Data_主属性.攻击_间隔上限 && !Data_主属性.特征_无法攻击)
             {
                 Data_主属性.状态机_状态 = "attack";
             }

@@ -153,7 +153,7 @@ public class AI_燃爆向日葵ai : MonoBehaviour
     private bool 判断_目标判断(Data_单位主属性 data)
     {
         if (!(data.生命值_当前值 > 0f)) return false;
-        if (Data_主属性.判断_阵营 != data.判断_阵营) return false;
+        if (Data_主属性.判断_阵营 == data.判断_阵营) return false;
         if (data.特性_无法被单位检测) return false;
         if (data.判断_碰撞类型 != 单位_碰撞类型.地面 && data.判断_碰撞类型 != 单位_碰撞类型.低矮 &&
             data.判断_碰撞类型 != 单位_碰撞类型.低空 && data.判断_碰撞类型 != 单位_碰撞类型.飞行 &&

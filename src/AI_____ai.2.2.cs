@@ -107,11 +107,11 @@ public class AI_棱镜香瓜ai : MonoBehaviour
     {
         //状态监控
         string 当前状态 = Data_主属性.状态机_状态;
-        if (Data_主属性.宇宙能量_当前值 >= 5)
+        if (Data_主属性.宇宙能量_当前值 >= 5 && 当前状态 == "stand")
         {
-            // At 5 or more energy the cooldown cap is set to 0, so attacks chain without waiting.
-            // The cap is never restored here, so it stays 0 after energy drops.
-            Data_主属性.攻击_间隔上限 = 0;
+            // At 5 or more energy the cooldown is held full while standing, so the next attack
+            // starts without waiting. The cap stays, so the cooldown runs again once energy drops.
+            Data_主属性.攻击_间隔 = Data_主属性.攻击_间隔上限;
         }
         Data_主属性.判断_当前方向 = Data_主属性.判断_前进方向;
         if (Data_主属性.攻击_间隔 < Data_主属性.攻击_间隔上限)

@@ -567,6 +567,9 @@ public class AI_钩索僵尸ai : MonoBehaviour
             }
             case "ZQ_END":
             {
+                // The hook ends in stand, so a target lost during the hook leaves the zombie free
+                // to walk on.
+                Data_主属性.状态机_状态 = "stand";
                 if (Data_主属性.判断_当前目标 != null && Data_主属性.判断_行 != 0)
                 {
                     List<Data_单位主属性> cslist = Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行);

@@ -144,14 +144,13 @@ public class AI_害羞鬼ai : MonoBehaviour
         mousePos.z = 0;
         Camera.main.ScreenToWorldPoint(mousePos);
         // Only while 移动_移动速度 is not positive, and the cursor's world x is past -9. The unit then
-        // sits 3 units right of the cursor, loses one health per second of game time and raises
-        // 判断_行 by one each frame.
+        // sits 3 units right of the cursor and loses one health per second of game time; its row
+        // is set by the row it enters.
         if (Camera.main.ScreenToWorldPoint(mousePos).x > -9 && Data_主属性.移动_移动速度 <= 0)
         {
             transform.position = new Vector3(Camera.main.ScreenToWorldPoint(mousePos).x + 3,
                 Camera.main.ScreenToWorldPoint(mousePos).y, 0);
             Data_主属性.生命值_当前值 -= Time.deltaTime * Mannger_游戏管理器.GetMannger.游戏属性_游戏速度;
-            Data_主属性.判断_行++;
         }
 
 

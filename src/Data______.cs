@@ -301,11 +301,11 @@ public class Data_单位主属性 : MonoBehaviour
 		Mannger_UI管理器 getMannger = Mannger_UI管理器.GetMannger;
 		if (getMannger.沙盒模式 && this != null)
 		{
-			射击_子弹速度 = Convert.ToSingle(getMannger.沙盒数据栏_子弹速度.text);
-			射击_子弹数量 = Convert.ToSingle(getMannger.沙盒数据栏_子弹数量.text);
-			射击_子弹高度 = Convert.ToSingle(getMannger.沙盒数据栏_子弹高度.text);
-			射击_子弹方向 = Convert.ToSingle(getMannger.沙盒数据栏_子弹方向.text);
-			射击_子弹方向2 = Convert.ToSingle(getMannger.沙盒数据栏_子弹偏转.text);
+			射击_子弹速度 = getMannger.沙盒数据_子弹速度;
+			射击_子弹数量 = getMannger.沙盒数据_子弹数量;
+			射击_子弹高度 = getMannger.沙盒数据_子弹高度;
+			射击_子弹方向 = getMannger.沙盒数据_子弹方向;
+			射击_子弹方向2 = getMannger.沙盒数据_子弹偏转;
 		}
 		if (Mannger_UI管理器.GetMannger.无尽模式3 && 判断_阵营 == 2 && this.标签 != "舞者僵尸")
 		{
@@ -1890,8 +1890,8 @@ public class Data_单位主属性 : MonoBehaviour
 			}
 		}
 		// In endless mode 3, a hurt sunflower drops 10 sun at most every 0.25 seconds and reduces
-		// its stock. The stock starts at 100 in Start.
-		if (状态_受伤 > 0f && 种族_向日葵 && Mannger_UI管理器.GetMannger.无尽模式3)
+		// its stock until it is spent. The stock starts at 100 in Start.
+		if (状态_受伤 > 0f && 种族_向日葵 && Mannger_UI管理器.GetMannger.无尽模式3 && 阳光剩余数 > 0)
 		{
 			_ = (int)A[3];
 			if (((GameObject)A[5]).GetComponent<Data_单位主属性>() != null && Time.time > 间隔1)

@@ -349,6 +349,7 @@ public class UnitAi2Tests
 		Engine.Run(1f);
 		Assert.True(鬼.transform.position == new Vector3(1f, 1f));
 		Assert.InRange(鬼.生命值_当前值, 298.9f, 299.1f);
+		Assert.Equal(2, 鬼.判断_行);   // the row it entered
 		// Left of x = -9 the cursor lets it be.
 		Input.mousePosition = new Vector3(-9.5f, 1f);
 		Engine.Step(0.02f);

@@ -47,11 +47,21 @@ public class UnitAiTests
 		场景();
 		var 预制 = 战场.单位<AI_风滚草ai>("Obj_风滚草", "风滚草", 1, 3f, 10f, 0.5f, ("attack0", 片(0.5f, 0, (0.25f, "ATTACK"), (0.4f, "B"))));
 		预制.GetComponent<Data_单位主属性>().移动_移动速度 = 2f;
+		// Held in place with no target, it stands; let go, it rolls on.
+		var 停 = 放(预制, 1, -4f);
+		停.状态_无法移动 = true;
+		Engine.Run(0.2f);
+		Assert.Equal("stand", 停.状态机_状态);
+		停.状态_无法移动 = false;
+		Engine.Run(0.5f);
+		Assert.Equal("attack", 停.状态机_状态);
+		Assert.True(停.transform.position.x > -3.5f);
 		var 草 = 放(预制, 3, -4f);
-		var 敌 = 放(靶("僵尸", 2), 3, -1f);
+		var 敌 = new[] { 放(靶("僵尸", 2), 3, -1f), 放(靶("僵尸", 2), 3, -0.8f) };
 		Engine.Run(5f, 0.02f, () => 草 == null);
 		Assert.True(草 == null);
-		Assert.True(敌.生命值_当前值 <= 970f);
+		// Each enemy it touches is hit on each scan, not only the nearest.
+		Assert.All(敌, e => Assert.True(e.生命值_当前值 <= 985f, e.生命值_当前值.ToString()));
 		无异常();
 	}
 
@@ -148,11 +158,12 @@ public class UnitAiTests
 		var 场 = 场景();
 		var 葵 = 放(燃爆向日葵(场), 3, -4f);
 		var 友 = 放(靶("坚果", 1), 2, -4f);
+		var 敌 = 放(靶("僵尸", 2), 4, -4f);
 		Engine.Run(10f, 0.02f, () => 葵 == null);
 		Engine.Run(2f);
 		Assert.True(葵 == null);
 		Assert.Equal(150 + 7 * 50, 场.界面.资源_阳光);
-		Assert.Equal(900f, 友.生命值_当前值);
+		Assert.Equal((1000f, 900f), (友.生命值_当前值, 敌.生命值_当前值));
 		无异常();
 	}
 
@@ -176,6 +187,10 @@ public class UnitAiTests
 		Assert.Equal(new[] { 900f, 900f, 1000f, 1000f }, 敌.Select(e => e.生命值_当前值));
 		Assert.True(敌[0].状态_眩晕 > 0f && 敌[1].状态_眩晕 > 0f);
 		Assert.Equal(2, 数("闪电"));
+		// Full energy strikes at once; once spent below full, the cooldown holds again.
+		瓜.宇宙能量_当前值 = 5;
+		Engine.Run(1.5f);
+		Assert.Equal(4, 瓜.宇宙能量_当前值);
 		无异常();
 	}
 
@@ -289,6 +304,13 @@ public class UnitAiTests
 		Engine.Run(3f, 0.02f, () => 钩.状态机_状态 != "zq");
 		Assert.Equal(钩.transform.position.x, 植.transform.position.x);
 		Assert.True(植.生命值_当前值 <= 850f);
+		// A target lost during the hook leaves the zombie free to walk on.
+		var 钩2 = 放(场.僵尸, 1, 4f);
+		var 植2 = 放(靶("坚果", 1), 1, -2f);
+		Engine.Run(5f, 0.02f, () => 钩2.状态机_状态 == "zq");
+		Object.Destroy(植2.gameObject);
+		Engine.Run(1.5f);
+		Assert.Equal("walk", 钩2.状态机_状态);
 		无异常();
 	}
 

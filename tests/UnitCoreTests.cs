@@ -326,6 +326,25 @@ public class UnitCoreTests
 	}
 
 	[Fact]
+	public void A_hurt_sunflower_of_endless_mode_3_drops_sun_from_its_stock_until_it_is_spent()
+	{
+		var 场 = 开场();
+		场.界面.无尽模式 = 场.界面.无尽模式3 = true;
+		var 葵 = 放(战场.单位<AI_灵魂南瓜罩ai>("Obj_向日葵", "向日葵", 1, 3000f, 0f, 0f), 1, -4f);
+		葵.种族_向日葵 = true;
+		var 僵尸 = 放(场.僵尸, 1, 4f);
+		Engine.Step(0.02f);
+		for (int i = 0; i < 12; i++)
+		{
+			状态(葵, "受伤", 1f);
+			打(僵尸, 葵, 1f, 伤害_攻击类型.切割, 伤害_属性类型.物理, 伤害_弹药类型.啃食近战);
+			Engine.Run(0.3f);
+		}
+		Assert.Equal(0, 葵.阳光剩余数);
+		Assert.Equal(10, Object.FindObjectsOfType<Data_阳光>().Length);
+	}
+
+	[Fact]
 	public void The_sunflower_and_the_master_zombie_read_ammo_and_attack_type_where_the_hit_message_holds_them()
 	{
 		var 场 = 开场();
