@@ -469,12 +469,10 @@ public class Data_卡槽 : MonoBehaviour
 					{
 						if (list2[i] != null && list2[i].标签 == "复制松果")
 						{
-							// The multiplier grows with each match and is applied to the prefab's
-							// 属性修正_伤害值 every frame. So the value keeps compounding over time
-							// rather than being set to a fixed amount. With 2 pine cones, one
-							// frame multiplies by 1.05 and then by 1.10.
+							// The multiplier grows by 5% with each match and is set on the prefab's
+							// 属性修正_伤害值, so 2 pine cones give 1.10.
 							num += 0.05f;
-							component.属性修正_伤害值 *= num;
+							component.属性修正_伤害值 = num;
 						}
 					}
 				}
@@ -555,8 +553,8 @@ public class Data_卡槽 : MonoBehaviour
 			}
 			if (UI_冷却遮罩 != null)
 			{
-				// A cooldown limit of 0 gives 0/0 here, which is NaN in float math.
-				UI_冷却遮罩.fillAmount = 1f - 冷却_当前值 / 冷却_上限值;
+				// A cooldown limit of 0 leaves no mask.
+				UI_冷却遮罩.fillAmount = 冷却_上限值 > 0f ? 1f - 冷却_当前值 / 冷却_上限值 : 0f;
 			}
 		}
 		else if (UI_冷却遮罩 != null)
@@ -1003,12 +1001,11 @@ public class Data_卡槽 : MonoBehaviour
 				getMannger.沙盒数据栏_攻击范围.text = component3.攻击_范围.ToString();
 				getMannger.沙盒数据栏_尺寸.text = (component3.属性修正_尺寸 * 100f).ToString();
 				// In sandbox, the stats panel is written from the unit, but the bullet fields go
-				// the other way, from the text boxes onto the prefab. Convert.ToSingle throws if a
-				// box holds non-numeric text.
-				component3.射击_子弹速度 = System.Convert.ToSingle(getMannger.沙盒数据栏_子弹速度.text);
-				component3.射击_子弹数量 = System.Convert.ToSingle(getMannger.沙盒数据栏_子弹数量.text);
-				component3.射击_子弹高度 = System.Convert.ToSingle(getMannger.沙盒数据栏_子弹高度.text);
-				component3.射击_子弹方向 = System.Convert.ToSingle(getMannger.沙盒数据栏_子弹方向.text);
+				// the other way, from the values read off the text boxes onto the prefab.
+				component3.射击_子弹速度 = getMannger.沙盒数据_子弹速度;
+				component3.射击_子弹数量 = getMannger.沙盒数据_子弹数量;
+				component3.射击_子弹高度 = getMannger.沙盒数据_子弹高度;
+				component3.射击_子弹方向 = getMannger.沙盒数据_子弹方向;
 			}
 			else
 			{

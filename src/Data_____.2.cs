@@ -421,9 +421,9 @@ public class Data_地图格子 : MonoBehaviour
                                     GameObject[] 地图格子s = GameObject.FindGameObjectsWithTag("地图格子");
                                     // On the 萝卜坑 challenge each planting also tries one random
                                     // tile for a 宅宅萝卜, skipping silently if that tile is occupied.
-                                    // dat is then the radish, so the mortar setup, sandbox
+                                    // The radish keeps its prefab values; the mortar setup, sandbox
                                     // overrides, direction, armour and buffs below apply to the
-                                    // radish rather than to the planted unit.
+                                    // planted unit.
                                     if (地图格子s.Length > 0)
                                     {
                                         int 确认格子 = UnityEngine.Random.Range(0, 地图格子s.Length);
@@ -439,8 +439,7 @@ public class Data_地图格子 : MonoBehaviour
                                         }
                                         if (被占 == false)
                                         {
-                                            obj = (GameObject)Instantiate(Resources.Load("Obj_宅宅萝卜"), 地图格子s[确认格子].transform.position + new Vector3(0f, -0.5f, 0f), Quaternion.identity);
-                                            dat = obj.GetComponent<Data_单位主属性>();
+                                            Instantiate(Resources.Load("Obj_宅宅萝卜"), 地图格子s[确认格子].transform.position + new Vector3(0f, -0.5f, 0f), Quaternion.identity);
                                         }
                                     }
 
@@ -821,7 +820,7 @@ public class Data_地图格子 : MonoBehaviour
                         {
                             // A non-base ground or water card may stand on a water carrier on a
                             // water tile if the card allows it and the carrier is neither low-air
-                            // nor flying; it then counts as water planting.
+                            // nor flying; it then counts as water planting on that carrier.
                             if (data2.底座_水承载)
                             {
                                 if (格子类型_水中可放置)
@@ -831,6 +830,9 @@ public class Data_地图格子 : MonoBehaviour
                                         if (data2.判断_碰撞类型 != 单位_碰撞类型.低空 && data2.判断_碰撞类型 != 单位_碰撞类型.飞行)
                                         {
                                             种植类型 = "水中";
+                                            水路承载 = true;
+                                            承载者 = data2;
+                                            种植高度 = data2.判断_身高;
                                             a = true;
                                         }
                                     }

@@ -99,7 +99,7 @@ public class Mannger_UI管理器 : MonoBehaviour{
 					// The preview prefab is looked up as "僵尸预览_" plus the level name. The three
 					// named levels and the third endless mode use the shared "最终之战" preview
 					// instead.
-					if(UI_关卡名称.text != "我是僵尸" && UI_关卡名称.text != "冰天雪地" && UI_关卡名称.text != "种子关卡"){
+					if(UI_关卡名称.text != "我是僵尸" && UI_关卡名称.text != "冰天雪地" && UI_关卡名称.text != "种子关卡" && 无尽模式3 == false){
 						GameObject OB = (GameObject)Instantiate(Resources.Load("僵尸预览_" + PlayerPrefs.GetString("关卡")));
 						OB.transform.SetParent(UI_僵尸预览);
 						OB.transform.localPosition = Vector3.zero;
@@ -228,8 +228,8 @@ public class Mannger_UI管理器 : MonoBehaviour{
 
 					// Spawn multiplier. The default is 1, a Seed1 value above 1 replaces it, and
 					// in endless mode it becomes 1 + wave × 0.1, e.g. wave 5 → 1.5 and wave 20 →
-					// 3. With the adjust switch on and the wave at 1000 or more, it is pinned to
-					// 101. Later checks overwrite earlier ones.
+					// 3. With the adjust switch on and the endless wave at 1000 or more, it is
+					// pinned to 101. Later checks overwrite earlier ones.
 					float 数量 = 1f;
 
 					if(PlayerPrefs.GetInt("Seed1") > 1){
@@ -245,7 +245,7 @@ public class Mannger_UI管理器 : MonoBehaviour{
 					if(无尽模式 == true && 无尽模式2 == false && 无尽模式3 == true){
 						数量 = 1 + PlayerPrefs.GetInt("无尽_当前波数3") * 0.1f;
 					}				
-					if(PlayerPrefs.GetInt("开关无尽调整") == 1 && PlayerPrefs.GetInt("无尽_当前波数") >= 1000 && 无尽模式2 == false && 无尽模式3 == false){
+					if(PlayerPrefs.GetInt("开关无尽调整") == 1 && PlayerPrefs.GetInt("无尽_当前波数") >= 1000 && 无尽模式 == true && 无尽模式2 == false && 无尽模式3 == false){
 						数量 = 101;
 					}
 					if(PlayerPrefs.GetInt("开关无尽调整") == 1 && PlayerPrefs.GetInt("无尽_当前波数2") >= 1000 && 无尽模式2 == true && 无尽模式3 == false){
@@ -643,9 +643,10 @@ public class Mannger_UI管理器 : MonoBehaviour{
 				PlayerPrefs.SetFloat("音效量",暂停菜单_音效2.value);
 			}			
 		}
-		// Sandbox values are re-read from the panel every frame. Empty fields keep the last value.
-		// Non-empty text goes through float.Parse, so it has to be a number.
+		// Sandbox values are re-read from the panel every frame. Fields that do not hold a number
+		// yet, such as an empty one, keep the last value.
 		if(沙盒模式 == true){
+			float 数值;
 			if(沙盒数据栏_阵营.value == 0){
 				沙盒数据_阵营 = 1;
 			}else{
@@ -656,48 +657,48 @@ public class Mannger_UI管理器 : MonoBehaviour{
 			}else{
 				沙盒数据_方向 = -1;
 			}
-			if(沙盒数据栏_生命值.text != ""){
-				沙盒数据_生命值 = float.Parse(沙盒数据栏_生命值.text);
+			if(float.TryParse(沙盒数据栏_生命值.text, out 数值)){
+				沙盒数据_生命值 = 数值;
 			}
-			if(沙盒数据栏_临界值.text != ""){
-				沙盒数据_临界值 = float.Parse(沙盒数据栏_临界值.text);
+			if(float.TryParse(沙盒数据栏_临界值.text, out 数值)){
+				沙盒数据_临界值 = 数值;
 			}
-			if(沙盒数据栏_防具值.text != ""){
-				沙盒数据_防具值 = float.Parse(沙盒数据栏_防具值.text);
+			if(float.TryParse(沙盒数据栏_防具值.text, out 数值)){
+				沙盒数据_防具值 = 数值;
 			}
-			if(沙盒数据栏_攻击力.text != ""){
-				沙盒数据_攻击力 = float.Parse(沙盒数据栏_攻击力.text);
+			if(float.TryParse(沙盒数据栏_攻击力.text, out 数值)){
+				沙盒数据_攻击力 = 数值;
 			}
-			if(沙盒数据栏_移动速度.text != ""){
-				沙盒数据_移动速度 = float.Parse(沙盒数据栏_移动速度.text);
+			if(float.TryParse(沙盒数据栏_移动速度.text, out 数值)){
+				沙盒数据_移动速度 = 数值;
 			}
-			if(沙盒数据栏_子弹速度.text != ""){
-				沙盒数据_子弹速度 = float.Parse(沙盒数据栏_子弹速度.text);
+			if(float.TryParse(沙盒数据栏_子弹速度.text, out 数值)){
+				沙盒数据_子弹速度 = 数值;
 			}
-			if(沙盒数据栏_子弹高度.text != ""){
-				沙盒数据_子弹高度 = float.Parse(沙盒数据栏_子弹高度.text);
+			if(float.TryParse(沙盒数据栏_子弹高度.text, out 数值)){
+				沙盒数据_子弹高度 = 数值;
 			}
-			if(沙盒数据栏_子弹方向.text != ""){
-				沙盒数据_子弹方向 = float.Parse(沙盒数据栏_子弹方向.text);
+			if(float.TryParse(沙盒数据栏_子弹方向.text, out 数值)){
+				沙盒数据_子弹方向 = 数值;
 			}
-			if(沙盒数据栏_子弹数量.text != ""){
-				沙盒数据_子弹数量 = float.Parse(沙盒数据栏_子弹数量.text);
+			if(float.TryParse(沙盒数据栏_子弹数量.text, out 数值)){
+				沙盒数据_子弹数量 = 数值;
 			}
-			if(沙盒数据栏_子弹偏转.text != ""){
-				沙盒数据_子弹偏转 = float.Parse(沙盒数据栏_子弹偏转.text);
+			if(float.TryParse(沙盒数据栏_子弹偏转.text, out 数值)){
+				沙盒数据_子弹偏转 = 数值;
 			}
-			if(沙盒数据栏_移动动画.text != ""){
+			if(float.TryParse(沙盒数据栏_移动动画.text, out 数值)){
 				// Animation and size fields are entered as percentages, e.g. 150 → 1.5.
-				沙盒数据_移动动画 = float.Parse(沙盒数据栏_移动动画.text) / 100;
+				沙盒数据_移动动画 = 数值 / 100;
 			}
-			if(沙盒数据栏_攻击动画.text != ""){
-				沙盒数据_攻击动画 = float.Parse(沙盒数据栏_攻击动画.text) / 100;
+			if(float.TryParse(沙盒数据栏_攻击动画.text, out 数值)){
+				沙盒数据_攻击动画 = 数值 / 100;
 			}
-			if(沙盒数据栏_攻击范围.text != ""){
-				沙盒数据_攻击范围 = float.Parse(沙盒数据栏_攻击范围.text);
+			if(float.TryParse(沙盒数据栏_攻击范围.text, out 数值)){
+				沙盒数据_攻击范围 = 数值;
 			}
-			if(沙盒数据栏_尺寸.text != ""){
-				沙盒数据_尺寸 = float.Parse(沙盒数据栏_尺寸.text) / 100;
+			if(float.TryParse(沙盒数据栏_尺寸.text, out 数值)){
+				沙盒数据_尺寸 = 数值 / 100;
 			}	
 			if(沙盒数据栏_给予buff.text != ""){
 				沙盒给予buff = 沙盒数据栏_给予buff.text;
@@ -706,11 +707,11 @@ public class Mannger_UI管理器 : MonoBehaviour{
 			沙盒数据_无法攻击 = 沙盒数据栏_无法攻击.isOn;
 			沙盒数据_植物叠加 = 沙盒数据栏_植物叠加.isOn;
 			沙盒数据_无敌 = 沙盒数据栏_无敌.isOn;
-			if(沙盒数据栏_游戏速度.text != ""){
-				沙盒数据_倍速 = (int)float.Parse(沙盒数据栏_游戏速度.text);
+			if(float.TryParse(沙盒数据栏_游戏速度.text, out 数值)){
+				沙盒数据_倍速 = (int)数值;
 			}
-			if(沙盒数据栏_特效大小.text != ""){
-				沙盒数据_大小 = float.Parse(沙盒数据栏_特效大小.text);
+			if(float.TryParse(沙盒数据栏_特效大小.text, out 数值)){
+				沙盒数据_大小 = 数值;
 			}
 			
 			Mannger_游戏管理器.GetMannger.游戏属性_白天 = 沙盒数据栏_白天.isOn;
@@ -892,7 +893,7 @@ public class Mannger_UI管理器 : MonoBehaviour{
 			Mannger_游戏管理器.GetMannger.游戏属性_游戏速度 = 0;
 			if(无尽模式 == true){
 				UI_游戏失败_无尽.gameObject.SetActive(true);
-				if(PlayerPrefs.GetInt("无尽存档") > 0 && 无尽模式2 == false){
+				if(PlayerPrefs.GetInt("无尽存档") > 0 && 无尽模式2 == false && 无尽模式3 == false){
 					UI_游戏失败文字_无尽.text = "你坚持了 " + (PlayerPrefs.GetInt("无尽_当前波数") - 1).ToString() + " 波";
 					PlayerPrefs.SetInt("无尽存档",0);
 				}
@@ -1205,8 +1206,8 @@ public class Mannger_UI管理器 : MonoBehaviour{
 	}
 
     /// <summary>
-    /// The same restore as 存档读取数据 with the "无尽存档" keys. The saved maximum health is loaded before
-    /// the buff bonuses are added to it.
+    /// The same restore as 存档读取数据 with the "无尽存档" keys. The saved maximum health already holds
+    /// the buff bonuses, so it is loaded after them.
     /// </summary>
     public void 无尽读取数据(){
 		资源_阳光 = PlayerPrefs.GetInt("无尽存档_阳光");
@@ -1221,7 +1222,6 @@ public class Mannger_UI管理器 : MonoBehaviour{
 					资源.初始位置 = new Vector2(PlayerPrefs.GetFloat("无尽存档_单位初始x" + i),PlayerPrefs.GetFloat("无尽存档_单位初始y" + i));
 					资源.判断_阵营 = PlayerPrefs.GetInt("无尽存档_单位阵营" + i);
 					资源.判断_前进方向 = PlayerPrefs.GetFloat("无尽存档_单位方向" + i);
-					资源.生命值_上限值 = PlayerPrefs.GetFloat("无尽存档_单位生命上限值" + i);
 
 					资源.状态_豌豆教父BUFF = PlayerPrefs.GetFloat("无尽存档_状态_豌豆教父BUFF" + i);
 					if(资源.状态_豌豆教父BUFF > 0){
@@ -1234,6 +1234,7 @@ public class Mannger_UI管理器 : MonoBehaviour{
 						资源.生命值_上限值 += 500;
 					}
 
+					资源.生命值_上限值 = PlayerPrefs.GetFloat("无尽存档_单位生命上限值" + i);
 					资源.生命值_当前值 = PlayerPrefs.GetFloat("无尽存档_单位生命值" + i);
 					资源.防具_当前值 = PlayerPrefs.GetFloat("无尽存档_单位防具值" + i);
 					资源.宇宙能量_当前值 = PlayerPrefs.GetInt("无尽存档_单位宇宙能量" + i);
@@ -1282,7 +1283,6 @@ public class Mannger_UI管理器 : MonoBehaviour{
 					资源.初始位置 = new Vector2(PlayerPrefs.GetFloat("无尽存档2_单位初始x" + i),PlayerPrefs.GetFloat("无尽存档2_单位初始y" + i));
 					资源.判断_阵营 = PlayerPrefs.GetInt("无尽存档2_单位阵营" + i);
 					资源.判断_前进方向 = PlayerPrefs.GetFloat("无尽存档2_单位方向" + i);
-					资源.生命值_上限值 = PlayerPrefs.GetFloat("无尽存档2_单位生命上限值" + i);
 
 					资源.状态_豌豆教父BUFF = PlayerPrefs.GetFloat("无尽存档2_状态_豌豆教父BUFF" + i);
 					if(资源.状态_豌豆教父BUFF > 0){
@@ -1295,6 +1295,7 @@ public class Mannger_UI管理器 : MonoBehaviour{
 						资源.生命值_上限值 += 500;
 					}
 
+					资源.生命值_上限值 = PlayerPrefs.GetFloat("无尽存档2_单位生命上限值" + i);
 					资源.生命值_当前值 = PlayerPrefs.GetFloat("无尽存档2_单位生命值" + i);
 					资源.防具_当前值 = PlayerPrefs.GetFloat("无尽存档2_单位防具值" + i);
 					资源.宇宙能量_当前值 = PlayerPrefs.GetInt("无尽存档2_单位宇宙能量" + i);

@@ -84,7 +84,8 @@ public class BattleTests
     [Fact]
     public void B1_Start_builds_frames_names_level_places_preview_and_copies_waves_with_Seed1()
     {
-        var 场 = 战场.建造("前院白天", s => { s.界面.卡牌框数 = 2; PlayerPrefs.SetInt("Seed1", 2); });
+        // An endless run's wave 1000 left behind pins no normal level's counts.
+        var 场 = 战场.建造("前院白天", s => { s.界面.卡牌框数 = 2; PlayerPrefs.SetInt("Seed1", 2); PlayerPrefs.SetInt("开关无尽调整", 1); PlayerPrefs.SetInt("无尽_当前波数", 1000); });
         Engine.Step(助.帧);
         var 界 = 场.界面;
         Assert.Equal(2, 界.UI_卡牌框集.Count);
@@ -452,6 +453,14 @@ public class BattleTests
         Assert.Equal(0, 场.选卡[0].资源_价格);
         Assert.Equal(0f, 场.选卡[0].冷却_上限值);
         Assert.True(场.界面.作弊开启);
+
+        // In the experimental mode each pine cone on the field adds 5% to the cone card's damage.
+        场 = 战场.建造("前院白天", s => PlayerPrefs.SetInt("开关实验模式", 1));
+        var 松果 = 助.植物("复制松果");
+        助.战斗卡(松果);
+        foreach (int 行 in new[] { 1, 2 }) Object.Instantiate(松果, 场.格子[行, 1].transform.position + new Vector3(0f, -0.5f), Quaternion.identity);
+        助.走(0.5f);
+        Assert.Equal(1.1f, 松果.GetComponent<Data_单位主属性>().属性修正_伤害值, 3);
     }
 
     [Fact]
@@ -504,6 +513,23 @@ public class BattleTests
         Func<Data_单位主属性, float> 列X = d => d.transform.position.x;
         Assert.Equal(new[] { 格[1, 6].transform.position.x }, 助.单位("机枪豌豆").Select(列X).Where(x => x > 0f));
         Assert.Equal(new[] { 格[1, 5].transform.position.x }, 助.单位("南瓜罩").Select(列X));
+
+        // On a water cell a card may stand on a water carrier: it takes the carrier's height and may go in water.
+        (格[2, 0].格子类型_地面可放置, 格[2, 0].格子类型_水中可放置) = (false, true);
+        var 荷 = Object.Instantiate(助.植物("荷叶", d => (d.种植判断_普通, d.种植判断_底座, d.底座_水承载, d.判断_身高) = (false, true, true, 0.4f)),
+            格[2, 0].transform.position + new Vector3(0f, -0.5f), Quaternion.identity).GetComponent<Data_单位主属性>();
+        Engine.Step(助.帧);
+        助.种(助.战斗卡(助.植物("飞豆", d => d.判断_碰撞类型 = 单位_碰撞类型.低空)), 格[2, 0]);
+        var 飞豆 = Assert.Single(助.单位("飞豆"));
+        Assert.Equal((true, 0.4f), (飞豆.特性_可下水, 飞豆.判断_高度));
+        Assert.Contains(飞豆, 荷.承载单位);
+
+        // On the 萝卜坑 challenge a radish comes up on a free cell; the cell's settings still go to the planted unit.
+        Engine.Register("Obj_宅宅萝卜", 助.植物("宅宅萝卜"));
+        界.挑战关卡标签 = "萝卜坑";
+        格[3, 0].方向 = -1;
+        助.种(助.战斗卡(助.植物("坑豆")), 格[3, 0]);
+        Assert.Equal((-1f, 1f), (Assert.Single(助.单位("坑豆")).判断_前进方向, Assert.Single(助.单位("宅宅萝卜")).判断_前进方向));
     }
 }
 
