@@ -233,17 +233,17 @@ public class Data_主界面UI : MonoBehaviour
         }
 
         //无尽修改器
-        if (无尽庭院波数修改 != null && 无尽庭院波数修改.text != "")
+        if (无尽庭院波数修改 != null && float.TryParse(无尽庭院波数修改.text, out float 庭院波数))
         {
-            // This runs every frame while the field holds text, so the saved wave keeps being
-            // overwritten as the user types. Text that isn't a number makes Convert.ToSingle throw
-            // on each frame. A fractional value is truncated toward zero, so 12.9 becomes 12.
-            PlayerPrefs.SetInt("无尽_存档波数", (int)Convert.ToSingle(无尽庭院波数修改.text));
+            // This runs every frame while the field holds a number, so the saved wave keeps being
+            // overwritten as the user types. Text that isn't a number yet is left alone. A
+            // fractional value is truncated toward zero, so 12.9 becomes 12.
+            PlayerPrefs.SetInt("无尽_存档波数", (int)庭院波数);
         }
 
-        if (无尽泳池波数修改 != null && 无尽泳池波数修改.text != "")
+        if (无尽泳池波数修改 != null && float.TryParse(无尽泳池波数修改.text, out float 泳池波数))
         {
-            PlayerPrefs.SetInt("无尽_存档波数2", (int)Convert.ToSingle(无尽泳池波数修改.text));
+            PlayerPrefs.SetInt("无尽_存档波数2", (int)泳池波数);
         }
 
         if (PlayerPrefs.GetInt("成就_二周目") == 1)
@@ -1235,8 +1235,8 @@ public class Data_主界面UI : MonoBehaviour
 
     public void 无尽3下一波()
     {
-        // Mode 3 only reloads its scene. 关卡 is left at whatever value was stored before, because
-        // no wave-to-stage table is applied here.
+        // Mode 3 plays the one stage its new game sets, whatever another mode stored in 关卡; no
+        // wave-to-stage table is applied here.
         int 波数 = PlayerPrefs.GetInt("无尽_当前波数3", 1) + 1 + PlayerPrefs.GetInt("无尽_跳波数", 0);
         if (SceneManager.GetActiveScene().name == "场景_无尽_前院黑夜" && Mannger_UI管理器.GetMannger.UI_无尽波数3 != null && Mannger_UI管理器.GetMannger.无尽模式3 == true)
         {
@@ -1245,6 +1245,7 @@ public class Data_主界面UI : MonoBehaviour
             Mannger_UI管理器.GetMannger.无尽读取数据3();
         }
 
+        PlayerPrefs.SetString("关卡", "无尽3_一阶段1");
         SceneManager.LoadScene("场景_无尽_前院黑夜");
     }
 

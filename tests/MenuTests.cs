@@ -271,6 +271,7 @@ public class MenuTests
         ui.无尽新游戏3();
         Assert.Equal(("无尽3_一阶段1", 1, 0), (关卡, 整("无尽_当前波数3"), 整("无尽存档3")));
         PlayerPrefs.SetInt("无尽_存档波数3", 40);
+        ui.无尽下一波();   // another mode's stage is left in 关卡
         ui.无尽继续游戏3();
         Assert.Equal((41, "无尽3_一阶段1"), (整("无尽_当前波数3"), 关卡));
         ui.前进波数3(6);
