@@ -61,7 +61,7 @@ public class UnitAiTests
 		Engine.Run(5f, 0.02f, () => 草 == null);
 		Assert.True(草 == null);
 		// Each enemy it touches is hit on each scan, not only the nearest.
-		Assert.All(敌, e => Assert.True(e.生命值_当前值 <= 985f, e.生命值_当前值.ToString()));
+		Assert.All(敌, e => Assert.True(e.生命值_当前值 <= 985f));
 		无异常();
 	}
 
