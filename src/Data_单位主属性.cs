@@ -287,7 +287,7 @@ public class Data_单位主属性 : MonoBehaviour
 	}
 	/// <summary>
 	/// Start order matters. The sandbox and level modifiers change damage and health before
-	/// 攻击_初始伤害值 is captured at 411, so the per-frame reset keeps them.
+	/// 攻击_初始伤害值 is captured, so the per-frame reset keeps them.
 	/// </summary>
 	private void Start()
 	{
@@ -1100,7 +1100,7 @@ public class Data_单位主属性 : MonoBehaviour
 			状态_一次性击退 = 0f;
 		}
 		// While frozen solid, 状态_冻结 is overwritten each frame by the remaining 状态_冰封 time. Once 冰封
-		// runs out, or is cleared by the fire-element hit at 1838, the freeze ends on the next
+		// runs out, or is cleared by the fire-element hit in 事件响应_伤害, the freeze ends on the next
 		// frame.
 		if (状态_冻结 > 0f)
 		{
