@@ -228,13 +228,13 @@ public class Data_单位主属性 : MonoBehaviour
 			// A sunflower leaves its unspent sun stock as one pickup at 1.75 × its size.
 			if (阳光剩余数 > 0)
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Bt_阳光"), new Vector3(base.transform.position.x, base.transform.position.y, 0f), Quaternion.identity);
-				Data_阳光 component = gameObject.GetComponent<Data_阳光>();
-				component.阳光值 = 阳光剩余数;
-				component.阵营 = 判断_阵营;
-				component.Y落点 = base.transform.position.y;
-				component.尺寸 = 属性修正_尺寸;
-				gameObject.transform.localScale = new Vector3(属性修正_尺寸 * 1.75f, 属性修正_尺寸 * 1.75f, 属性修正_尺寸 * 1.75f);
+				GameObject 物体_阳光 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Bt_阳光"), new Vector3(base.transform.position.x, base.transform.position.y, 0f), Quaternion.identity);
+				Data_阳光 阳光 = 物体_阳光.GetComponent<Data_阳光>();
+				阳光.阳光值 = 阳光剩余数;
+				阳光.阵营 = 判断_阵营;
+				阳光.Y落点 = base.transform.position.y;
+				阳光.尺寸 = 属性修正_尺寸;
+				物体_阳光.transform.localScale = new Vector3(属性修正_尺寸 * 1.75f, 属性修正_尺寸 * 1.75f, 属性修正_尺寸 * 1.75f);
 			}
 		}
 		if (标签 == "脑子")
@@ -267,15 +267,15 @@ public class Data_单位主属性 : MonoBehaviour
 		}
 		if (种族_蘑菇 && Mannger_UI管理器.GetMannger.开始战斗)
 		{
-			List<Data_单位主属性> list = Mannger_游戏管理器.GetMannger.单位集_获取(判断_行);
-			for (int i = 0; i < list.Count; i++)
+			List<Data_单位主属性> 单位 = Mannger_游戏管理器.GetMannger.单位集_获取(判断_行);
+			for (int i = 0; i < 单位.Count; i++)
 			{
-				if (list[i] != null && list[i].标签 == "复仇菇" && (list[i].状态机_状态 == "stand" || list[i].状态机_状态 == "attack"))
+				if (单位[i] != null && 单位[i].标签 == "复仇菇" && (单位[i].状态机_状态 == "stand" || 单位[i].状态机_状态 == "attack"))
 				{
-					AI_复仇菇ai component2 = list[i].GetComponent<AI_复仇菇ai>();
-					if (component2 != null)
+					AI_复仇菇ai 复仇菇 = 单位[i].GetComponent<AI_复仇菇ai>();
+					if (复仇菇 != null)
 					{
-						component2.复仇菇攻击();
+						复仇菇.复仇菇攻击();
 					}
 				}
 			}
@@ -424,16 +424,16 @@ public class Data_单位主属性 : MonoBehaviour
 		// A low-profile unit placed on a water-bearing base registers with it, takes the base's
 		// height and becomes able to stay in water. This avoids the drown check in Update. Only
 		// the first base found is used.
-		Collider2D[] array = Physics2D.OverlapPointAll(base.transform.position);
-		for (int i = 0; i < array.Length; i++)
+		Collider2D[] 碰撞体 = Physics2D.OverlapPointAll(base.transform.position);
+		for (int i = 0; i < 碰撞体.Length; i++)
 		{
-			if (array[i].tag == "单位")
+			if (碰撞体[i].tag == "单位")
 			{
-				Data_单位主属性 component = array[i].GetComponent<Data_单位主属性>();
-				if (component.底座_水承载 && component != this && (判断_碰撞类型 == 单位_碰撞类型.骨架 || 判断_碰撞类型 == 单位_碰撞类型.低矮 || 判断_碰撞类型 == 单位_碰撞类型.伏地))
+				Data_单位主属性 底座 = 碰撞体[i].GetComponent<Data_单位主属性>();
+				if (底座.底座_水承载 && 底座 != this && (判断_碰撞类型 == 单位_碰撞类型.骨架 || 判断_碰撞类型 == 单位_碰撞类型.低矮 || 判断_碰撞类型 == 单位_碰撞类型.伏地))
 				{
-					component.承载单位.Add(this);
-					判断_高度 = component.判断_身高;
+					底座.承载单位.Add(this);
+					判断_高度 = 底座.判断_身高;
 					特性_可下水 = true;
 					break;
 				}
@@ -454,17 +454,17 @@ public class Data_单位主属性 : MonoBehaviour
 		// It skips the seed level.
 		if (PlayerPrefs.GetInt("开关奇特服饰") == 1 && this.标签 == "路障僵尸" && Mannger_UI管理器.GetMannger.UI_关卡名称.text != "种子关卡")
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Obj_独特路障僵尸"), new Vector3(base.transform.position.x, base.transform.position.y, 0f), Quaternion.identity);
-			Data_单位主属性 component = gameObject.GetComponent<Data_单位主属性>();
-			component.判断_阵营 = 判断_阵营;
-			component.判断_前进方向 = 判断_前进方向;
-			component.生命值_临界值 = 生命值_临界值;
-			component.生命值_上限值 = 生命值_上限值;
-			component.攻击_伤害值 = 攻击_伤害值;
-			component.攻击_初始伤害值 = 攻击_初始伤害值;
-			component.属性修正_尺寸 = 属性修正_尺寸;
-			component.攻击_范围 = 攻击_范围;
-			component.移动_移动速度 = 移动_移动速度;
+			GameObject 物体_路障僵尸 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Obj_独特路障僵尸"), new Vector3(base.transform.position.x, base.transform.position.y, 0f), Quaternion.identity);
+			Data_单位主属性 路障僵尸 = 物体_路障僵尸.GetComponent<Data_单位主属性>();
+			路障僵尸.判断_阵营 = 判断_阵营;
+			路障僵尸.判断_前进方向 = 判断_前进方向;
+			路障僵尸.生命值_临界值 = 生命值_临界值;
+			路障僵尸.生命值_上限值 = 生命值_上限值;
+			路障僵尸.攻击_伤害值 = 攻击_伤害值;
+			路障僵尸.攻击_初始伤害值 = 攻击_初始伤害值;
+			路障僵尸.属性修正_尺寸 = 属性修正_尺寸;
+			路障僵尸.攻击_范围 = 攻击_范围;
+			路障僵尸.移动_移动速度 = 移动_移动速度;
 			UnityEngine.Object.Destroy(base.gameObject);
 		}
 		if (!Mannger_UI管理器.GetMannger.沙盒模式 && !Mannger_UI管理器.GetMannger.无尽模式 && !Mannger_UI管理器.GetMannger.无尽模式2 && !Mannger_UI管理器.GetMannger.模式_PVP && Mannger_UI管理器.GetMannger.UI_关卡名称.text == "种子关卡" && PlayerPrefs.GetInt("Seed3") == 5 && 判断_阵营 == 1)
