@@ -531,10 +531,10 @@ public class Data_单位主属性 : MonoBehaviour
 			状态_大蒜晕眩 = 0f;
 			if (Mannger_UI管理器.GetMannger.挑战关卡标签 == "蘑菇派对" && 判断_占据格子 && this.标签 != "小喷菇" && 种植判断_普通 && 移动_移动速度 <= 0f)
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Obj_小喷菇"), new Vector3(base.transform.position.x, base.transform.position.y, 0f), Quaternion.identity);
-				Data_单位主属性 component = gameObject.GetComponent<Data_单位主属性>();
-				component.判断_阵营 = 判断_阵营;
-				component.判断_前进方向 = 判断_前进方向;
+				GameObject 物体_小喷菇 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Obj_小喷菇"), new Vector3(base.transform.position.x, base.transform.position.y, 0f), Quaternion.identity);
+				Data_单位主属性 小喷菇 = 物体_小喷菇.GetComponent<Data_单位主属性>();
+				小喷菇.判断_阵营 = 判断_阵营;
+				小喷菇.判断_前进方向 = 判断_前进方向;
 				UnityEngine.Object.Destroy(base.gameObject);
 			}
 		}
@@ -545,37 +545,37 @@ public class Data_单位主属性 : MonoBehaviour
 		{
 			输出.输出_音效((AudioClip)Resources.Load("音效_忍者僵尸烟雾弹"));
 			UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("TX_特效_毒蝎草毒素爆炸"), new Vector3(base.transform.position.x, base.transform.position.y, 0f), Quaternion.identity);
-			List<Data_单位主属性> list = new List<Data_单位主属性>();
+			List<Data_单位主属性> 单位 = new List<Data_单位主属性>();
 			if (Mannger_游戏管理器.GetMannger.单位集_获取(判断_行) != null)
 			{
-				list.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(判断_行));
+				单位.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(判断_行));
 			}
 			if (Mannger_游戏管理器.GetMannger.单位集_获取(判断_行 + 1) != null)
 			{
-				list.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(判断_行 + 1));
+				单位.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(判断_行 + 1));
 			}
 			if (Mannger_游戏管理器.GetMannger.单位集_获取(判断_行 - 1) != null)
 			{
-				list.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(判断_行 - 1));
+				单位.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(判断_行 - 1));
 			}
-			if (list.Count > 0)
+			if (单位.Count > 0)
 			{
-				for (int i = 0; i < list.Count; i++)
+				for (int i = 0; i < 单位.Count; i++)
 				{
-					if (list[i] != null && this.判断_目标判断_毒蝎草毒素爆炸(list[i]))
+					if (单位[i] != null && this.判断_目标判断_毒蝎草毒素爆炸(单位[i]))
 					{
-						if (list[i].状态_毒蝎草毒素 <= 0f)
+						if (单位[i].状态_毒蝎草毒素 <= 0f)
 						{
-							TX_毒蝎草Buff component2 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Tx_特效_毒蝎草Buff")).GetComponent<TX_毒蝎草Buff>();
-							component2.Data_主属性 = list[i];
-							component2.高度 = list[i].判断_身高 * list[i].属性修正_尺寸;
+							TX_毒蝎草Buff 特效 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Tx_特效_毒蝎草Buff")).GetComponent<TX_毒蝎草Buff>();
+							特效.Data_主属性 = 单位[i];
+							特效.高度 = 单位[i].判断_身高 * 单位[i].属性修正_尺寸;
 						}
-						输出.输出_状态(list[i].gameObject, "毒蝎草毒素", 5f);
+						输出.输出_状态(单位[i].gameObject, "毒蝎草毒素", 5f);
 						// Burst damage is 50, or 40 with the experimental flag at 1, scaled by the
 						// target's two poison values. The toxin buff effect is only spawned when
 						// the target is not already poisoned, but the 5-second status is always
 						// reapplied.
-						list[i].生命值_当前值 -= (float)(50 - 10 * PlayerPrefs.GetInt("开关实验模式")) * list[i].状态_毒液抗性 * list[i].属性修正_毒液抗性;
+						单位[i].生命值_当前值 -= (float)(50 - 10 * PlayerPrefs.GetInt("开关实验模式")) * 单位[i].状态_毒液抗性 * 单位[i].属性修正_毒液抗性;
 					}
 				}
 			}
@@ -612,11 +612,11 @@ public class Data_单位主属性 : MonoBehaviour
 		// The collider is in local space and the transform is scaled by 属性修正_尺寸, so dividing keeps
 		// the world height fixed. Example: Y collider 2 and size 0.5 give a local height of 4 and
 		// an offset of 2. A size of 0 would divide by zero.
-		BoxCollider2D component = base.GetComponent<BoxCollider2D>();
-		if (component != null)
+		BoxCollider2D 碰撞体 = base.GetComponent<BoxCollider2D>();
+		if (碰撞体 != null)
 		{
-			component.offset = new Vector2(component.offset.x, 属性修正_Y碰撞体 / 2f / 属性修正_尺寸);
-			component.size = new Vector2(component.size.x, 属性修正_Y碰撞体 / 属性修正_尺寸);
+			碰撞体.offset = new Vector2(碰撞体.offset.x, 属性修正_Y碰撞体 / 2f / 属性修正_尺寸);
+			碰撞体.size = new Vector2(碰撞体.size.x, 属性修正_Y碰撞体 / 属性修正_尺寸);
 		}
 		攻击_伤害值 = 攻击_初始伤害值;
 		属性修正_全局速度 = 1f;
