@@ -1161,20 +1161,20 @@ public class Data_单位主属性 : MonoBehaviour
 			{
 				for (int i = 0; i < 射击_子弹数量; i++)
 				{
-					GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Obj_豌豆射手"), base.transform.position, Quaternion.identity);
-					UnityEngine.Object.Destroy(gameObject.gameObject);
-					gameObject.GetComponent<Data_单位主属性>().判断_阵营 = 判断_阵营;
-					Data_子弹主属性 component1 = UnityEngine.Object.Instantiate<GameObject>(gameObject.GetComponent<AI_豌豆射手ai>().物体_子弹, base.transform.position + new Vector3(判断_当前方向 * 1f, 0f, 0f) + new Vector3(UnityEngine.Random.Range(-0.8f, 0.8f), 0f, 0f), Quaternion.identity).GetComponent<Data_子弹主属性>();
-					component1.判断_阵营 = 判断_阵营;
-					component1.攻击_伤害值 = 攻击_伤害值;
-					component1.判断_行 = 判断_行;
-					component1.生命值_上限值 = 1f;
-					component1.生命值_当前值 = 1f;
-					component1.移动_方向 = new Vector2(射击_子弹方向, 射击_子弹方向2);
-					component1.移动_移动速度 = 射击_子弹速度;
-					component1.判断_高度 = 射击_子弹高度;
-					component1.碰撞_碰撞箱上位置 = component1.transform.position.x;
-					component1.transform.localScale = new Vector3(判断_当前方向 * 属性修正_尺寸, 属性修正_尺寸, 属性修正_尺寸);
+					GameObject 射手 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Obj_豌豆射手"), base.transform.position, Quaternion.identity);
+					UnityEngine.Object.Destroy(射手.gameObject);
+					射手.GetComponent<Data_单位主属性>().判断_阵营 = 判断_阵营;
+					Data_子弹主属性 子弹 = UnityEngine.Object.Instantiate<GameObject>(射手.GetComponent<AI_豌豆射手ai>().物体_子弹, base.transform.position + new Vector3(判断_当前方向 * 1f, 0f, 0f) + new Vector3(UnityEngine.Random.Range(-0.8f, 0.8f), 0f, 0f), Quaternion.identity).GetComponent<Data_子弹主属性>();
+					子弹.判断_阵营 = 判断_阵营;
+					子弹.攻击_伤害值 = 攻击_伤害值;
+					子弹.判断_行 = 判断_行;
+					子弹.生命值_上限值 = 1f;
+					子弹.生命值_当前值 = 1f;
+					子弹.移动_方向 = new Vector2(射击_子弹方向, 射击_子弹方向2);
+					子弹.移动_移动速度 = 射击_子弹速度;
+					子弹.判断_高度 = 射击_子弹高度;
+					子弹.碰撞_碰撞箱上位置 = 子弹.transform.position.x;
+					子弹.transform.localScale = new Vector3(判断_当前方向 * 属性修正_尺寸, 属性修正_尺寸, 属性修正_尺寸);
 					// The one-second cooldown is set on the last bullet. If 射击_子弹数量 is 0 or less
 					// the loop never runs, and the cooldown stays as it was.
 					if ((float)i >= 射击_子弹数量 - 1f)
@@ -1187,20 +1187,20 @@ public class Data_单位主属性 : MonoBehaviour
 			{
 				for (int j = 0; j < 射击_子弹数量; j++)
 				{
-					GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Obj_西瓜投手"), base.transform.position, Quaternion.identity);
-					UnityEngine.Object.Destroy(gameObject2.gameObject);
-					gameObject2.GetComponent<Data_单位主属性>().判断_阵营 = 判断_阵营;
-					Data_子弹主属性 component2 = UnityEngine.Object.Instantiate<GameObject>(gameObject2.GetComponent<AI_西瓜投手ai>().物体_子弹, base.transform.position + new Vector3(判断_当前方向 * 1f, 0f, 0f) + new Vector3(UnityEngine.Random.Range(-0.8f, 0.8f), 0f, 0f), Quaternion.identity).GetComponent<Data_子弹主属性>();
-					component2.判断_阵营 = 判断_阵营;
-					component2.攻击_伤害值 = 攻击_伤害值;
-					component2.判断_行 = 判断_行;
-					component2.生命值_上限值 = 1f;
-					component2.生命值_当前值 = 1f;
-					component2.移动_方向 = new Vector2(射击_子弹方向, 射击_子弹方向2);
-					component2.移动_移动速度 = 射击_子弹速度;
-					component2.判断_高度 = 射击_子弹高度;
-					component2.碰撞_碰撞箱上位置 = component2.transform.position.x;
-					component2.transform.localScale = new Vector3(判断_当前方向 * 属性修正_尺寸, 属性修正_尺寸, 属性修正_尺寸);
+					GameObject 射手 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Obj_西瓜投手"), base.transform.position, Quaternion.identity);
+					UnityEngine.Object.Destroy(射手.gameObject);
+					射手.GetComponent<Data_单位主属性>().判断_阵营 = 判断_阵营;
+					Data_子弹主属性 子弹 = UnityEngine.Object.Instantiate<GameObject>(射手.GetComponent<AI_西瓜投手ai>().物体_子弹, base.transform.position + new Vector3(判断_当前方向 * 1f, 0f, 0f) + new Vector3(UnityEngine.Random.Range(-0.8f, 0.8f), 0f, 0f), Quaternion.identity).GetComponent<Data_子弹主属性>();
+					子弹.判断_阵营 = 判断_阵营;
+					子弹.攻击_伤害值 = 攻击_伤害值;
+					子弹.判断_行 = 判断_行;
+					子弹.生命值_上限值 = 1f;
+					子弹.生命值_当前值 = 1f;
+					子弹.移动_方向 = new Vector2(射击_子弹方向, 射击_子弹方向2);
+					子弹.移动_移动速度 = 射击_子弹速度;
+					子弹.判断_高度 = 射击_子弹高度;
+					子弹.碰撞_碰撞箱上位置 = 子弹.transform.position.x;
+					子弹.transform.localScale = new Vector3(判断_当前方向 * 属性修正_尺寸, 属性修正_尺寸, 属性修正_尺寸);
 					if ((float)j >= 射击_子弹数量 - 1f)
 					{
 						射击判断间隔 = Time.time + 1f;
@@ -1211,20 +1211,20 @@ public class Data_单位主属性 : MonoBehaviour
 			{
 				for (int k = 0; k < 射击_子弹数量; k++)
 				{
-					GameObject gameObject3 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Obj_冰西瓜投手"), base.transform.position, Quaternion.identity);
-					UnityEngine.Object.Destroy(gameObject3.gameObject);
-					gameObject3.GetComponent<Data_单位主属性>().判断_阵营 = 判断_阵营;
-					Data_子弹主属性 component3 = UnityEngine.Object.Instantiate<GameObject>(gameObject3.GetComponent<AI_西瓜投手ai>().物体_子弹, base.transform.position + new Vector3(判断_当前方向 * 1f, 0f, 0f) + new Vector3(UnityEngine.Random.Range(-0.8f, 0.8f), 0f, 0f), Quaternion.identity).GetComponent<Data_子弹主属性>();
-					component3.判断_阵营 = 判断_阵营;
-					component3.攻击_伤害值 = 攻击_伤害值;
-					component3.判断_行 = 判断_行;
-					component3.生命值_上限值 = 1f;
-					component3.生命值_当前值 = 1f;
-					component3.移动_方向 = new Vector2(射击_子弹方向, 射击_子弹方向2);
-					component3.移动_移动速度 = 射击_子弹速度;
-					component3.判断_高度 = 射击_子弹高度;
-					component3.碰撞_碰撞箱上位置 = component3.transform.position.x;
-					component3.transform.localScale = new Vector3(判断_当前方向 * 属性修正_尺寸, 属性修正_尺寸, 属性修正_尺寸);
+					GameObject 射手 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Obj_冰西瓜投手"), base.transform.position, Quaternion.identity);
+					UnityEngine.Object.Destroy(射手.gameObject);
+					射手.GetComponent<Data_单位主属性>().判断_阵营 = 判断_阵营;
+					Data_子弹主属性 子弹 = UnityEngine.Object.Instantiate<GameObject>(射手.GetComponent<AI_西瓜投手ai>().物体_子弹, base.transform.position + new Vector3(判断_当前方向 * 1f, 0f, 0f) + new Vector3(UnityEngine.Random.Range(-0.8f, 0.8f), 0f, 0f), Quaternion.identity).GetComponent<Data_子弹主属性>();
+					子弹.判断_阵营 = 判断_阵营;
+					子弹.攻击_伤害值 = 攻击_伤害值;
+					子弹.判断_行 = 判断_行;
+					子弹.生命值_上限值 = 1f;
+					子弹.生命值_当前值 = 1f;
+					子弹.移动_方向 = new Vector2(射击_子弹方向, 射击_子弹方向2);
+					子弹.移动_移动速度 = 射击_子弹速度;
+					子弹.判断_高度 = 射击_子弹高度;
+					子弹.碰撞_碰撞箱上位置 = 子弹.transform.position.x;
+					子弹.transform.localScale = new Vector3(判断_当前方向 * 属性修正_尺寸, 属性修正_尺寸, 属性修正_尺寸);
 					if ((float)k >= 射击_子弹数量 - 1f)
 					{
 						射击判断间隔 = Time.time + 1f;
@@ -1235,20 +1235,20 @@ public class Data_单位主属性 : MonoBehaviour
 			{
 				for (int l = 0; l < 射击_子弹数量; l++)
 				{
-					GameObject gameObject4 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Obj_恶魔西瓜投手"), base.transform.position, Quaternion.identity);
-					UnityEngine.Object.Destroy(gameObject4.gameObject);
-					gameObject4.GetComponent<Data_单位主属性>().判断_阵营 = 判断_阵营;
-					Data_子弹主属性 component4 = UnityEngine.Object.Instantiate<GameObject>(gameObject4.GetComponent<AI_西瓜投手ai>().物体_子弹, base.transform.position + new Vector3(判断_当前方向 * 1f, 0f, 0f) + new Vector3(UnityEngine.Random.Range(-0.8f, 0.8f), 0f, 0f), Quaternion.identity).GetComponent<Data_子弹主属性>();
-					component4.判断_阵营 = 判断_阵营;
-					component4.攻击_伤害值 = 攻击_伤害值;
-					component4.判断_行 = 判断_行;
-					component4.生命值_上限值 = 1f;
-					component4.生命值_当前值 = 1f;
-					component4.移动_方向 = new Vector2(射击_子弹方向, 射击_子弹方向2);
-					component4.移动_移动速度 = 射击_子弹速度;
-					component4.判断_高度 = 射击_子弹高度;
-					component4.碰撞_碰撞箱上位置 = component4.transform.position.x;
-					component4.transform.localScale = new Vector3(判断_当前方向 * 属性修正_尺寸, 属性修正_尺寸, 属性修正_尺寸);
+					GameObject 射手 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Obj_恶魔西瓜投手"), base.transform.position, Quaternion.identity);
+					UnityEngine.Object.Destroy(射手.gameObject);
+					射手.GetComponent<Data_单位主属性>().判断_阵营 = 判断_阵营;
+					Data_子弹主属性 子弹 = UnityEngine.Object.Instantiate<GameObject>(射手.GetComponent<AI_西瓜投手ai>().物体_子弹, base.transform.position + new Vector3(判断_当前方向 * 1f, 0f, 0f) + new Vector3(UnityEngine.Random.Range(-0.8f, 0.8f), 0f, 0f), Quaternion.identity).GetComponent<Data_子弹主属性>();
+					子弹.判断_阵营 = 判断_阵营;
+					子弹.攻击_伤害值 = 攻击_伤害值;
+					子弹.判断_行 = 判断_行;
+					子弹.生命值_上限值 = 1f;
+					子弹.生命值_当前值 = 1f;
+					子弹.移动_方向 = new Vector2(射击_子弹方向, 射击_子弹方向2);
+					子弹.移动_移动速度 = 射击_子弹速度;
+					子弹.判断_高度 = 射击_子弹高度;
+					子弹.碰撞_碰撞箱上位置 = 子弹.transform.position.x;
+					子弹.transform.localScale = new Vector3(判断_当前方向 * 属性修正_尺寸, 属性修正_尺寸, 属性修正_尺寸);
 					if ((float)l >= 射击_子弹数量 - 1f)
 					{
 						射击判断间隔 = Time.time + 1f;
@@ -1259,20 +1259,20 @@ public class Data_单位主属性 : MonoBehaviour
 			{
 				for (int m = 0; m < 射击_子弹数量; m++)
 				{
-					GameObject gameObject5 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Obj_Z科技压制者机器人"), base.transform.position, Quaternion.identity);
-					UnityEngine.Object.Destroy(gameObject5.gameObject);
-					gameObject5.GetComponent<Data_单位主属性>().判断_阵营 = 判断_阵营;
-					Data_子弹主属性 component5 = UnityEngine.Object.Instantiate<GameObject>(gameObject5.GetComponent<AI_Z科技压制者机器人ai>().物体_子弹, base.transform.position + new Vector3(判断_当前方向 * 1f, 0f, 0f) + new Vector3(UnityEngine.Random.Range(-0.8f, 0.8f), 0f, 0f), Quaternion.identity).GetComponent<Data_子弹主属性>();
-					component5.判断_阵营 = 判断_阵营;
-					component5.攻击_伤害值 = 攻击_伤害值;
-					component5.判断_行 = 判断_行;
-					component5.生命值_上限值 = 1f;
-					component5.生命值_当前值 = 1f;
-					component5.移动_方向 = new Vector2(射击_子弹方向, 射击_子弹方向2);
-					component5.移动_移动速度 = 射击_子弹速度;
-					component5.判断_高度 = 射击_子弹高度;
-					component5.碰撞_碰撞箱上位置 = component5.transform.position.x;
-					component5.transform.localScale = new Vector3(判断_当前方向 * 属性修正_尺寸, 属性修正_尺寸, 属性修正_尺寸);
+					GameObject 射手 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Obj_Z科技压制者机器人"), base.transform.position, Quaternion.identity);
+					UnityEngine.Object.Destroy(射手.gameObject);
+					射手.GetComponent<Data_单位主属性>().判断_阵营 = 判断_阵营;
+					Data_子弹主属性 子弹 = UnityEngine.Object.Instantiate<GameObject>(射手.GetComponent<AI_Z科技压制者机器人ai>().物体_子弹, base.transform.position + new Vector3(判断_当前方向 * 1f, 0f, 0f) + new Vector3(UnityEngine.Random.Range(-0.8f, 0.8f), 0f, 0f), Quaternion.identity).GetComponent<Data_子弹主属性>();
+					子弹.判断_阵营 = 判断_阵营;
+					子弹.攻击_伤害值 = 攻击_伤害值;
+					子弹.判断_行 = 判断_行;
+					子弹.生命值_上限值 = 1f;
+					子弹.生命值_当前值 = 1f;
+					子弹.移动_方向 = new Vector2(射击_子弹方向, 射击_子弹方向2);
+					子弹.移动_移动速度 = 射击_子弹速度;
+					子弹.判断_高度 = 射击_子弹高度;
+					子弹.碰撞_碰撞箱上位置 = 子弹.transform.position.x;
+					子弹.transform.localScale = new Vector3(判断_当前方向 * 属性修正_尺寸, 属性修正_尺寸, 属性修正_尺寸);
 					if ((float)m >= 射击_子弹数量 - 1f)
 					{
 						射击判断间隔 = Time.time + 1f;
@@ -1283,20 +1283,20 @@ public class Data_单位主属性 : MonoBehaviour
 			{
 				for (int n = 0; n < 射击_子弹数量; n++)
 				{
-					GameObject gameObject6 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Obj_根除者_僵尸机甲"), base.transform.position, Quaternion.identity);
-					UnityEngine.Object.Destroy(gameObject6.gameObject);
-					gameObject6.GetComponent<Data_单位主属性>().判断_阵营 = 判断_阵营;
-					Data_子弹主属性 component6 = UnityEngine.Object.Instantiate<GameObject>(gameObject6.GetComponent<AI_根除者僵尸机甲ai>().子弹_导弹, base.transform.position + new Vector3(判断_当前方向 * 1f, 0f, 0f) + new Vector3(UnityEngine.Random.Range(-0.8f, 0.8f), 0f, 0f), Quaternion.identity).GetComponent<Data_子弹主属性>();
-					component6.判断_阵营 = 判断_阵营;
-					component6.攻击_伤害值 = 攻击_伤害值;
-					component6.判断_行 = 判断_行;
-					component6.生命值_上限值 = 1f;
-					component6.生命值_当前值 = 1f;
-					component6.移动_方向 = new Vector2(射击_子弹方向, 射击_子弹方向2);
-					component6.移动_移动速度 = 射击_子弹速度;
-					component6.判断_高度 = 射击_子弹高度;
-					component6.碰撞_碰撞箱上位置 = component6.transform.position.x;
-					component6.transform.localScale = new Vector3(判断_当前方向 * 属性修正_尺寸, 属性修正_尺寸, 属性修正_尺寸);
+					GameObject 射手 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Obj_根除者_僵尸机甲"), base.transform.position, Quaternion.identity);
+					UnityEngine.Object.Destroy(射手.gameObject);
+					射手.GetComponent<Data_单位主属性>().判断_阵营 = 判断_阵营;
+					Data_子弹主属性 子弹 = UnityEngine.Object.Instantiate<GameObject>(射手.GetComponent<AI_根除者僵尸机甲ai>().子弹_导弹, base.transform.position + new Vector3(判断_当前方向 * 1f, 0f, 0f) + new Vector3(UnityEngine.Random.Range(-0.8f, 0.8f), 0f, 0f), Quaternion.identity).GetComponent<Data_子弹主属性>();
+					子弹.判断_阵营 = 判断_阵营;
+					子弹.攻击_伤害值 = 攻击_伤害值;
+					子弹.判断_行 = 判断_行;
+					子弹.生命值_上限值 = 1f;
+					子弹.生命值_当前值 = 1f;
+					子弹.移动_方向 = new Vector2(射击_子弹方向, 射击_子弹方向2);
+					子弹.移动_移动速度 = 射击_子弹速度;
+					子弹.判断_高度 = 射击_子弹高度;
+					子弹.碰撞_碰撞箱上位置 = 子弹.transform.position.x;
+					子弹.transform.localScale = new Vector3(判断_当前方向 * 属性修正_尺寸, 属性修正_尺寸, 属性修正_尺寸);
 					if ((float)n >= 射击_子弹数量 - 1f)
 					{
 						射击判断间隔 = Time.time + 1f;
@@ -1307,20 +1307,20 @@ public class Data_单位主属性 : MonoBehaviour
 			{
 				for (int p = 0; p < 射击_子弹数量; p++)
 				{
-					GameObject gameObject7 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Obj_深海巨尸"), base.transform.position, Quaternion.identity);
-					UnityEngine.Object.Destroy(gameObject7.gameObject);
-					gameObject7.GetComponent<Data_单位主属性>().判断_阵营 = 判断_阵营;
-					Data_子弹主属性 component7 = UnityEngine.Object.Instantiate<GameObject>(gameObject7.GetComponent<AI_深海巨尸ai>().物体_子弹, base.transform.position + new Vector3(判断_当前方向 * 1f, 0f, 0f) + new Vector3(UnityEngine.Random.Range(-0.8f, 0.8f), 0f, 0f), Quaternion.identity).GetComponent<Data_子弹主属性>();
-					component7.判断_阵营 = 判断_阵营;
-					component7.攻击_伤害值 = 攻击_伤害值;
-					component7.判断_行 = 判断_行;
-					component7.生命值_上限值 = 1f;
-					component7.生命值_当前值 = 1f;
-					component7.移动_方向 = new Vector2(射击_子弹方向, 射击_子弹方向2);
-					component7.移动_移动速度 = 射击_子弹速度;
-					component7.判断_高度 = 射击_子弹高度;
-					component7.碰撞_碰撞箱上位置 = component7.transform.position.x;
-					component7.transform.localScale = new Vector3(判断_当前方向 * 属性修正_尺寸, 属性修正_尺寸, 属性修正_尺寸);
+					GameObject 射手 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Obj_深海巨尸"), base.transform.position, Quaternion.identity);
+					UnityEngine.Object.Destroy(射手.gameObject);
+					射手.GetComponent<Data_单位主属性>().判断_阵营 = 判断_阵营;
+					Data_子弹主属性 子弹 = UnityEngine.Object.Instantiate<GameObject>(射手.GetComponent<AI_深海巨尸ai>().物体_子弹, base.transform.position + new Vector3(判断_当前方向 * 1f, 0f, 0f) + new Vector3(UnityEngine.Random.Range(-0.8f, 0.8f), 0f, 0f), Quaternion.identity).GetComponent<Data_子弹主属性>();
+					子弹.判断_阵营 = 判断_阵营;
+					子弹.攻击_伤害值 = 攻击_伤害值;
+					子弹.判断_行 = 判断_行;
+					子弹.生命值_上限值 = 1f;
+					子弹.生命值_当前值 = 1f;
+					子弹.移动_方向 = new Vector2(射击_子弹方向, 射击_子弹方向2);
+					子弹.移动_移动速度 = 射击_子弹速度;
+					子弹.判断_高度 = 射击_子弹高度;
+					子弹.碰撞_碰撞箱上位置 = 子弹.transform.position.x;
+					子弹.transform.localScale = new Vector3(判断_当前方向 * 属性修正_尺寸, 属性修正_尺寸, 属性修正_尺寸);
 					if ((float)p >= 射击_子弹数量 - 1f)
 					{
 						射击判断间隔 = Time.time + 1f;
@@ -1331,20 +1331,20 @@ public class Data_单位主属性 : MonoBehaviour
 			{
 				for (int q = 0; q < 射击_子弹数量; q++)
 				{
-					GameObject gameObject8 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Obj_寒冰豌豆"), base.transform.position, Quaternion.identity);
-					UnityEngine.Object.Destroy(gameObject8.gameObject);
-					gameObject8.GetComponent<Data_单位主属性>().判断_阵营 = 判断_阵营;
-					Data_子弹主属性 component8 = UnityEngine.Object.Instantiate<GameObject>(gameObject8.GetComponent<AI_豌豆射手ai>().物体_子弹, base.transform.position + new Vector3(判断_当前方向 * 1f, 0f, 0f) + new Vector3(UnityEngine.Random.Range(-0.8f, 0.8f), 0f, 0f), Quaternion.identity).GetComponent<Data_子弹主属性>();
-					component8.判断_阵营 = 判断_阵营;
-					component8.攻击_伤害值 = 攻击_伤害值;
-					component8.判断_行 = 判断_行;
-					component8.生命值_上限值 = 1f;
-					component8.生命值_当前值 = 1f;
-					component8.移动_方向 = new Vector2(射击_子弹方向, 射击_子弹方向2);
-					component8.移动_移动速度 = 射击_子弹速度;
-					component8.判断_高度 = 射击_子弹高度;
-					component8.碰撞_碰撞箱上位置 = component8.transform.position.x;
-					component8.transform.localScale = new Vector3(判断_当前方向 * 属性修正_尺寸, 属性修正_尺寸, 属性修正_尺寸);
+					GameObject 射手 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Obj_寒冰豌豆"), base.transform.position, Quaternion.identity);
+					UnityEngine.Object.Destroy(射手.gameObject);
+					射手.GetComponent<Data_单位主属性>().判断_阵营 = 判断_阵营;
+					Data_子弹主属性 子弹 = UnityEngine.Object.Instantiate<GameObject>(射手.GetComponent<AI_豌豆射手ai>().物体_子弹, base.transform.position + new Vector3(判断_当前方向 * 1f, 0f, 0f) + new Vector3(UnityEngine.Random.Range(-0.8f, 0.8f), 0f, 0f), Quaternion.identity).GetComponent<Data_子弹主属性>();
+					子弹.判断_阵营 = 判断_阵营;
+					子弹.攻击_伤害值 = 攻击_伤害值;
+					子弹.判断_行 = 判断_行;
+					子弹.生命值_上限值 = 1f;
+					子弹.生命值_当前值 = 1f;
+					子弹.移动_方向 = new Vector2(射击_子弹方向, 射击_子弹方向2);
+					子弹.移动_移动速度 = 射击_子弹速度;
+					子弹.判断_高度 = 射击_子弹高度;
+					子弹.碰撞_碰撞箱上位置 = 子弹.transform.position.x;
+					子弹.transform.localScale = new Vector3(判断_当前方向 * 属性修正_尺寸, 属性修正_尺寸, 属性修正_尺寸);
 					if ((float)q >= 射击_子弹数量 - 1f)
 					{
 						射击判断间隔 = Time.time + 1f;
@@ -1355,22 +1355,22 @@ public class Data_单位主属性 : MonoBehaviour
 			{
 				for (int r = 0; r < 射击_子弹数量; r++)
 				{
-					GameObject gameObject9 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Obj_小喷菇"), base.transform.position, Quaternion.identity);
-					UnityEngine.Object.Destroy(gameObject9.gameObject);
-					gameObject9.GetComponent<Data_单位主属性>().判断_阵营 = 判断_阵营;
+					GameObject 射手 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Obj_小喷菇"), base.transform.position, Quaternion.identity);
+					UnityEngine.Object.Destroy(射手.gameObject);
+					射手.GetComponent<Data_单位主属性>().判断_阵营 = 判断_阵营;
 					// Mushroom shots take a forward-only random offset of 0.2 to 0.8, unlike the
 					// symmetric ±0.8 used by the other shooters.
-					Data_子弹主属性 component9 = UnityEngine.Object.Instantiate<GameObject>(gameObject9.GetComponent<AI_小喷菇ai>().物体_子弹, base.transform.position + new Vector3(判断_当前方向 * 1f, 0f, 0f) + new Vector3(UnityEngine.Random.Range(0.2f, 0.8f), 0f, 0f), Quaternion.identity).GetComponent<Data_子弹主属性>();
-					component9.判断_阵营 = 判断_阵营;
-					component9.攻击_伤害值 = 攻击_伤害值;
-					component9.判断_行 = 判断_行;
-					component9.生命值_上限值 = 1f;
-					component9.生命值_当前值 = 1f;
-					component9.移动_方向 = new Vector2(射击_子弹方向, 射击_子弹方向2);
-					component9.移动_移动速度 = 射击_子弹速度;
-					component9.判断_高度 = 射击_子弹高度;
-					component9.碰撞_碰撞箱上位置 = component9.transform.position.x;
-					component9.transform.localScale = new Vector3(判断_当前方向 * 属性修正_尺寸, 属性修正_尺寸, 属性修正_尺寸);
+					Data_子弹主属性 子弹 = UnityEngine.Object.Instantiate<GameObject>(射手.GetComponent<AI_小喷菇ai>().物体_子弹, base.transform.position + new Vector3(判断_当前方向 * 1f, 0f, 0f) + new Vector3(UnityEngine.Random.Range(0.2f, 0.8f), 0f, 0f), Quaternion.identity).GetComponent<Data_子弹主属性>();
+					子弹.判断_阵营 = 判断_阵营;
+					子弹.攻击_伤害值 = 攻击_伤害值;
+					子弹.判断_行 = 判断_行;
+					子弹.生命值_上限值 = 1f;
+					子弹.生命值_当前值 = 1f;
+					子弹.移动_方向 = new Vector2(射击_子弹方向, 射击_子弹方向2);
+					子弹.移动_移动速度 = 射击_子弹速度;
+					子弹.判断_高度 = 射击_子弹高度;
+					子弹.碰撞_碰撞箱上位置 = 子弹.transform.position.x;
+					子弹.transform.localScale = new Vector3(判断_当前方向 * 属性修正_尺寸, 属性修正_尺寸, 属性修正_尺寸);
 					if ((float)r >= 射击_子弹数量 - 1f)
 					{
 						射击判断间隔 = Time.time + 1f;
