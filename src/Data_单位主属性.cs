@@ -1870,22 +1870,22 @@ public class Data_单位主属性 : MonoBehaviour
 		if (状态_反伤 > 0f || this.标签 == "反伤荆棘")
 		{
 			_ = (int)A[3];
-			Data_单位主属性 component = ((GameObject)A[5]).GetComponent<Data_单位主属性>();
-			if (component != null)
+			Data_单位主属性 攻击者 = ((GameObject)A[5]).GetComponent<Data_单位主属性>();
+			if (攻击者 != null)
 			{
 				if (Time.time > 间隔)
 				{
 					间隔 = Time.time + 0.25f;
-					if (!component.判断_机械)
+					if (!攻击者.判断_机械)
 					{
-						输出.输出_状态(component.gameObject, "受伤", 0.1f);
-						输出.输出_伤害(base.gameObject, component.gameObject, component.攻击_伤害值 / 4f * 属性修正_伤害值, 伤害_攻击类型.切割, 伤害_属性类型.物理, 伤害_弹药类型.范围伤害, false);
+						输出.输出_状态(攻击者.gameObject, "受伤", 0.1f);
+						输出.输出_伤害(base.gameObject, 攻击者.gameObject, 攻击者.攻击_伤害值 / 4f * 属性修正_伤害值, 伤害_攻击类型.切割, 伤害_属性类型.物理, 伤害_弹药类型.范围伤害, false);
 					}
 				}
-				if (component.判断_轮胎 && !component.状态_无法移动)
+				if (攻击者.判断_轮胎 && !攻击者.状态_无法移动)
 				{
-					component.状态机_状态 = "stand_bt";
-					component.状态_无法移动 = true;
+					攻击者.状态机_状态 = "stand_bt";
+					攻击者.状态_无法移动 = true;
 				}
 			}
 		}
@@ -1897,13 +1897,13 @@ public class Data_单位主属性 : MonoBehaviour
 			if (((GameObject)A[5]).GetComponent<Data_单位主属性>() != null && Time.time > 间隔1)
 			{
 				间隔1 = Time.time + 0.25f;
-				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Bt_阳光"), new Vector3(base.transform.position.x, base.transform.position.y, 0f), Quaternion.identity);
-				Data_阳光 component2 = gameObject.GetComponent<Data_阳光>();
-				component2.阳光值 = 10;
-				component2.阵营 = 判断_阵营;
-				component2.Y落点 = base.transform.position.y;
-				component2.尺寸 = 属性修正_尺寸;
-				gameObject.transform.localScale = new Vector3(属性修正_尺寸 * 1.75f, 属性修正_尺寸 * 1.75f, 属性修正_尺寸 * 1.75f);
+				GameObject 物体_阳光 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Bt_阳光"), new Vector3(base.transform.position.x, base.transform.position.y, 0f), Quaternion.identity);
+				Data_阳光 阳光 = 物体_阳光.GetComponent<Data_阳光>();
+				阳光.阳光值 = 10;
+				阳光.阵营 = 判断_阵营;
+				阳光.Y落点 = base.transform.position.y;
+				阳光.尺寸 = 属性修正_尺寸;
+				物体_阳光.transform.localScale = new Vector3(属性修正_尺寸 * 1.75f, 属性修正_尺寸 * 1.75f, 属性修正_尺寸 * 1.75f);
 				阳光剩余数 -= 10;
 			}
 		}
@@ -1911,21 +1911,21 @@ public class Data_单位主属性 : MonoBehaviour
 		// nothing.
 		if (替受伤害 != null || 替受伤害_判定点 != null)
 		{
-			GameObject gameObject2 = null;
+			GameObject 替身 = null;
 			if (替受伤害 != null)
 			{
-				gameObject2 = 替受伤害.gameObject;
+				替身 = 替受伤害.gameObject;
 			}
 			else
 			{
-				gameObject2 = 替受伤害_判定点.gameObject;
+				替身 = 替受伤害_判定点.gameObject;
 			}
 			float damage = (float)A[0];
 			int attackType = (int)A[1];
 			int elementType = (int)A[2];
 			int ammoType = (int)A[3];
 			bool ignoreArmor = (bool)A[4];
-			输出.输出_伤害((GameObject)A[5], gameObject2, damage, (伤害_攻击类型)attackType, (伤害_属性类型)elementType, (伤害_弹药类型)ammoType, ignoreArmor);
+			输出.输出_伤害((GameObject)A[5], 替身, damage, (伤害_攻击类型)attackType, (伤害_属性类型)elementType, (伤害_弹药类型)ammoType, ignoreArmor);
 		}
 		else if (!特征_无敌 && !状态_免疫伤害)
 		{
@@ -1940,10 +1940,10 @@ public class Data_单位主属性 : MonoBehaviour
 			// The flat multipliers apply before the armour branch, so armour and body both see the
 			// scaled amount. A resistance of 0 from a shield status zeroes the hit here.
 			damage *= 属性修正_受到伤害 * 状态_伤害抗性;
-			Data_子弹主属性 component3 = source.GetComponent<Data_子弹主属性>();
+			Data_子弹主属性 子弹 = source.GetComponent<Data_子弹主属性>();
 			// Bullets flagged for double resistance run each resistance loop twice, which squares
 			// every multiplier: 0.5 becomes 0.25 and 2 becomes 4.
-			if (component3 != null && component3.特性_双倍抗性)
+			if (子弹 != null && 子弹.特性_双倍抗性)
 			{
 				resistPasses = 2;
 			}
@@ -1964,8 +1964,8 @@ public class Data_单位主属性 : MonoBehaviour
 			}
 			if (this.标签 == "燃爆椰子树")
 			{
-				Data_单位主属性 component4 = source.GetComponent<Data_单位主属性>();
-				if (component4 != null && component4.种族_燃爆 && component4.判断_阵营 == 判断_阵营)
+				Data_单位主属性 来源单位 = source.GetComponent<Data_单位主属性>();
+				if (来源单位 != null && 来源单位.种族_燃爆 && 来源单位.判断_阵营 == 判断_阵营)
 				{
 					damage = 0f;
 				}
@@ -2039,8 +2039,8 @@ public class Data_单位主属性 : MonoBehaviour
 				// Data_单位主属性 and is not filtered here.
 				if (特性_不受友方伤害)
 				{
-					Data_单位主属性 component5 = source.GetComponent<Data_单位主属性>();
-					if (component5 != null && 判断_阵营 == component5.判断_阵营)
+					Data_单位主属性 来源单位 = source.GetComponent<Data_单位主属性>();
+					if (来源单位 != null && 判断_阵营 == 来源单位.判断_阵营)
 					{
 						damage *= 0f;
 					}
@@ -2133,8 +2133,8 @@ public class Data_单位主属性 : MonoBehaviour
 				}
 				if (特性_不受友方伤害)
 				{
-					Data_单位主属性 component6 = source.GetComponent<Data_单位主属性>();
-					if (component6 != null && 判断_阵营 == component6.判断_阵营)
+					Data_单位主属性 来源单位 = source.GetComponent<Data_单位主属性>();
+					if (来源单位 != null && 判断_阵营 == 来源单位.判断_阵营)
 					{
 						damage *= 0f;
 					}
@@ -2148,33 +2148,33 @@ public class Data_单位主属性 : MonoBehaviour
 				判断_已死亡 = true;
 				if (Mannger_UI管理器.GetMannger != null)
 				{
-					List<Data_卡槽> list;
+					List<Data_卡槽> 卡牌框集;
 					// A death on side 1 advances the cards in the other side's card set, and a
 					// death on side 2 advances the first set.
 					if (判断_阵营 == 1)
 					{
-						list = Mannger_UI管理器.GetMannger.UI_卡牌框集2;
+						卡牌框集 = Mannger_UI管理器.GetMannger.UI_卡牌框集2;
 					}
 					else
 					{
-						list = Mannger_UI管理器.GetMannger.UI_卡牌框集;
+						卡牌框集 = Mannger_UI管理器.GetMannger.UI_卡牌框集;
 					}
-					if (list != null)
+					if (卡牌框集 != null)
 					{
-						for (int k = 0; k < list.Count; k++)
+						for (int k = 0; k < 卡牌框集.Count; k++)
 						{
-							Data_单位主属性 component7 = list[k].资源_单位.GetComponent<Data_单位主属性>();
+							Data_单位主属性 单位 = 卡牌框集[k].资源_单位.GetComponent<Data_单位主属性>();
 							// Each qualifying death raises the locked card's stored price by one.
 							// At 20 the card is unlocked, its price becomes 300 and it swaps to
 							// its second image.
-							if (component7 != null && component7.标签 == "霸王蕉" && list[k].无法使用)
+							if (单位 != null && 单位.标签 == "霸王蕉" && 卡牌框集[k].无法使用)
 							{
-								list[k].资源_初始价格++;
-								if (list[k].资源_初始价格 >= 20)
+								卡牌框集[k].资源_初始价格++;
+								if (卡牌框集[k].资源_初始价格 >= 20)
 								{
-									list[k].资源_初始价格 = 300;
-									list[k].资源_图像 = list[k].资源_图像2;
-									list[k].无法使用 = false;
+									卡牌框集[k].资源_初始价格 = 300;
+									卡牌框集[k].资源_图像 = 卡牌框集[k].资源_图像2;
+									卡牌框集[k].无法使用 = false;
 								}
 							}
 						}
@@ -2193,16 +2193,16 @@ public class Data_单位主属性 : MonoBehaviour
 		// ordinary zombie splits into imps, and anything else spawns ordinary zombies.
 		if (Mannger_UI管理器.GetMannger.挑战关卡标签 == "病毒性扩散" && 判断_阵营 == 2 && this.标签 != "普通小鬼" && 生命值_当前值 <= 生命值_临界值)
 		{
-			GameObject[] array = GameObject.FindGameObjectsWithTag("地图格子");
-			List<GameObject> list2 = new List<GameObject>();
-			for (int l = 0; l < array.Length; l++)
+			GameObject[] 格子 = GameObject.FindGameObjectsWithTag("地图格子");
+			List<GameObject> 附近格子 = new List<GameObject>();
+			for (int l = 0; l < 格子.Length; l++)
 			{
-				if (UnityEngine.Mathf.Abs(array[l].transform.position.y - base.transform.position.y) <= 4f)
+				if (UnityEngine.Mathf.Abs(格子[l].transform.position.y - base.transform.position.y) <= 4f)
 				{
-					list2.Add(array[l]);
+					附近格子.Add(格子[l]);
 				}
 			}
-			if (list2.Count > 0)
+			if (附近格子.Count > 0)
 			{
 				for (int m = 0; m < 2; m++)
 				{
@@ -2210,19 +2210,19 @@ public class Data_单位主属性 : MonoBehaviour
 					{
 						// Spawns sit slightly behind along the forward direction, 1 unit below the
 						// chosen grid cell.
-						GameObject gameObject4 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Obj_普通小鬼"), new Vector3(base.transform.position.x + 判断_前进方向 * -0.1f, list2[UnityEngine.Random.Range(0, list2.Count)].transform.position.y - 1f, 0f), Quaternion.identity);
-						UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Tx_特效_根除者召唤"), gameObject4.transform.position, Quaternion.identity);
-						Data_单位主属性 component8 = gameObject4.GetComponent<Data_单位主属性>();
-						component8.判断_阵营 = 判断_阵营;
-						component8.判断_前进方向 = 判断_前进方向;
+						GameObject 物体_小鬼 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Obj_普通小鬼"), new Vector3(base.transform.position.x + 判断_前进方向 * -0.1f, 附近格子[UnityEngine.Random.Range(0, 附近格子.Count)].transform.position.y - 1f, 0f), Quaternion.identity);
+						UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Tx_特效_根除者召唤"), 物体_小鬼.transform.position, Quaternion.identity);
+						Data_单位主属性 小鬼 = 物体_小鬼.GetComponent<Data_单位主属性>();
+						小鬼.判断_阵营 = 判断_阵营;
+						小鬼.判断_前进方向 = 判断_前进方向;
 					}
 					else
 					{
-						GameObject gameObject5 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Obj_普通僵尸"), new Vector3(base.transform.position.x + 判断_前进方向 * -0.1f, list2[UnityEngine.Random.Range(0, list2.Count)].transform.position.y - 1f, 0f), Quaternion.identity);
-						UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Tx_特效_根除者召唤"), gameObject5.transform.position, Quaternion.identity);
-						Data_单位主属性 component9 = gameObject5.GetComponent<Data_单位主属性>();
-						component9.判断_阵营 = 判断_阵营;
-						component9.判断_前进方向 = 判断_前进方向;
+						GameObject 物体_僵尸 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Obj_普通僵尸"), new Vector3(base.transform.position.x + 判断_前进方向 * -0.1f, 附近格子[UnityEngine.Random.Range(0, 附近格子.Count)].transform.position.y - 1f, 0f), Quaternion.identity);
+						UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Tx_特效_根除者召唤"), 物体_僵尸.transform.position, Quaternion.identity);
+						Data_单位主属性 僵尸 = 物体_僵尸.GetComponent<Data_单位主属性>();
+						僵尸.判断_阵营 = 判断_阵营;
+						僵尸.判断_前进方向 = 判断_前进方向;
 					}
 				}
 			}
@@ -2245,8 +2245,8 @@ public class Data_单位主属性 : MonoBehaviour
 			GameObject source = (GameObject)A[4];
 			int resistPasses = 1;
 			damage *= 属性修正_受到伤害 * 状态_伤害抗性;
-			Data_子弹主属性 component = source.GetComponent<Data_子弹主属性>();
-			if (component != null && component.特性_双倍抗性)
+			Data_子弹主属性 子弹 = source.GetComponent<Data_子弹主属性>();
+			if (子弹 != null && 子弹.特性_双倍抗性)
 			{
 				resistPasses = 2;
 			}
@@ -2295,8 +2295,8 @@ public class Data_单位主属性 : MonoBehaviour
 			}
 			if (特性_不受友方伤害)
 			{
-				Data_单位主属性 component2 = source.GetComponent<Data_单位主属性>();
-				if (component2 != null && 判断_阵营 == component2.判断_阵营)
+				Data_单位主属性 来源单位 = source.GetComponent<Data_单位主属性>();
+				if (来源单位 != null && 判断_阵营 == 来源单位.判断_阵营)
 				{
 					damage *= 0f;
 				}
