@@ -24,8 +24,8 @@ public class AI_美须藤ai : MonoBehaviour
             if (单位[i].状态_美须藤守护 <= 0f)
             {
                 单位[i].状态_美须藤守护 = 1f;
-                GameObject b = Instantiate(物体_BUFF);
-                b.GetComponent<TX_美须藤Buff>().Data_主属性 = 单位[i];
+                GameObject 特效 = Instantiate(物体_BUFF);
+                特效.GetComponent<TX_美须藤Buff>().Data_主属性 = 单位[i];
             }
         }
     }
