@@ -1869,7 +1869,6 @@ public class Data_单位主属性 : MonoBehaviour
 	{
 		if (状态_反伤 > 0f || this.标签 == "反伤荆棘")
 		{
-			_ = (int)A[3];
 			Data_单位主属性 攻击者 = ((GameObject)A[5]).GetComponent<Data_单位主属性>();
 			if (攻击者 != null)
 			{
@@ -1893,7 +1892,6 @@ public class Data_单位主属性 : MonoBehaviour
 		// its stock until it is spent. The stock starts at 100 in Start.
 		if (状态_受伤 > 0f && 种族_向日葵 && Mannger_UI管理器.GetMannger.无尽模式3 && 阳光剩余数 > 0)
 		{
-			_ = (int)A[3];
 			if (((GameObject)A[5]).GetComponent<Data_单位主属性>() != null && Time.time > 间隔1)
 			{
 				间隔1 = Time.time + 0.25f;
@@ -1921,18 +1919,18 @@ public class Data_单位主属性 : MonoBehaviour
 				替身 = 替受伤害_判定点.gameObject;
 			}
 			float damage = (float)A[0];
-			int attackType = (int)A[1];
-			int elementType = (int)A[2];
-			int ammoType = (int)A[3];
+			伤害_攻击类型 attackType = (伤害_攻击类型)A[1];
+			伤害_属性类型 elementType = (伤害_属性类型)A[2];
+			伤害_弹药类型 ammoType = (伤害_弹药类型)A[3];
 			bool ignoreArmor = (bool)A[4];
-			输出.输出_伤害((GameObject)A[5], 替身, damage, (伤害_攻击类型)attackType, (伤害_属性类型)elementType, (伤害_弹药类型)ammoType, ignoreArmor);
+			输出.输出_伤害((GameObject)A[5], 替身, damage, attackType, elementType, ammoType, ignoreArmor);
 		}
 		else if (!特征_无敌 && !状态_免疫伤害)
 		{
 			float damage = (float)A[0];
-			int attackType = (int)A[1];
-			int elementType = (int)A[2];
-			int ammoType = (int)A[3];
+			伤害_攻击类型 attackType = (伤害_攻击类型)A[1];
+			伤害_属性类型 elementType = (伤害_属性类型)A[2];
+			伤害_弹药类型 ammoType = (伤害_弹药类型)A[3];
 			bool ignoreArmor = (bool)A[4];
 			GameObject source = (GameObject)A[5];
 			bool fromBehind = false;
@@ -1948,17 +1946,17 @@ public class Data_单位主属性 : MonoBehaviour
 				resistPasses = 2;
 			}
 			// The cosmic nut spends one energy to ignore a single hit of 1000 or more, unless its
-			// ammo type is 0. It also gains a 2-second damage-immunity buff, which blocks a second
+			// ammo type is 啃食近战. It also gains a 2-second damage-immunity buff, which blocks a second
 			// big hit straight after.
-			if (this.标签 == "宇宙坚果" && 宇宙能量_当前值 > 0 && 状态_宇宙坚果BUFF <= 0f && damage >= 1000f && ammoType != 0)
+			if (this.标签 == "宇宙坚果" && 宇宙能量_当前值 > 0 && 状态_宇宙坚果BUFF <= 0f && damage >= 1000f && ammoType != 伤害_弹药类型.啃食近战)
 			{
 				宇宙能量_当前值--;
 				状态_宇宙坚果BUFF = 2f;
 				damage = 0f;
 			}
-			// A fire-element (5), attack-type 4 hit that still has damage left after the earlier
+			// A 火焰-element, 元素-type hit that still has damage left after the earlier
 			// scaling breaks the ice encasement at once.
-			if (this.标签 != "" && 状态_冰封 > 0f && damage > 0f && elementType == 5 && attackType == 4)
+			if (this.标签 != "" && 状态_冰封 > 0f && damage > 0f && elementType == 伤害_属性类型.火焰 && attackType == 伤害_攻击类型.元素)
 			{
 				状态_冰封 = 0f;
 			}
@@ -1970,11 +1968,11 @@ public class Data_单位主属性 : MonoBehaviour
 					damage = 0f;
 				}
 			}
-			// Front-only armour is skipped for hits from behind, but only for ammo types 0, 1, 2
-			// and 4. Other ammo types always meet the armour.
+			// Front-only armour is skipped for hits from behind, but only for ammo types 啃食近战,
+			// 常规近战, 直线弹药 and 范围伤害. Other ammo types always meet the armour.
 			if (防具_特性_仅前端保护)
 			{
-				if (ammoType == 1 || ammoType == 2 || ammoType == 4 || ammoType == 0)
+				if (ammoType == 伤害_弹药类型.常规近战 || ammoType == 伤害_弹药类型.直线弹药 || ammoType == 伤害_弹药类型.范围伤害 || ammoType == 伤害_弹药类型.啃食近战)
 				{
 					if (判断_当前方向 > 0f && source.transform.position.x <= base.transform.position.x)
 					{
@@ -1993,43 +1991,43 @@ public class Data_单位主属性 : MonoBehaviour
 			{
 				for (int i = 0; i < resistPasses; i++)
 				{
-					if (attackType == 1)
+					if (attackType == 伤害_攻击类型.刺穿)
 					{
 						damage *= 防具_修正_穿刺抗性 * 状态_穿刺抗性;
 					}
-					if (attackType == 2)
+					if (attackType == 伤害_攻击类型.钝伤)
 					{
 						damage *= 防具_修正_钝击抗性 * 状态_钝击抗性;
 					}
-					if (attackType == 3)
+					if (attackType == 伤害_攻击类型.爆炸)
 					{
 						damage *= 防具_修正_爆炸抗性 * 状态_爆炸抗性;
 					}
-					if (attackType == 0)
+					if (attackType == 伤害_攻击类型.切割)
 					{
 						damage *= 防具_修正_切割抗性 * 状态_切割抗性;
 					}
-					if (attackType == 4)
+					if (attackType == 伤害_攻击类型.元素)
 					{
 						damage *= 防具_修正_元素抗性;
 					}
-					if (elementType == 4)
+					if (elementType == 伤害_属性类型.魔法)
 					{
 						damage *= 状态_魔法抗性;
 					}
-					if (elementType == 3)
+					if (elementType == 伤害_属性类型.毒液)
 					{
 						damage *= 状态_毒液抗性;
 					}
-					if (elementType == 2)
+					if (elementType == 伤害_属性类型.物理)
 					{
 						damage *= 防具_修正_物理抗性 * 状态_物理抗性 * 状态_防具物理抗性;
 					}
-					if (elementType == 5)
+					if (elementType == 伤害_属性类型.火焰)
 					{
 						damage *= 防具_修正_火焰抗性 * 状态_火焰抗性;
 					}
-					if (elementType == 7)
+					if (elementType == 伤害_属性类型.暗影)
 					{
 						damage *= 防具_修正_暗影抗性 * 状态_暗影抗性;
 					}
@@ -2064,7 +2062,7 @@ public class Data_单位主属性 : MonoBehaviour
 				}
 			}
 			// fromBehind is worked out again for the body part, now for every ammo type. For
-			// physical damage (element 2), 属性修正_正面物理抗性 applies only when the source is in front.
+			// physical damage (element 物理), 属性修正_正面物理抗性 applies only when the source is in front.
 			if (damage > 0f)
 			{
 				if (判断_当前方向 > 0f && source.transform.position.x <= base.transform.position.x)
@@ -2077,56 +2075,56 @@ public class Data_单位主属性 : MonoBehaviour
 				}
 				for (int j = 0; j < resistPasses; j++)
 				{
-					if (elementType == 2 && !fromBehind)
+					if (elementType == 伤害_属性类型.物理 && !fromBehind)
 					{
 						damage *= 属性修正_正面物理抗性;
 					}
-					if (attackType == 1)
+					if (attackType == 伤害_攻击类型.刺穿)
 					{
 						damage *= 属性修正_穿刺抗性 * 状态_穿刺抗性;
 					}
-					if (attackType == 2)
+					if (attackType == 伤害_攻击类型.钝伤)
 					{
 						damage *= 属性修正_钝击抗性 * 状态_钝击抗性;
 					}
-					if (attackType == 3)
+					if (attackType == 伤害_攻击类型.爆炸)
 					{
 						damage *= 属性修正_爆炸抗性 * 状态_爆炸抗性;
 					}
-					if (attackType == 0)
+					if (attackType == 伤害_攻击类型.切割)
 					{
 						damage *= 属性修正_切割抗性 * 状态_切割抗性;
 					}
-					if (attackType == 4)
+					if (attackType == 伤害_攻击类型.元素)
 					{
 						damage *= 属性修正_元素抗性;
 					}
-					// Poison (element 3) is scaled by both 属性修正_毒液抗性 and 状态_毒液抗性 in each pass.
-					if (elementType == 3)
+					// Poison (element 毒液) is scaled by both 属性修正_毒液抗性 and 状态_毒液抗性 in each pass.
+					if (elementType == 伤害_属性类型.毒液)
 					{
 						damage *= 属性修正_毒液抗性;
 					}
-					if (elementType == 4)
+					if (elementType == 伤害_属性类型.魔法)
 					{
 						damage *= 状态_魔法抗性;
 					}
-					if (elementType == 3)
+					if (elementType == 伤害_属性类型.毒液)
 					{
 						damage *= 状态_毒液抗性;
 					}
-					if (ammoType == 1 || ammoType == 0)
+					if (ammoType == 伤害_弹药类型.常规近战 || ammoType == 伤害_弹药类型.啃食近战)
 					{
 						damage *= 属性修正_近战抗性;
 					}
-					if (elementType == 2)
+					if (elementType == 伤害_属性类型.物理)
 					{
 						damage *= 属性修正_物理抗性 * 状态_物理抗性;
 					}
-					if (elementType == 5)
+					if (elementType == 伤害_属性类型.火焰)
 					{
 						damage *= 属性修正_火焰抗性 * 状态_火焰抗性;
 					}
-					if (elementType == 7)
+					if (elementType == 伤害_属性类型.暗影)
 					{
 						damage *= 属性修正_暗影抗性 * 状态_暗影抗性;
 					}
@@ -2141,9 +2139,9 @@ public class Data_单位主属性 : MonoBehaviour
 				}
 				生命值_当前值 -= damage;
 			}
-			// The death bookkeeping runs only once, guarded by 判断_已死亡, and only for ammo type 0.
+			// The death bookkeeping runs only once, guarded by 判断_已死亡, and only for ammo type 啃食近战.
 			// Kills by other ammo types do not trigger it.
-			if (生命值_当前值 <= 生命值_临界值 && !判断_已死亡 && ammoType == 0)
+			if (生命值_当前值 <= 生命值_临界值 && !判断_已死亡 && ammoType == 伤害_弹药类型.啃食近战)
 			{
 				判断_已死亡 = true;
 				if (Mannger_UI管理器.GetMannger != null)
@@ -2239,9 +2237,8 @@ public class Data_单位主属性 : MonoBehaviour
 		if (!特征_无敌 && !状态_免疫伤害)
 		{
 			float damage = (float)A[0];
-			int attackType = (int)A[1];
-			int elementType = (int)A[2];
-			_ = (int)A[3];
+			伤害_攻击类型 attackType = (伤害_攻击类型)A[1];
+			伤害_属性类型 elementType = (伤害_属性类型)A[2];
 			GameObject source = (GameObject)A[4];
 			int resistPasses = 1;
 			damage *= 属性修正_受到伤害 * 状态_伤害抗性;
@@ -2252,43 +2249,43 @@ public class Data_单位主属性 : MonoBehaviour
 			}
 			for (int i = 0; i < resistPasses; i++)
 			{
-				if (attackType == 1)
+				if (attackType == 伤害_攻击类型.刺穿)
 				{
 					damage *= 防具_修正_穿刺抗性;
 				}
-				if (attackType == 2)
+				if (attackType == 伤害_攻击类型.钝伤)
 				{
 					damage *= 防具_修正_钝击抗性 * 状态_钝击抗性;
 				}
-				if (attackType == 3)
+				if (attackType == 伤害_攻击类型.爆炸)
 				{
 					damage *= 防具_修正_爆炸抗性 * 状态_爆炸抗性;
 				}
-				if (attackType == 0)
+				if (attackType == 伤害_攻击类型.切割)
 				{
 					damage *= 防具_修正_切割抗性;
 				}
-				if (attackType == 4)
+				if (attackType == 伤害_攻击类型.元素)
 				{
 					damage *= 防具_修正_元素抗性;
 				}
-				if (elementType == 5)
+				if (elementType == 伤害_属性类型.火焰)
 				{
 					damage *= 状态_火焰抗性;
 				}
-				if (elementType == 4)
+				if (elementType == 伤害_属性类型.魔法)
 				{
 					damage *= 状态_魔法抗性;
 				}
-				if (elementType == 3)
+				if (elementType == 伤害_属性类型.毒液)
 				{
 					damage *= 状态_毒液抗性;
 				}
-				if (elementType == 7)
+				if (elementType == 伤害_属性类型.暗影)
 				{
 					damage *= 状态_暗影抗性;
 				}
-				if (elementType == 2)
+				if (elementType == 伤害_属性类型.物理)
 				{
 					damage *= 防具_修正_物理抗性 * 状态_物理抗性 * 状态_防具物理抗性;
 				}

@@ -1,5 +1,5 @@
 /// <summary>
-/// Attack type of a hit, compared as an int by Data_单位主属性's resistance branches.
+/// Attack type of a hit, which picks Data_单位主属性's resistance branches.
 /// </summary>
 public enum 伤害_攻击类型
 {
