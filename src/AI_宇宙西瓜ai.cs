@@ -92,10 +92,10 @@ public class AI_宇宙西瓜ai : MonoBehaviour
         if (Data_主属性.状态机_状态 != this.状态机_当前动画)
         {
             this.状态机_当前动画 = Data_主属性.状态机_状态;
-            int num = 0;
+            int 动画次序 = 0;
             // The state name doubles as the DragonBones animation name; the appended 0 gives names
             // such as "attack0".
-            Data_主属性.Data_Arm.animation.FadeIn(this.状态机_当前动画 + num, -1, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
+            Data_主属性.Data_Arm.animation.FadeIn(this.状态机_当前动画 + 动画次序, -1, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
         }
         if (Data_主属性.状态机_状态 == "stand" || Data_主属性.状态机_状态 == "stand_tz" || Data_主属性.状态机_状态 == "tz")
         {

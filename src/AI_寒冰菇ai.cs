@@ -73,8 +73,8 @@ public class AI_寒冰菇ai : MonoBehaviour
         if (Data_主属性.状态机_状态 != this.状态机_当前动画)
         {
             this.状态机_当前动画 = Data_主属性.状态机_状态;
-            int num = 0;
-            Data_主属性.Data_Arm.animation.FadeIn(this.状态机_当前动画 + num, -1, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
+            int 动画次序 = 0;
+            Data_主属性.Data_Arm.animation.FadeIn(this.状态机_当前动画 + 动画次序, -1, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
         }
         if (Data_主属性.状态机_状态 == "stand" || Data_主属性.状态机_状态 == "sj" || Data_主属性.状态机_状态 == "xl")
         {

@@ -56,9 +56,9 @@ public class AI_灵魂豆ai : MonoBehaviour
         if (Data_主属性.状态机_状态 != 状态机_当前动画)
         {
             状态机_当前动画 = Data_主属性.状态机_状态;
-            int num = 0;
+            int 动画次序 = 0;
             Data_主属性.Data_Arm.animation
-                .FadeIn(状态机_当前动画 + num,
+                .FadeIn(状态机_当前动画 + 动画次序,
                     -1f, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
         }
 

@@ -59,9 +59,9 @@ public class AI_焰皇花ai : MonoBehaviour
         if (Data_主属性.状态机_状态 != 状态机_当前动画)
         {
             状态机_当前动画 = Data_主属性.状态机_状态;
-            int num = 0;
+            int 动画次序 = 0;
             Data_主属性.Data_Arm.animation
-                .FadeIn(状态机_当前动画 + num,
+                .FadeIn(状态机_当前动画 + 动画次序,
                     -1f, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
         }
 

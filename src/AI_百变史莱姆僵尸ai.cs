@@ -117,9 +117,9 @@ public class AI_百变史莱姆僵尸ai : MonoBehaviour
         if (Data_主属性.状态机_状态 != 状态机_当前动画)
         {
             状态机_当前动画 = Data_主属性.状态机_状态;
-            int t = 0;
+            int 动画次序 = 0;
             // Clip names carry a "0" suffix, so state "walk" plays "walk0".
-            Data_主属性.Data_Arm.animation.FadeIn(状态机_当前动画 + t.ToString(), -1f, -1);
+            Data_主属性.Data_Arm.animation.FadeIn(状态机_当前动画 + 动画次序.ToString(), -1f, -1);
         }
         //动画更新
         if (Data_主属性.状态机_状态 == "stand" || Data_主属性.状态机_状态 == "fh")

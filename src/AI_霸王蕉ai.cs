@@ -106,11 +106,11 @@ public class AI_霸王蕉ai : MonoBehaviour
         if (Data_主属性.状态机_状态 != 状态机_当前动画)
         {
             状态机_当前动画 = Data_主属性.状态机_状态;
-            int 随机数 = 0;
+            int 动画次序 = 0;
 
             // Clip names are the state plus a variant index that is always 0 here, so an "attack0"
             // clip must exist for "attack".
-            Data_主属性.Data_Arm.animation.FadeIn(状态机_当前动画 + 随机数.ToString(), -1f, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
+            Data_主属性.Data_Arm.animation.FadeIn(状态机_当前动画 + 动画次序.ToString(), -1f, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
         }
         //也可以在这改动画速度
 

@@ -133,10 +133,10 @@ public class AI_高手僵尸ai : MonoBehaviour
             状态机_当前动画 = Data_主属性.状态机_状态;
             // Animation names are the state plus a variant index, currently always 0, e.g.
             // "walk0".
-            int randnum = 0;
+            int 动画次序 = 0;
             // Fading in only when the state string changes keeps the animation from restarting
             // every frame.
-            Data_主属性.Data_Arm.animation.FadeIn(状态机_当前动画 + randnum.ToString(), -1f, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
+            Data_主属性.Data_Arm.animation.FadeIn(状态机_当前动画 + 动画次序.ToString(), -1f, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
         }
         //动画更新
         if (Data_主属性.状态机_状态 == "stand")

@@ -58,8 +58,8 @@ public class AI_魔法闪耀根ai : MonoBehaviour
         if (Data_主属性.状态机_状态 != 状态机_当前动画)
         {
             状态机_当前动画 = Data_主属性.状态机_状态;
-            int tt = 0;
-            Data_主属性.Data_Arm.animation.FadeIn(状态机_当前动画 + tt, -1, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
+            int 动画次序 = 0;
+            Data_主属性.Data_Arm.animation.FadeIn(状态机_当前动画 + 动画次序, -1, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
         }
         if (Data_主属性.状态机_状态 == "stand")
         {
