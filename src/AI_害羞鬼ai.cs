@@ -301,18 +301,18 @@ public class AI_害羞鬼ai : MonoBehaviour
             if (Data_主属性.判断_行 != 0)
             {
 
-                List<Data_单位主属性> _list = Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行);
+                List<Data_单位主属性> 单位集 = Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行);
 
-                for (int i = 0; i < _list.Count; i++)
+                for (int i = 0; i < 单位集.Count; i++)
                 {
 
 
 
-                    if (_list[i] != null)
+                    if (单位集[i] != null)
                     {
-                        if (判断_目标判断(_list[i]))
+                        if (判断_目标判断(单位集[i]))
                         {
-                            Data_主属性.判断_当前目标 = _list[i];
+                            Data_主属性.判断_当前目标 = 单位集[i];
                         }
 
                     }

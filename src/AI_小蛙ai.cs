@@ -130,14 +130,14 @@ public class AI_小蛙ai : MonoBehaviour
             // Row 0 is skipped, so a unit with no row never gets a target.
             if (Data_主属性.判断_行 != 0)
             {
-                List<Data_单位主属性> arr = Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行);
-                for (int i = 0; i < arr.Count; i++)
+                List<Data_单位主属性> 单位集 = Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行);
+                for (int i = 0; i < 单位集.Count; i++)
                 {
-                    if (arr[i] != null)
+                    if (单位集[i] != null)
                     {
-                        if (判断_目标判断(arr[i]))
+                        if (判断_目标判断(单位集[i]))
                         {
-                            Data_主属性.判断_当前目标 = arr[i];
+                            Data_主属性.判断_当前目标 = 单位集[i];
                             return;
                         }
                     }

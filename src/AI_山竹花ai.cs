@@ -141,17 +141,17 @@ public class AI_山竹花ai : MonoBehaviour
     {
         if (Data_主属性.判断_行 != 0)
         {
-            List<Data_单位主属性> arr = Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行);
-            for (int i = 0; i < arr.Count; i++)
+            List<Data_单位主属性> 单位集 = Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行);
+            for (int i = 0; i < 单位集.Count; i++)
             {
-                if (arr[i] != null)
+                if (单位集[i] != null)
                 {
                     // This loop does not stop at the first match. Each pass, 判断_目标判断 rejects
                     // anything no closer than the current target, so the nearest valid foe wins in
                     // the end.
-                    if (判断_目标判断(arr[i]))
+                    if (判断_目标判断(单位集[i]))
                     {
-                        Data_主属性.判断_当前目标 = arr[i];
+                        Data_主属性.判断_当前目标 = 单位集[i];
                     }
                 }
 
@@ -317,22 +317,22 @@ public class AI_山竹花ai : MonoBehaviour
                     输出.输出_伤害(this.gameObject, Data_主属性.判断_当前目标.gameObject, Data_主属性.攻击_伤害值 * 0.5f * Data_主属性.属性修正_伤害值 * 减免, 伤害_攻击类型.刺穿, 伤害_属性类型.物理, 伤害_弹药类型.直线弹药, false);
                     输出.输出_伤害(this.gameObject, Data_主属性.判断_当前目标.gameObject, Data_主属性.攻击_伤害值 * 0.5f * Data_主属性.属性修正_伤害值 * 减免, 伤害_攻击类型.刺穿, 伤害_属性类型.物理, 伤害_弹药类型.直线弹药, true);
                     输出.输出_状态(Data_主属性.判断_当前目标.gameObject, "受伤", 0.1f);
-                    List<Data_单位主属性> arr = new List<Data_单位主属性>();
+                    List<Data_单位主属性> 单位集 = new List<Data_单位主属性>();
                     // The row list is copied first, because the damage calls below may change the
                     // live collection.
                     if(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行)!=null)
                     {
-                        arr.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行));
+                        单位集.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行));
                     }
                     int C = 0;
-                    for (int i = 0; i < arr.Count; i++)
+                    for (int i = 0; i < 单位集.Count; i++)
                     {
-                        if (arr[i] != null)
+                        if (单位集[i] != null)
                         {
-                            if (判断_目标判断_范围(arr[i]))
+                            if (判断_目标判断_范围(单位集[i]))
                             {
                                 减免 = 0.5f;
-                                float 间隔2 = Mathf.Abs(this.transform.position.x - arr[i].transform.position.x) - arr[i].判断_厚度;
+                                float 间隔2 = Mathf.Abs(this.transform.position.x - 单位集[i].transform.position.x) - 单位集[i].判断_厚度;
                                 if (间隔2 < Data_主属性.攻击_范围 * 1f)
                                 {
                                     减免 = 1;
@@ -345,9 +345,9 @@ public class AI_山竹花ai : MonoBehaviour
                                 {
                                     减免 = 5;
                                 }
-                                输出.输出_伤害(this.gameObject, arr[i].gameObject, Data_主属性.攻击_伤害值 * 0.25f * Data_主属性.属性修正_伤害值 * 减免, 伤害_攻击类型.刺穿, 伤害_属性类型.物理, 伤害_弹药类型.直线弹药, false);
-                                输出.输出_伤害(this.gameObject, arr[i].gameObject, Data_主属性.攻击_伤害值 * 0.25f * Data_主属性.属性修正_伤害值 * 减免, 伤害_攻击类型.刺穿, 伤害_属性类型.物理, 伤害_弹药类型.直线弹药, true);
-                                输出.输出_状态(arr[i].gameObject, "受伤", 0.1f);
+                                输出.输出_伤害(this.gameObject, 单位集[i].gameObject, Data_主属性.攻击_伤害值 * 0.25f * Data_主属性.属性修正_伤害值 * 减免, 伤害_攻击类型.刺穿, 伤害_属性类型.物理, 伤害_弹药类型.直线弹药, false);
+                                输出.输出_伤害(this.gameObject, 单位集[i].gameObject, Data_主属性.攻击_伤害值 * 0.25f * Data_主属性.属性修正_伤害值 * 减免, 伤害_攻击类型.刺穿, 伤害_属性类型.物理, 伤害_弹药类型.直线弹药, true);
+                                输出.输出_状态(单位集[i].gameObject, "受伤", 0.1f);
                                 C += 1;
                                 // At most two extra foes take splash damage, in row order.
                                 if(C >= 2)

@@ -315,19 +315,19 @@ public class AI_幽灵辣椒ai : MonoBehaviour
         if (Data_主属性.攻击_间隔 >= Data_主属性.攻击_间隔上限 && Data_主属性.判断_行 != 0)
         {
             // 获取同一行的单位
-            List<Data_单位主属性> b = Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行);
+            List<Data_单位主属性> 单位集 = Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行);
 
-            for (int i = 0; i < b.Count; i++)
+            for (int i = 0; i < 单位集.Count; i++)
             {
                 // Entries can be null when a unit in the row list has been destroyed, so each
                 // entry is checked before it is used.
-                if (b[i] != null)
+                if (单位集[i] != null)
                 {
                     // 检查目标是否符合设定的条件
-                    if (判断_目标判断(b[i]))
+                    if (判断_目标判断(单位集[i]))
                     {
                         // The first valid unit in list order is taken, not the nearest one.
-                        Data_主属性.判断_当前目标 = b[i];
+                        Data_主属性.判断_当前目标 = 单位集[i];
 
                         return;
                     }

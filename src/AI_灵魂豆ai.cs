@@ -104,21 +104,21 @@ public class AI_灵魂豆ai : MonoBehaviour
         else
         {
             输出.输出_音效(音效_攻击[Random.Range(0, 音效_攻击.Count)]);
-            var list = new List<Data_单位主属性>();
+            var 临时目标集 = new List<Data_单位主属性>();
             // The lane lookup may return null, and it is copied into a local list before the loop.
             if (Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行) != null)
-                list.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行));
+                临时目标集.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行));
 
-            for (var i = 0; i < list.Count; i++)
-                if (list[i] != null && 判断_目标判断(list[i]))
+            for (var i = 0; i < 临时目标集.Count; i++)
+                if (临时目标集[i] != null && 判断_目标判断(临时目标集[i]))
                 {
                     // Heals 1000 per event, clamped to the max. 状态_灵魂充盈 still rises by 3 on every
                     // hit, even at full health.
-                    list[i].生命值_当前值 += 1000f;
-                    if (list[i].生命值_当前值 > list[i].生命值_上限值)
-                        list[i].生命值_当前值 = list[i].生命值_上限值;
+                    临时目标集[i].生命值_当前值 += 1000f;
+                    if (临时目标集[i].生命值_当前值 > 临时目标集[i].生命值_上限值)
+                        临时目标集[i].生命值_当前值 = 临时目标集[i].生命值_上限值;
 
-                    list[i].状态_灵魂充盈 += 3f;
+                    临时目标集[i].状态_灵魂充盈 += 3f;
                 }
 
             return;

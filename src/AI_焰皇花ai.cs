@@ -189,13 +189,13 @@ public class AI_焰皇花ai : MonoBehaviour
             攻击间隔2 = 0f;
             // Each burn tick hits every valid unit in the lane for 20 fire area damage and a 0.1 s
             // hurt state. Unlike the other lookups, this list is not null-checked.
-            var list = Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行);
-            for (var i = 0; i < list.Count; i++)
-                if (list[i] != null && 判断_目标判断_范围伤害(list[i]))
+            var 单位集 = Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行);
+            for (var i = 0; i < 单位集.Count; i++)
+                if (单位集[i] != null && 判断_目标判断_范围伤害(单位集[i]))
                 {
-                    输出.输出_伤害(gameObject, list[i].gameObject, 20f, 伤害_攻击类型.元素, 伤害_属性类型.火焰, 伤害_弹药类型.范围伤害,
+                    输出.输出_伤害(gameObject, 单位集[i].gameObject, 20f, 伤害_攻击类型.元素, 伤害_属性类型.火焰, 伤害_弹药类型.范围伤害,
                         true);
-                    输出.输出_状态(list[i].gameObject, "受伤", 0.1f);
+                    输出.输出_状态(单位集[i].gameObject, "受伤", 0.1f);
                 }
         }
 

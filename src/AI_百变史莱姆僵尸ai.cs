@@ -276,18 +276,18 @@ public class AI_百变史莱姆僵尸ai : MonoBehaviour
         // Row 0 is never scanned.
         if (Data_主属性.判断_行 != 0)
         {
-            List<Data_单位主属性> A = Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行);
+            List<Data_单位主属性> 单位集 = Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行);
             //一排单位的各个参数判断
-            for (int i = 0; i < A.Count; i++)
+            for (int i = 0; i < 单位集.Count; i++)
             {
                 // Any candidate that passes becomes the target. 判断_目标判断 rejects anyone not
                 // strictly closer than the current target, so the loop ends on the nearest one. On
                 // a tie the earlier target is kept.
-                if (A[i] != null)
+                if (单位集[i] != null)
                 {
-                    if (判断_目标判断(A[i]))
+                    if (判断_目标判断(单位集[i]))
                     {
-                        Data_主属性.判断_当前目标 = A[i];
+                        Data_主属性.判断_当前目标 = 单位集[i];
                     }
                 }
             }

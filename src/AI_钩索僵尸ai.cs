@@ -283,17 +283,17 @@ public class AI_钩索僵尸ai : MonoBehaviour
     {
         if (Data_主属性.判断_行 != 0)
         {
-            List<Data_单位主属性> cslist = Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行);
-            for (int i = 0; i < cslist.Count; i++)
+            List<Data_单位主属性> 单位集 = Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行);
+            for (int i = 0; i < 单位集.Count; i++)
             {
-                var csd = cslist[i];
-                if (csd == null)
+                var 单位 = 单位集[i];
+                if (单位 == null)
                 {
                     continue;
                 }
-                if (判断_目标判断(csd))
+                if (判断_目标判断(单位))
                 {
-                    Data_主属性.判断_当前目标 = csd;
+                    Data_主属性.判断_当前目标 = 单位;
                 }
             }
         }
@@ -304,17 +304,17 @@ public class AI_钩索僵尸ai : MonoBehaviour
     {
         if (Data_主属性.判断_行 != 0)
         {
-            List<Data_单位主属性> cslist = Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行);
-            for (int i = 0; i < cslist.Count; i++)
+            List<Data_单位主属性> 单位集 = Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行);
+            for (int i = 0; i < 单位集.Count; i++)
             {
-                var csd = cslist[i];
-                if (csd == null)
+                var 单位 = 单位集[i];
+                if (单位 == null)
                 {
                     continue;
                 }
                 // Entering attack needs both a unit inside bite range and an existing target from
                 // the periodic scan.
-                if (判断_目标判断2(csd) && Data_主属性.判断_当前目标 != null)
+                if (判断_目标判断2(单位) && Data_主属性.判断_当前目标 != null)
                 {
                     Data_主属性.状态机_状态 = "attack";
                 }
@@ -572,13 +572,13 @@ public class AI_钩索僵尸ai : MonoBehaviour
                 Data_主属性.状态机_状态 = "stand";
                 if (Data_主属性.判断_当前目标 != null && Data_主属性.判断_行 != 0)
                 {
-                    List<Data_单位主属性> cslist = Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行);
-                    for (int i = 0; i < cslist.Count; i++)
+                    List<Data_单位主属性> 单位集 = Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行);
+                    for (int i = 0; i < 单位集.Count; i++)
                     {
-                        var csd = cslist[i];
-                        if (csd != null)
+                        var 单位 = 单位集[i];
+                        if (单位 != null)
                         {
-                            if (判断_抓取范围(csd) == true)//范围内目标，依次行动
+                            if (判断_抓取范围(单位) == true)//范围内目标，依次行动
                             {
                                 if (Data_主属性.判断_当前目标 != null)
                                 {
@@ -597,25 +597,25 @@ public class AI_钩索僵尸ai : MonoBehaviour
 
                                 // The state is re-decided for every unit in the row, so the last
                                 // unit in the list sets the final state after the hook.
-                                if (判断_目标判断2(csd) == false)
+                                if (判断_目标判断2(单位) == false)
                                 {
                                     Data_主属性.状态机_状态 = "walk";
                                 }
 
-                                if (判断_目标判断2(csd) == true)
+                                if (判断_目标判断2(单位) == true)
                                 {
                                     Data_主属性.状态机_状态 = "stand";
                                 }
                             }
 
-                            if (判断_抓取范围(csd) == false)
+                            if (判断_抓取范围(单位) == false)
                             {
-                                if (判断_目标判断2(csd) == false)
+                                if (判断_目标判断2(单位) == false)
                                 {
                                     Data_主属性.状态机_状态 = "walk";
                                 }
 
-                                if (判断_目标判断2(csd) == true)
+                                if (判断_目标判断2(单位) == true)
                                 {
                                     Data_主属性.状态机_状态 = "stand";
                                 }

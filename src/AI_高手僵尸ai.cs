@@ -217,15 +217,15 @@ public class AI_高手僵尸ai : MonoBehaviour
     {
         if (Data_主属性.判断_行 != 0)
         {
-            var list = new List<Data_单位主属性>();
-            list.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行));
+            var 单位集 = new List<Data_单位主属性>();
+            单位集.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行));
 
 
-            for (int i = 0; i < list.Count; i++)
+            for (int i = 0; i < 单位集.Count; i++)
             {
-                if (list[i] != null && 判断_目标判断(list[i]))
+                if (单位集[i] != null && 判断_目标判断(单位集[i]))
                 {
-                    Data_主属性.判断_当前目标 = list[i];
+                    Data_主属性.判断_当前目标 = 单位集[i];
                 }
             }
 
