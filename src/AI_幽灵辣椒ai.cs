@@ -415,20 +415,20 @@ public class AI_幽灵辣椒ai : MonoBehaviour
 
 
                                     // 实例化灵魂对象并调用Update方法
-                                    TX_幽灵辣椒灵魂 c = Instantiate(物体_灵魂, DataList[j].transform.position + new Vector3(0, DataList[j].判断_高度 + 0.5f, 0), Quaternion.identity).GetComponent<TX_幽灵辣椒灵魂>();
+                                    TX_幽灵辣椒灵魂 灵魂特效 = Instantiate(物体_灵魂, DataList[j].transform.position + new Vector3(0, DataList[j].判断_高度 + 0.5f, 0), Quaternion.identity).GetComponent<TX_幽灵辣椒灵魂>();
 
                                     // The spirit is linked back to this unit before its first
                                     // Update runs, so that first frame already has a target.
-                                    c.目标 = this;
+                                    灵魂特效.目标 = this;
 
-                                    c.Update();
+                                    灵魂特效.Update();
 
                                     // The size value picks the spirit's strength: 0 gives 0.5, 1
                                     // gives 1, anything above 1 gives 2. A negative value leaves
                                     // the prefab's default.
-                                    if (DataList[j].判断_体型 == 0) c.强度 = 0.5f;
-                                    if (DataList[j].判断_体型 == 1) c.强度 = 1f;
-                                    if (DataList[j].判断_体型 > 1) c.强度 = 2f;
+                                    if (DataList[j].判断_体型 == 0) 灵魂特效.强度 = 0.5f;
+                                    if (DataList[j].判断_体型 == 1) 灵魂特效.强度 = 1f;
+                                    if (DataList[j].判断_体型 > 1) 灵魂特效.强度 = 2f;
 
                                     Instantiate(物体_特效, DataList[j].transform.position + new Vector3(0, DataList[j].判断_高度 + 0.5f, 0), Quaternion.identity);
 
@@ -444,11 +444,11 @@ public class AI_幽灵辣椒ai : MonoBehaviour
                                 if (DataList[j].状态_幽灵辣椒攻击 <= 0)
                                 {
                                     // 实例化攻击Buff对象并绑定目标
-                                    TX_幽灵辣椒攻击Buff a = Instantiate(物体_子弹).GetComponent<TX_幽灵辣椒攻击Buff>();
+                                    TX_幽灵辣椒攻击Buff 攻击Buff = Instantiate(物体_子弹).GetComponent<TX_幽灵辣椒攻击Buff>();
 
-                                    a.Data_主属性 = DataList[j];
+                                    攻击Buff.Data_主属性 = DataList[j];
 
-                                    a.高度 = DataList[j].判断_身高 * DataList[j].属性修正_尺寸;
+                                    攻击Buff.高度 = DataList[j].判断_身高 * DataList[j].属性修正_尺寸;
                                 }
                                 输出.输出_状态(DataList[j].gameObject, "幽灵辣椒攻击", 1f);
                             }

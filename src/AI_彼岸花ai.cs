@@ -244,9 +244,9 @@ public class AI_彼岸花ai : MonoBehaviour
                                 // too.
                                 if (DataList[j].状态_诅咒 <= 0f)
                                 {
-                                    GameObject b = Instantiate(物体_BUFF);
+                                    GameObject buff = Instantiate(物体_BUFF);
 
-                                    b.GetComponent<TX_诅咒Buff>().Data_主属性 = DataList[j];
+                                    buff.GetComponent<TX_诅咒Buff>().Data_主属性 = DataList[j];
 
                                     // 输出状态
                                     输出.输出_状态(DataList[j].gameObject, "诅咒", 7f);

@@ -141,22 +141,22 @@ public class AI_焰皇花ai : MonoBehaviour
                         // Resetting the cooldown here stops a second aim until it refills.
                         Data_主属性.攻击_间隔 = 0f;
                         输出.输出_音效(音效_攻击[Random.Range(0, 音效_攻击.Count)]);
-                        var gameObject = Instantiate(物体_子弹, 攻击位置, Quaternion.identity);
-                        var component = gameObject.GetComponent<Data_子弹主属性>();
+                        var 子弹物体 = Instantiate(物体_子弹, 攻击位置, Quaternion.identity);
+                        var 子弹主属性 = 子弹物体.GetComponent<Data_子弹主属性>();
                         // The projectile is kept in 子弹 so the attack state lasts as long as it
                         // exists.
-                        子弹 = gameObject;
-                        component.判断_阵营 = Data_主属性.判断_阵营;
+                        子弹 = 子弹物体;
+                        子弹主属性.判断_阵营 = Data_主属性.判断_阵营;
                         // The projectile lives 10 seconds, moves slowly (0.75) along the facing
                         // and has 1 HP.
-                        component.生命周期 = 10f;
-                        component.攻击_伤害值 = Data_主属性.攻击_伤害值 * Data_主属性.属性修正_伤害值;
-                        component.生命值_上限值 = 1f;
-                        component.生命值_当前值 = 1f;
-                        component.移动_方向 = new Vector2(Data_主属性.判断_当前方向, 0f);
-                        component.移动_移动速度 = 0.75f;
-                        component.碰撞_碰撞箱上位置 = component.transform.position.x;
-                        component.transform.localScale = new Vector3(
+                        子弹主属性.生命周期 = 10f;
+                        子弹主属性.攻击_伤害值 = Data_主属性.攻击_伤害值 * Data_主属性.属性修正_伤害值;
+                        子弹主属性.生命值_上限值 = 1f;
+                        子弹主属性.生命值_当前值 = 1f;
+                        子弹主属性.移动_方向 = new Vector2(Data_主属性.判断_当前方向, 0f);
+                        子弹主属性.移动_移动速度 = 0.75f;
+                        子弹主属性.碰撞_碰撞箱上位置 = 子弹主属性.transform.position.x;
+                        子弹主属性.transform.localScale = new Vector3(
                             Data_主属性.判断_当前方向 * Data_主属性.属性修正_尺寸,
                             Data_主属性.属性修正_尺寸,
                             Data_主属性.属性修正_尺寸);

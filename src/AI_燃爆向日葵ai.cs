@@ -199,15 +199,15 @@ public class AI_燃爆向日葵ai : MonoBehaviour
                 输出.输出_音效(音效_攻击[Random.Range(0, 音效_攻击.Count)]);
                 if (!存储)
                 {
-                    var gameObject = Instantiate(物体_子弹, transform.position + new Vector3(0f, 1.2f, 0f),
+                    var 阳光 = Instantiate(物体_子弹, transform.position + new Vector3(0f, 1.2f, 0f),
                         Quaternion.identity);
-                    var component = gameObject.GetComponent<Data_阳光>();
-                    component.阳光值 = 50 + PlayerPrefs.GetInt("开关实验模式") * 25;
-                    component.阵营 = Data_主属性.判断_阵营;
+                    var 阳光Data = 阳光.GetComponent<Data_阳光>();
+                    阳光Data.阳光值 = 50 + PlayerPrefs.GetInt("开关实验模式") * 25;
+                    阳光Data.阵营 = Data_主属性.判断_阵营;
                     // The sun drop lands at the plant's own height.
-                    component.Y落点 = transform.position.y;
-                    component.尺寸 = Data_主属性.属性修正_尺寸;
-                    gameObject.transform.localScale = new Vector3(Data_主属性.属性修正_尺寸 * 1.5f,
+                    阳光Data.Y落点 = transform.position.y;
+                    阳光Data.尺寸 = Data_主属性.属性修正_尺寸;
+                    阳光.transform.localScale = new Vector3(Data_主属性.属性修正_尺寸 * 1.5f,
                         Data_主属性.属性修正_尺寸 * 1.5f, Data_主属性.属性修正_尺寸 * 1.5f);
                 }
 

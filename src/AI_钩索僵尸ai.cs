@@ -90,11 +90,11 @@ public class AI_钩索僵尸ai : MonoBehaviour
             输出.输出_音效(音效_断肢[Random.Range(0, 音效_断肢.Count)]);
             if (Data_主属性.无尽创建 == false)
             {
-                var fm = Instantiate(掉落物_头部, transform.position, Quaternion.identity).GetComponent<Data_掉落物主属性>();
-                fm.图像.localScale = new Vector3(Data_主属性.判断_当前方向 * Data_主属性.属性修正_尺寸, Data_主属性.属性修正_尺寸, Data_主属性.属性修正_尺寸);
-                fm.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + 2f * Data_主属性.属性修正_尺寸);
-                fm.Y落点 = transform.position.y;
-                fm.尺寸 = Data_主属性.属性修正_尺寸;
+                var 头部掉落物 = Instantiate(掉落物_头部, transform.position, Quaternion.identity).GetComponent<Data_掉落物主属性>();
+                头部掉落物.图像.localScale = new Vector3(Data_主属性.判断_当前方向 * Data_主属性.属性修正_尺寸, Data_主属性.属性修正_尺寸, Data_主属性.属性修正_尺寸);
+                头部掉落物.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + 2f * Data_主属性.属性修正_尺寸);
+                头部掉落物.Y落点 = transform.position.y;
+                头部掉落物.尺寸 = Data_主属性.属性修正_尺寸;
             }
         }
 

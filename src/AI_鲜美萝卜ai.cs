@@ -180,30 +180,30 @@ public class AI_鲜美萝卜ai : MonoBehaviour
                         // plant-made sun is on.
                         if (Mannger_UI管理器.GetMannger.沙盒模式 == false && Mannger_游戏管理器.GetMannger.游戏规则_植物不生产阳光 == false)
                         {
-                            GameObject 发射 = Instantiate(物体_子弹, transform.position + new Vector3(0, 1.20f, 0), Quaternion.identity);
-                            Data_阳光 data2 = 发射.GetComponent<Data_阳光>();
+                            GameObject 阳光 = Instantiate(物体_子弹, transform.position + new Vector3(0, 1.20f, 0), Quaternion.identity);
+                            Data_阳光 阳光Data = 阳光.GetComponent<Data_阳光>();
                             if (Mannger_游戏管理器.GetMannger.游戏属性_白天)
                             {
-                                data2.阳光值 = 10;
+                                阳光Data.阳光值 = 10;
                             }
                             else
                             {
-                                data2.阳光值 = 5;
+                                阳光Data.阳光值 = 5;
                             }
                             if (data.特征_无法攻击)
                             {
                                 // An enemy that cannot attack yields only 0 or 1 sun, and each
                                 // such enemy also heals this plant by 100.
-                                data2.阳光值 = Random.Range(0, 2);
+                                阳光Data.阳光值 = Random.Range(0, 2);
                                 输出.输出_状态(data.gameObject, "鲜血花圈", 1000);
                                 Data_主属性.生命值_当前值 += 100;
                             }
-                            data2.阵营 = Data_主属性.判断_阵营;
-                            data2.Y落点 = transform.position.y;
-                            data2.尺寸 = Data_主属性.属性修正_尺寸;
+                            阳光Data.阵营 = Data_主属性.判断_阵营;
+                            阳光Data.Y落点 = transform.position.y;
+                            阳光Data.尺寸 = Data_主属性.属性修正_尺寸;
                             // The sun drawn at 1.75 times the plant's size; e.g. size 1 gives
                             // scale 1.75.
-                            发射.transform.localScale = new Vector3(Data_主属性.属性修正_尺寸 * 1.75f, Data_主属性.属性修正_尺寸 * 1.75f, Data_主属性.属性修正_尺寸 * 1.75f);
+                            阳光.transform.localScale = new Vector3(Data_主属性.属性修正_尺寸 * 1.75f, Data_主属性.属性修正_尺寸 * 1.75f, Data_主属性.属性修正_尺寸 * 1.75f);
                         }
                     }
                 }
