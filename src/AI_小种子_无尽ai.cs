@@ -91,10 +91,10 @@ public class AI_小种子_无尽ai : MonoBehaviour
 
     private void 行动_状态机()
     {
-        string tran = Data_主属性.状态机_状态;
+        string 当前状态 = Data_主属性.状态机_状态;
         Data_主属性.判断_当前方向 = Data_主属性.判断_前进方向;
 
-        if (tran == "stand")
+        if (当前状态 == "stand")
         {
             // Any timer value other than the cap starts the attack, unless the seed may not
             // attack. A seed spawned with an uncharged timer attacks right away.

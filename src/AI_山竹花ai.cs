@@ -88,13 +88,13 @@ public class AI_山竹花ai : MonoBehaviour
             }
         }
 
-    string tran = Data_主属性.状态机_状态;
+    string 当前状态 = Data_主属性.状态机_状态;
         Data_主属性.判断_当前方向 = Data_主属性.判断_前进方向;
         if (Data_主属性.特征_无法攻击 == false)
         {
             // Attacks can start from "stand" or "stand_mz". From "stand", 状态改变_攻击 first routes
             // through "qd".
-            if (tran == "stand" || tran == "stand_mz")
+            if (当前状态 == "stand" || 当前状态 == "stand_mz")
             {
                 状态改变_攻击();
             }

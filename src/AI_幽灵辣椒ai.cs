@@ -27,20 +27,20 @@ public class AI_幽灵辣椒ai : MonoBehaviour
     void Start()
     {
         // 获取游戏管理器实例
-        Mannger_游戏管理器 b = Mannger_游戏管理器.GetMannger;
+        Mannger_游戏管理器 mannger = Mannger_游戏管理器.GetMannger;
 
         // 每隔一段时间执行的检测方法
-        InvokeRepeating("行动_目标集判断", b.检测_时间点, b.检测_时间间隔);
+        InvokeRepeating("行动_目标集判断", mannger.检测_时间点, mannger.检测_时间间隔);
 
         // 更新检测时间点，并确保它不会超出上限
-        b.检测_时间点 += Time.deltaTime;
+        mannger.检测_时间点 += Time.deltaTime;
 
         // Each new unit pushes the shared start offset forward by one frame's time.
-        if (b.检测_时间点 > b.检测_时间上限)
+        if (mannger.检测_时间点 > mannger.检测_时间上限)
         {
             // The start offset wraps to 0 past the upper limit, so units placed one after another
             // have their repeating target checks spread across frames.
-            b.检测_时间点 = 0;
+            mannger.检测_时间点 = 0;
         }
 
         // 初始化单位状态为待机状态

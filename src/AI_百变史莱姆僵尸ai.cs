@@ -34,23 +34,23 @@ public class AI_百变史莱姆僵尸ai : MonoBehaviour
 
         //初始化数据
         Data_主属性.状态机_状态 = "stand";
-        // The integer Random.Range excludes its upper bound, so t is 1, 2 or 3.
-        int t = Random.Range(1, 4);
+        // The integer Random.Range excludes its upper bound, so 颜色 is 1, 2 or 3.
+        int 颜色 = Random.Range(1, 4);
         // The first colour pick happens only once. Only the chosen weakness and colour are set
         // here, so the others keep their prefab values.
         if (!第一次抉择)
         {
-            if (t == 1)
+            if (颜色 == 1)
             {
                 Data_主属性.状态_爆炸抗性 = 0;
                 Data_主属性.火色 = 1;
                
             }
-            if (t == 2)
+            if (颜色 == 2)
             {
                 Data_主属性.蓝色 = 1;
             }
-            if (t == 3)
+            if (颜色 == 3)
             {
                 Data_主属性.状态_物理抗性 = 0;
                 Data_主属性.白色 = 1;
@@ -230,10 +230,10 @@ public class AI_百变史莱姆僵尸ai : MonoBehaviour
                     // The second pick resets every colour and resistance, because the first pick
                     // may have set any of them. Later revives keep this result because 第二次抉择 stays
                     // true.
-                    int t = Random.Range(1, 4);
+                    int 颜色 = Random.Range(1, 4);
                     if (!第二次抉择)
                     {
-                        if (t == 1)
+                        if (颜色 == 1)
                         {
                             Data_主属性.状态_爆炸抗性 = 0;
                             Data_主属性.火色 = 1;
@@ -241,7 +241,7 @@ public class AI_百变史莱姆僵尸ai : MonoBehaviour
                             Data_主属性.状态_物理抗性 = 1;
                             Data_主属性.白色 = 0;
                         }
-                        if (t == 2)
+                        if (颜色 == 2)
                         {
                             Data_主属性.蓝色 = 1;
                             Data_主属性.状态_爆炸抗性 = 1;
@@ -249,7 +249,7 @@ public class AI_百变史莱姆僵尸ai : MonoBehaviour
                             Data_主属性.状态_物理抗性 = 1;
                             Data_主属性.白色 = 0;
                         }
-                        if (t == 3)
+                        if (颜色 == 3)
                         {
                             Data_主属性.状态_物理抗性 = 0;
                             Data_主属性.白色 = 1;

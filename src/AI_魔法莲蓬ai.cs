@@ -98,10 +98,10 @@ public class AI_魔法莲蓬ai : MonoBehaviour
         {
             Data_主属性.判断_当前目标 = null;
         }
-        string s = Data_主属性.状态机_状态;
+        string 当前状态 = Data_主属性.状态机_状态;
         Data_主属性.判断_当前方向 = Data_主属性.判断_前进方向;
 
-        if (Data_主属性.特征_无法攻击 == false && s == "stand")
+        if (Data_主属性.特征_无法攻击 == false && 当前状态 == "stand")
         {
             状态改变_攻击();
         }

@@ -69,10 +69,10 @@ public class AI_鲜血花圈ai : MonoBehaviour
     }
     void 行动_状态机()
     {
-        string s = Data_主属性.状态机_状态;
+        string 当前状态 = Data_主属性.状态机_状态;
         Data_主属性.判断_当前方向 = Data_主属性.判断_前进方向;
 
-        switch (s)
+        switch (当前状态)
         {
             case "stand":
                 break;
