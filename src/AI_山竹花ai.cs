@@ -298,24 +298,24 @@ public class AI_山竹花ai : MonoBehaviour
                 {
                     // The multiplier steps with edge gap: 0.5 beyond range, 1 below range, 2.5
                     // below half range, 5 below a quarter. Example: range 4 and gap 0.8 give 5.
-                    float 减免 = 0.5f;
+                    float 倍率 = 0.5f;
                     float 间隔 = Mathf.Abs(this.transform.position.x - Data_主属性.判断_当前目标.transform.position.x) - Data_主属性.判断_当前目标.判断_厚度;
                     if (间隔 < Data_主属性.攻击_范围 * 1f)
                     {
-                        减免 = 1;
+                        倍率 = 1;
                     }
                     if (间隔 < Data_主属性.攻击_范围 * 0.5f)
                     {
-                        减免 = 2.5f;
+                        倍率 = 2.5f;
                     }
                     if (间隔 < Data_主属性.攻击_范围 * 0.25f)
                     {
-                        减免 = 5;
+                        倍率 = 5;
                     }
                     // Damage is dealt as two half hits that differ only in the last flag. Splash
                     // hits below use 0.25 each.
-                    输出.输出_伤害(this.gameObject, Data_主属性.判断_当前目标.gameObject, Data_主属性.攻击_伤害值 * 0.5f * Data_主属性.属性修正_伤害值 * 减免, 伤害_攻击类型.刺穿, 伤害_属性类型.物理, 伤害_弹药类型.直线弹药, false);
-                    输出.输出_伤害(this.gameObject, Data_主属性.判断_当前目标.gameObject, Data_主属性.攻击_伤害值 * 0.5f * Data_主属性.属性修正_伤害值 * 减免, 伤害_攻击类型.刺穿, 伤害_属性类型.物理, 伤害_弹药类型.直线弹药, true);
+                    输出.输出_伤害(this.gameObject, Data_主属性.判断_当前目标.gameObject, Data_主属性.攻击_伤害值 * 0.5f * Data_主属性.属性修正_伤害值 * 倍率, 伤害_攻击类型.刺穿, 伤害_属性类型.物理, 伤害_弹药类型.直线弹药, false);
+                    输出.输出_伤害(this.gameObject, Data_主属性.判断_当前目标.gameObject, Data_主属性.攻击_伤害值 * 0.5f * Data_主属性.属性修正_伤害值 * 倍率, 伤害_攻击类型.刺穿, 伤害_属性类型.物理, 伤害_弹药类型.直线弹药, true);
                     输出.输出_状态(Data_主属性.判断_当前目标.gameObject, "受伤", 0.1f);
                     List<Data_单位主属性> 单位集 = new List<Data_单位主属性>();
                     // The row list is copied first, because the damage calls below may change the
@@ -324,33 +324,33 @@ public class AI_山竹花ai : MonoBehaviour
                     {
                         单位集.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行));
                     }
-                    int C = 0;
+                    int 溅射数 = 0;
                     for (int i = 0; i < 单位集.Count; i++)
                     {
                         if (单位集[i] != null)
                         {
                             if (判断_目标判断_范围(单位集[i]))
                             {
-                                减免 = 0.5f;
+                                倍率 = 0.5f;
                                 float 间隔2 = Mathf.Abs(this.transform.position.x - 单位集[i].transform.position.x) - 单位集[i].判断_厚度;
                                 if (间隔2 < Data_主属性.攻击_范围 * 1f)
                                 {
-                                    减免 = 1;
+                                    倍率 = 1;
                                 }
                                 if (间隔2 < Data_主属性.攻击_范围 * 0.5f)
                                 {
-                                    减免 = 2.5f;
+                                    倍率 = 2.5f;
                                 }
                                 if (间隔2 < Data_主属性.攻击_范围 * 0.25f)
                                 {
-                                    减免 = 5;
+                                    倍率 = 5;
                                 }
-                                输出.输出_伤害(this.gameObject, 单位集[i].gameObject, Data_主属性.攻击_伤害值 * 0.25f * Data_主属性.属性修正_伤害值 * 减免, 伤害_攻击类型.刺穿, 伤害_属性类型.物理, 伤害_弹药类型.直线弹药, false);
-                                输出.输出_伤害(this.gameObject, 单位集[i].gameObject, Data_主属性.攻击_伤害值 * 0.25f * Data_主属性.属性修正_伤害值 * 减免, 伤害_攻击类型.刺穿, 伤害_属性类型.物理, 伤害_弹药类型.直线弹药, true);
+                                输出.输出_伤害(this.gameObject, 单位集[i].gameObject, Data_主属性.攻击_伤害值 * 0.25f * Data_主属性.属性修正_伤害值 * 倍率, 伤害_攻击类型.刺穿, 伤害_属性类型.物理, 伤害_弹药类型.直线弹药, false);
+                                输出.输出_伤害(this.gameObject, 单位集[i].gameObject, Data_主属性.攻击_伤害值 * 0.25f * Data_主属性.属性修正_伤害值 * 倍率, 伤害_攻击类型.刺穿, 伤害_属性类型.物理, 伤害_弹药类型.直线弹药, true);
                                 输出.输出_状态(单位集[i].gameObject, "受伤", 0.1f);
-                                C += 1;
+                                溅射数 += 1;
                                 // At most two extra foes take splash damage, in row order.
-                                if(C >= 2)
+                                if(溅射数 >= 2)
                                 {
                                     break;
                                 }
