@@ -226,7 +226,7 @@ public class AI_窝瓜ai : MonoBehaviour
         if (data.生命值_当前值 <= data.生命值_临界值) { return false; }
         if (this.Data_主属性.判断_阵营 == data.判断_阵营) { return false; }
         if (data.特性_无法被单位检测) { return false; }
-        if (data.判断_碰撞类型 != 0 && data.判断_碰撞类型 != 单位_碰撞类型.低矮 && data.判断_碰撞类型 != 单位_碰撞类型.伏地 && data.判断_碰撞类型 != 单位_碰撞类型.低空 && data.判断_碰撞类型 != 单位_碰撞类型.飞行) { return false; }
+        if (data.判断_碰撞类型 != 单位_碰撞类型.地面 && data.判断_碰撞类型 != 单位_碰撞类型.低矮 && data.判断_碰撞类型 != 单位_碰撞类型.伏地 && data.判断_碰撞类型 != 单位_碰撞类型.低空 && data.判断_碰撞类型 != 单位_碰撞类型.飞行) { return false; }
 
         // Distance is measured to the target's edge. With 攻击_范围 1.5 and size 1, a unit 2.0 away
         // with thickness 0.6 counts (1.4 ≤ 1.5).
@@ -264,7 +264,7 @@ public class AI_窝瓜ai : MonoBehaviour
         if (data.生命值_当前值 <= data.生命值_临界值) { return false; }
         if (this.Data_主属性.判断_阵营 == data.判断_阵营) { return false; }
         if (data.特性_无法被单位检测) { return false; }
-        if (data.判断_碰撞类型 != 0 && data.判断_碰撞类型 != 单位_碰撞类型.低矮 && data.判断_碰撞类型 != 单位_碰撞类型.伏地 && data.判断_碰撞类型 != 单位_碰撞类型.低空 && data.判断_碰撞类型 != 单位_碰撞类型.飞行) { return false; }
+        if (data.判断_碰撞类型 != 单位_碰撞类型.地面 && data.判断_碰撞类型 != 单位_碰撞类型.低矮 && data.判断_碰撞类型 != 单位_碰撞类型.伏地 && data.判断_碰撞类型 != 单位_碰撞类型.低空 && data.判断_碰撞类型 != 单位_碰撞类型.飞行) { return false; }
 
         // The crush radius is a fixed 2 × size. It ignores 攻击_范围 and target thickness.
         if (Vector2.Distance(transform.position, data.transform.position) <= 2 * Data_主属性.属性修正_尺寸)

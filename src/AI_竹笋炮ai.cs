@@ -192,7 +192,7 @@ public class AI_竹笋炮ai : MonoBehaviour
             return false;
         }
         //碰撞过滤
-        if (data.判断_碰撞类型 != 0 && data.判断_碰撞类型 != 单位_碰撞类型.低矮 && data.判断_碰撞类型 != 单位_碰撞类型.低空)
+        if (data.判断_碰撞类型 != 单位_碰撞类型.地面 && data.判断_碰撞类型 != 单位_碰撞类型.低矮 && data.判断_碰撞类型 != 单位_碰撞类型.低空)
         {
             return false;
         }
