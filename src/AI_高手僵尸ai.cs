@@ -63,7 +63,7 @@ public class AI_高手僵尸ai : MonoBehaviour
         //按间隔开启集合判断
         InvokeRepeating("行动_目标集判断", Mannger.检测_时间点, Mannger.检测_时间间隔);
         //间隔递增
-        Mannger.检测_时间点 = Mannger.检测_时间点 += Time.deltaTime;
+        Mannger.检测_时间点 += Time.deltaTime;
         if (Mannger.检测_时间点 > Mannger.检测_时间上限)
         {
             Mannger.检测_时间点 = 0;
