@@ -466,31 +466,31 @@ public class AI_高手僵尸ai : MonoBehaviour
                 Mannger_镜头管理器.GetMannger.震动(0.15f);
                 // Strikes collect the boss's row and the two rows below it; rows with no unit set
                 // return null and are skipped.
-                var cj1 = new List<Data_单位主属性>();
+                var 攻击1目标集 = new List<Data_单位主属性>();
                 if (Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行) != null)
                 {
-                    cj1.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行));
+                    攻击1目标集.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行));
                 }
                 if (Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 1) != null)
                 {
-                    cj1.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 1));
+                    攻击1目标集.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 1));
                 }
                 if (Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 2) != null)
                 {
-                    cj1.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 2));
+                    攻击1目标集.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 2));
                 }
-                for (int i = 0; i < cj1.Count; i++)
+                for (int i = 0; i < 攻击1目标集.Count; i++)
                 {
 
 
                     //检测范围响应
-                    if (cj1[i] != null && 判断_目标判断_近战范围(cj1[i]))
+                    if (攻击1目标集[i] != null && 判断_目标判断_近战范围(攻击1目标集[i]))
                     {
                         // Damage multipliers per event: ATTACK_1, 3 and 4 deal 3× base, ATTACK_2
                         // deals 5×.
-                        输出.输出_伤害(this.gameObject, cj1[i].gameObject, Data_主属性.攻击_伤害值 * 3 * Data_主属性.属性修正_伤害值, 伤害_攻击类型.钝伤, 伤害_属性类型.物理, 伤害_弹药类型.常规近战,false);
+                        输出.输出_伤害(this.gameObject, 攻击1目标集[i].gameObject, Data_主属性.攻击_伤害值 * 3 * Data_主属性.属性修正_伤害值, 伤害_攻击类型.钝伤, 伤害_属性类型.物理, 伤害_弹药类型.常规近战,false);
 
-                        输出.输出_状态(cj1[i].gameObject, "受伤", 0.1f);
+                        输出.输出_状态(攻击1目标集[i].gameObject, "受伤", 0.1f);
                     }
 
                 }
@@ -499,29 +499,29 @@ public class AI_高手僵尸ai : MonoBehaviour
             case "ATTACK_2":
                 输出.输出_音效(音效_枪炮攻击[Random.Range(0, 音效_枪炮攻击.Count)]);
                 Mannger_镜头管理器.GetMannger.震动(0.15f);
-                var cj = new List<Data_单位主属性>();
+                var 攻击2目标集 = new List<Data_单位主属性>();
                 if (Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行) != null)
                 {
-                    cj.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行));
+                    攻击2目标集.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行));
                 }
                 if (Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 1) != null)
                 {
-                    cj.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 1));
+                    攻击2目标集.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 1));
                 }
                 if (Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 2) != null)
                 {
-                    cj.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 2));
+                    攻击2目标集.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 2));
                 }
-                for (int i = 0; i < cj.Count; i++)
+                for (int i = 0; i < 攻击2目标集.Count; i++)
                 {
 
 
                     //检测范围响应
-                    if (cj[i] != null && 判断_目标判断_近战范围(cj[i]))
+                    if (攻击2目标集[i] != null && 判断_目标判断_近战范围(攻击2目标集[i]))
                     {
-                        输出.输出_伤害(this.gameObject, cj[i].gameObject, Data_主属性.攻击_伤害值 * 5 * Data_主属性.属性修正_伤害值, 伤害_攻击类型.钝伤, 伤害_属性类型.物理, 伤害_弹药类型.常规近战,false);
+                        输出.输出_伤害(this.gameObject, 攻击2目标集[i].gameObject, Data_主属性.攻击_伤害值 * 5 * Data_主属性.属性修正_伤害值, 伤害_攻击类型.钝伤, 伤害_属性类型.物理, 伤害_弹药类型.常规近战,false);
 
-                        输出.输出_状态(cj[i].gameObject, "受伤", 0.1f);
+                        输出.输出_状态(攻击2目标集[i].gameObject, "受伤", 0.1f);
                     }
 
                 }
@@ -529,28 +529,28 @@ public class AI_高手僵尸ai : MonoBehaviour
             case "ATTACK_3":
                 输出.输出_音效(音效_近战攻击[Random.Range(0, 音效_近战攻击.Count)]);
                 Mannger_镜头管理器.GetMannger.震动(0.15f);
-                var 枪械攻击 = new List<Data_单位主属性>();
+                var 攻击3目标集 = new List<Data_单位主属性>();
                 if (Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行) != null)
                 {
-                    枪械攻击.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行));
+                    攻击3目标集.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行));
                 }
                 if (Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 1) != null)
                 {
-                    枪械攻击.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 1));
+                    攻击3目标集.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 1));
                 }
                 if (Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 2) != null)
                 {
-                    枪械攻击.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 2));
+                    攻击3目标集.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 2));
                 }
-                for (int i = 0; i < 枪械攻击.Count; i++)
+                for (int i = 0; i < 攻击3目标集.Count; i++)
                 {
 
 
                     //检测范围响应
-                    if (枪械攻击[i] != null && 判断_目标判断_近战范围(枪械攻击[i]))
+                    if (攻击3目标集[i] != null && 判断_目标判断_近战范围(攻击3目标集[i]))
                     {
-                        输出.输出_伤害(this.gameObject, 枪械攻击[i].gameObject, Data_主属性.攻击_伤害值 * 3 * Data_主属性.属性修正_伤害值, 伤害_攻击类型.钝伤, 伤害_属性类型.物理, 伤害_弹药类型.常规近战,false);
-                        输出.输出_状态(枪械攻击[i].gameObject, "受伤", 0.1f);
+                        输出.输出_伤害(this.gameObject, 攻击3目标集[i].gameObject, Data_主属性.攻击_伤害值 * 3 * Data_主属性.属性修正_伤害值, 伤害_攻击类型.钝伤, 伤害_属性类型.物理, 伤害_弹药类型.常规近战,false);
+                        输出.输出_状态(攻击3目标集[i].gameObject, "受伤", 0.1f);
 
                     }
 
@@ -563,29 +563,29 @@ public class AI_高手僵尸ai : MonoBehaviour
             case "ATTACK_4":
                 输出.输出_音效(音效_近战攻击[Random.Range(0, 音效_近战攻击.Count)]);
                 Mannger_镜头管理器.GetMannger.震动(0.15f);
-                var cj3 = new List<Data_单位主属性>();
+                var 攻击4目标集 = new List<Data_单位主属性>();
                 if (Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行) != null)
                 {
-                    cj3.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行));
+                    攻击4目标集.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行));
                 }
                 if (Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 1) != null)
                 {
-                    cj3.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 1));
+                    攻击4目标集.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 1));
                 }
                 if (Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 2) != null)
                 {
-                    cj3.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 2));
+                    攻击4目标集.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 2));
                 }
-                for (int i = 0; i < cj3.Count; i++)
+                for (int i = 0; i < 攻击4目标集.Count; i++)
                 {
 
 
                     //检测范围响应
-                    if (cj3[i] != null && 判断_目标判断_近战范围(cj3[i]))
+                    if (攻击4目标集[i] != null && 判断_目标判断_近战范围(攻击4目标集[i]))
                     {
-                        输出.输出_伤害(this.gameObject, cj3[i].gameObject, Data_主属性.攻击_伤害值 * 3 * Data_主属性.属性修正_伤害值, 伤害_攻击类型.钝伤, 伤害_属性类型.物理, 伤害_弹药类型.常规近战,false);
+                        输出.输出_伤害(this.gameObject, 攻击4目标集[i].gameObject, Data_主属性.攻击_伤害值 * 3 * Data_主属性.属性修正_伤害值, 伤害_攻击类型.钝伤, 伤害_属性类型.物理, 伤害_弹药类型.常规近战,false);
 
-                        输出.输出_状态(cj3[i].gameObject, "受伤", 0.1f);
+                        输出.输出_状态(攻击4目标集[i].gameObject, "受伤", 0.1f);
 
                     }
 
