@@ -630,15 +630,15 @@ public class AI_高手僵尸ai : MonoBehaviour
                     }
 
                     //设置判断框
-                    GameObject 实例damage1 = Instantiate(物体_伤害判断, new Vector3(this.transform.position.x, this.transform.position.y), Quaternion.identity);
-                    var data1 = 实例damage1.GetComponent<Data_单位主属性>();
-                    var ai1 = 实例damage1.GetComponent<AI_替受伤害跟随ai>();
-                    ai1.目标 = this.transform;
-                    data1.判断_阵营 = this.Data_主属性.判断_阵营;
-                    data1.替受伤害_判定点 = this.Data_主属性;
-                    data1.判断_Boss = true;
+                    GameObject 判断框 = Instantiate(物体_伤害判断, new Vector3(this.transform.position.x, this.transform.position.y), Quaternion.identity);
+                    var 判断框属性 = 判断框.GetComponent<Data_单位主属性>();
+                    var 判断框ai = 判断框.GetComponent<AI_替受伤害跟随ai>();
+                    判断框ai.目标 = this.transform;
+                    判断框属性.判断_阵营 = this.Data_主属性.判断_阵营;
+                    判断框属性.替受伤害_判定点 = this.Data_主属性;
+                    判断框属性.判断_Boss = true;
                     // 刷新 is set last, after target, faction and redirect are filled in.
-                    ai1.刷新 = true;
+                    判断框ai.刷新 = true;
                 }
 
 
