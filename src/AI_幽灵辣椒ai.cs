@@ -27,20 +27,20 @@ public class AI_幽灵辣椒ai : MonoBehaviour
     void Start()
     {
         // 获取游戏管理器实例
-        Mannger_游戏管理器 b = Mannger_游戏管理器.GetMannger;
+        Mannger_游戏管理器 mannger = Mannger_游戏管理器.GetMannger;
 
         // 每隔一段时间执行的检测方法
-        InvokeRepeating("行动_目标集判断", b.检测_时间点, b.检测_时间间隔);
+        InvokeRepeating("行动_目标集判断", mannger.检测_时间点, mannger.检测_时间间隔);
 
         // 更新检测时间点，并确保它不会超出上限
-        b.检测_时间点 += Time.deltaTime;
+        mannger.检测_时间点 += Time.deltaTime;
 
         // Each new unit pushes the shared start offset forward by one frame's time.
-        if (b.检测_时间点 > b.检测_时间上限)
+        if (mannger.检测_时间点 > mannger.检测_时间上限)
         {
             // The start offset wraps to 0 past the upper limit, so units placed one after another
             // have their repeating target checks spread across frames.
-            b.检测_时间点 = 0;
+            mannger.检测_时间点 = 0;
         }
 
         // 初始化单位状态为待机状态
@@ -315,19 +315,19 @@ public class AI_幽灵辣椒ai : MonoBehaviour
         if (Data_主属性.攻击_间隔 >= Data_主属性.攻击_间隔上限 && Data_主属性.判断_行 != 0)
         {
             // 获取同一行的单位
-            List<Data_单位主属性> b = Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行);
+            List<Data_单位主属性> 单位集 = Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行);
 
-            for (int i = 0; i < b.Count; i++)
+            for (int i = 0; i < 单位集.Count; i++)
             {
                 // Entries can be null when a unit in the row list has been destroyed, so each
                 // entry is checked before it is used.
-                if (b[i] != null)
+                if (单位集[i] != null)
                 {
                     // 检查目标是否符合设定的条件
-                    if (判断_目标判断(b[i]))
+                    if (判断_目标判断(单位集[i]))
                     {
                         // The first valid unit in list order is taken, not the nearest one.
-                        Data_主属性.判断_当前目标 = b[i];
+                        Data_主属性.判断_当前目标 = 单位集[i];
 
                         return;
                     }
@@ -415,20 +415,20 @@ public class AI_幽灵辣椒ai : MonoBehaviour
 
 
                                     // 实例化灵魂对象并调用Update方法
-                                    TX_幽灵辣椒灵魂 c = Instantiate(物体_灵魂, DataList[j].transform.position + new Vector3(0, DataList[j].判断_高度 + 0.5f, 0), Quaternion.identity).GetComponent<TX_幽灵辣椒灵魂>();
+                                    TX_幽灵辣椒灵魂 灵魂特效 = Instantiate(物体_灵魂, DataList[j].transform.position + new Vector3(0, DataList[j].判断_高度 + 0.5f, 0), Quaternion.identity).GetComponent<TX_幽灵辣椒灵魂>();
 
                                     // The spirit is linked back to this unit before its first
                                     // Update runs, so that first frame already has a target.
-                                    c.目标 = this;
+                                    灵魂特效.目标 = this;
 
-                                    c.Update();
+                                    灵魂特效.Update();
 
                                     // The size value picks the spirit's strength: 0 gives 0.5, 1
                                     // gives 1, anything above 1 gives 2. A negative value leaves
                                     // the prefab's default.
-                                    if (DataList[j].判断_体型 == 0) c.强度 = 0.5f;
-                                    if (DataList[j].判断_体型 == 1) c.强度 = 1f;
-                                    if (DataList[j].判断_体型 > 1) c.强度 = 2f;
+                                    if (DataList[j].判断_体型 == 0) 灵魂特效.强度 = 0.5f;
+                                    if (DataList[j].判断_体型 == 1) 灵魂特效.强度 = 1f;
+                                    if (DataList[j].判断_体型 > 1) 灵魂特效.强度 = 2f;
 
                                     Instantiate(物体_特效, DataList[j].transform.position + new Vector3(0, DataList[j].判断_高度 + 0.5f, 0), Quaternion.identity);
 
@@ -444,11 +444,11 @@ public class AI_幽灵辣椒ai : MonoBehaviour
                                 if (DataList[j].状态_幽灵辣椒攻击 <= 0)
                                 {
                                     // 实例化攻击Buff对象并绑定目标
-                                    TX_幽灵辣椒攻击Buff a = Instantiate(物体_子弹).GetComponent<TX_幽灵辣椒攻击Buff>();
+                                    TX_幽灵辣椒攻击Buff 攻击Buff = Instantiate(物体_子弹).GetComponent<TX_幽灵辣椒攻击Buff>();
 
-                                    a.Data_主属性 = DataList[j];
+                                    攻击Buff.Data_主属性 = DataList[j];
 
-                                    a.高度 = DataList[j].判断_身高 * DataList[j].属性修正_尺寸;
+                                    攻击Buff.高度 = DataList[j].判断_身高 * DataList[j].属性修正_尺寸;
                                 }
                                 输出.输出_状态(DataList[j].gameObject, "幽灵辣椒攻击", 1f);
                             }

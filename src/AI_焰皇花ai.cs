@@ -59,9 +59,9 @@ public class AI_焰皇花ai : MonoBehaviour
         if (Data_主属性.状态机_状态 != 状态机_当前动画)
         {
             状态机_当前动画 = Data_主属性.状态机_状态;
-            int num = 0;
+            int 动画次序 = 0;
             Data_主属性.Data_Arm.animation
-                .FadeIn(状态机_当前动画 + num,
+                .FadeIn(状态机_当前动画 + 动画次序,
                     -1f, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
         }
 
@@ -141,22 +141,22 @@ public class AI_焰皇花ai : MonoBehaviour
                         // Resetting the cooldown here stops a second aim until it refills.
                         Data_主属性.攻击_间隔 = 0f;
                         输出.输出_音效(音效_攻击[Random.Range(0, 音效_攻击.Count)]);
-                        var gameObject = Instantiate(物体_子弹, 攻击位置, Quaternion.identity);
-                        var component = gameObject.GetComponent<Data_子弹主属性>();
+                        var 子弹物体 = Instantiate(物体_子弹, 攻击位置, Quaternion.identity);
+                        var 子弹主属性 = 子弹物体.GetComponent<Data_子弹主属性>();
                         // The projectile is kept in 子弹 so the attack state lasts as long as it
                         // exists.
-                        子弹 = gameObject;
-                        component.判断_阵营 = Data_主属性.判断_阵营;
+                        子弹 = 子弹物体;
+                        子弹主属性.判断_阵营 = Data_主属性.判断_阵营;
                         // The projectile lives 10 seconds, moves slowly (0.75) along the facing
                         // and has 1 HP.
-                        component.生命周期 = 10f;
-                        component.攻击_伤害值 = Data_主属性.攻击_伤害值 * Data_主属性.属性修正_伤害值;
-                        component.生命值_上限值 = 1f;
-                        component.生命值_当前值 = 1f;
-                        component.移动_方向 = new Vector2(Data_主属性.判断_当前方向, 0f);
-                        component.移动_移动速度 = 0.75f;
-                        component.碰撞_碰撞箱上位置 = component.transform.position.x;
-                        component.transform.localScale = new Vector3(
+                        子弹主属性.生命周期 = 10f;
+                        子弹主属性.攻击_伤害值 = Data_主属性.攻击_伤害值 * Data_主属性.属性修正_伤害值;
+                        子弹主属性.生命值_上限值 = 1f;
+                        子弹主属性.生命值_当前值 = 1f;
+                        子弹主属性.移动_方向 = new Vector2(Data_主属性.判断_当前方向, 0f);
+                        子弹主属性.移动_移动速度 = 0.75f;
+                        子弹主属性.碰撞_碰撞箱上位置 = 子弹主属性.transform.position.x;
+                        子弹主属性.transform.localScale = new Vector3(
                             Data_主属性.判断_当前方向 * Data_主属性.属性修正_尺寸,
                             Data_主属性.属性修正_尺寸,
                             Data_主属性.属性修正_尺寸);
@@ -189,13 +189,13 @@ public class AI_焰皇花ai : MonoBehaviour
             攻击间隔2 = 0f;
             // Each burn tick hits every valid unit in the lane for 20 fire area damage and a 0.1 s
             // hurt state. Unlike the other lookups, this list is not null-checked.
-            var list = Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行);
-            for (var i = 0; i < list.Count; i++)
-                if (list[i] != null && 判断_目标判断_范围伤害(list[i]))
+            var 单位集 = Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行);
+            for (var i = 0; i < 单位集.Count; i++)
+                if (单位集[i] != null && 判断_目标判断_范围伤害(单位集[i]))
                 {
-                    输出.输出_伤害(gameObject, list[i].gameObject, 20f, 伤害_攻击类型.元素, 伤害_属性类型.火焰, 伤害_弹药类型.范围伤害,
+                    输出.输出_伤害(gameObject, 单位集[i].gameObject, 20f, 伤害_攻击类型.元素, 伤害_属性类型.火焰, 伤害_弹药类型.范围伤害,
                         true);
-                    输出.输出_状态(list[i].gameObject, "受伤", 0.1f);
+                    输出.输出_状态(单位集[i].gameObject, "受伤", 0.1f);
                 }
         }
 

@@ -65,9 +65,9 @@ public class AI_燃爆向日葵ai : MonoBehaviour
         if (Data_主属性.状态机_状态 != 状态机_当前动画)
         {
             状态机_当前动画 = Data_主属性.状态机_状态;
-            int num = 0;
+            int 动画次序 = 0;
             Data_主属性.Data_Arm.animation
-                .FadeIn(状态机_当前动画 + num, 
+                .FadeIn(状态机_当前动画 + 动画次序, 
                     -1f, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
         }
 
@@ -199,15 +199,15 @@ public class AI_燃爆向日葵ai : MonoBehaviour
                 输出.输出_音效(音效_攻击[Random.Range(0, 音效_攻击.Count)]);
                 if (!存储)
                 {
-                    var gameObject = Instantiate(物体_子弹, transform.position + new Vector3(0f, 1.2f, 0f),
+                    var 阳光 = Instantiate(物体_子弹, transform.position + new Vector3(0f, 1.2f, 0f),
                         Quaternion.identity);
-                    var component = gameObject.GetComponent<Data_阳光>();
-                    component.阳光值 = 50 + PlayerPrefs.GetInt("开关实验模式") * 25;
-                    component.阵营 = Data_主属性.判断_阵营;
+                    var 阳光Data = 阳光.GetComponent<Data_阳光>();
+                    阳光Data.阳光值 = 50 + PlayerPrefs.GetInt("开关实验模式") * 25;
+                    阳光Data.阵营 = Data_主属性.判断_阵营;
                     // The sun drop lands at the plant's own height.
-                    component.Y落点 = transform.position.y;
-                    component.尺寸 = Data_主属性.属性修正_尺寸;
-                    gameObject.transform.localScale = new Vector3(Data_主属性.属性修正_尺寸 * 1.5f,
+                    阳光Data.Y落点 = transform.position.y;
+                    阳光Data.尺寸 = Data_主属性.属性修正_尺寸;
+                    阳光.transform.localScale = new Vector3(Data_主属性.属性修正_尺寸 * 1.5f,
                         Data_主属性.属性修正_尺寸 * 1.5f, Data_主属性.属性修正_尺寸 * 1.5f);
                 }
 

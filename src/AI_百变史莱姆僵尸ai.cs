@@ -34,23 +34,23 @@ public class AI_百变史莱姆僵尸ai : MonoBehaviour
 
         //初始化数据
         Data_主属性.状态机_状态 = "stand";
-        // The integer Random.Range excludes its upper bound, so t is 1, 2 or 3.
-        int t = Random.Range(1, 4);
+        // The integer Random.Range excludes its upper bound, so 颜色 is 1, 2 or 3.
+        int 颜色 = Random.Range(1, 4);
         // The first colour pick happens only once. Only the chosen weakness and colour are set
         // here, so the others keep their prefab values.
         if (!第一次抉择)
         {
-            if (t == 1)
+            if (颜色 == 1)
             {
                 Data_主属性.状态_爆炸抗性 = 0;
                 Data_主属性.火色 = 1;
                
             }
-            if (t == 2)
+            if (颜色 == 2)
             {
                 Data_主属性.蓝色 = 1;
             }
-            if (t == 3)
+            if (颜色 == 3)
             {
                 Data_主属性.状态_物理抗性 = 0;
                 Data_主属性.白色 = 1;
@@ -117,9 +117,9 @@ public class AI_百变史莱姆僵尸ai : MonoBehaviour
         if (Data_主属性.状态机_状态 != 状态机_当前动画)
         {
             状态机_当前动画 = Data_主属性.状态机_状态;
-            int t = 0;
+            int 动画次序 = 0;
             // Clip names carry a "0" suffix, so state "walk" plays "walk0".
-            Data_主属性.Data_Arm.animation.FadeIn(状态机_当前动画 + t.ToString(), -1f, -1);
+            Data_主属性.Data_Arm.animation.FadeIn(状态机_当前动画 + 动画次序.ToString(), -1f, -1);
         }
         //动画更新
         if (Data_主属性.状态机_状态 == "stand" || Data_主属性.状态机_状态 == "fh")
@@ -230,10 +230,10 @@ public class AI_百变史莱姆僵尸ai : MonoBehaviour
                     // The second pick resets every colour and resistance, because the first pick
                     // may have set any of them. Later revives keep this result because 第二次抉择 stays
                     // true.
-                    int t = Random.Range(1, 4);
+                    int 颜色 = Random.Range(1, 4);
                     if (!第二次抉择)
                     {
-                        if (t == 1)
+                        if (颜色 == 1)
                         {
                             Data_主属性.状态_爆炸抗性 = 0;
                             Data_主属性.火色 = 1;
@@ -241,7 +241,7 @@ public class AI_百变史莱姆僵尸ai : MonoBehaviour
                             Data_主属性.状态_物理抗性 = 1;
                             Data_主属性.白色 = 0;
                         }
-                        if (t == 2)
+                        if (颜色 == 2)
                         {
                             Data_主属性.蓝色 = 1;
                             Data_主属性.状态_爆炸抗性 = 1;
@@ -249,7 +249,7 @@ public class AI_百变史莱姆僵尸ai : MonoBehaviour
                             Data_主属性.状态_物理抗性 = 1;
                             Data_主属性.白色 = 0;
                         }
-                        if (t == 3)
+                        if (颜色 == 3)
                         {
                             Data_主属性.状态_物理抗性 = 0;
                             Data_主属性.白色 = 1;
@@ -276,18 +276,18 @@ public class AI_百变史莱姆僵尸ai : MonoBehaviour
         // Row 0 is never scanned.
         if (Data_主属性.判断_行 != 0)
         {
-            List<Data_单位主属性> A = Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行);
+            List<Data_单位主属性> 单位集 = Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行);
             //一排单位的各个参数判断
-            for (int i = 0; i < A.Count; i++)
+            for (int i = 0; i < 单位集.Count; i++)
             {
                 // Any candidate that passes becomes the target. 判断_目标判断 rejects anyone not
                 // strictly closer than the current target, so the loop ends on the nearest one. On
                 // a tie the earlier target is kept.
-                if (A[i] != null)
+                if (单位集[i] != null)
                 {
-                    if (判断_目标判断(A[i]))
+                    if (判断_目标判断(单位集[i]))
                     {
-                        Data_主属性.判断_当前目标 = A[i];
+                        Data_主属性.判断_当前目标 = 单位集[i];
                     }
                 }
             }
@@ -392,7 +392,7 @@ public class AI_百变史莱姆僵尸ai : MonoBehaviour
     void 事件响应_伤害(object[] A)
     {
         // A third argument of 5 applies the burning status for 2 seconds.
-        if ((int)A[2] == 5)
+        if ((int)A[2] == (int)伤害_属性类型.火焰)
         {
             输出.输出_状态(this.gameObject, "史莱姆点燃", 2f);
         }

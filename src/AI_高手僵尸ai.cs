@@ -63,7 +63,7 @@ public class AI_高手僵尸ai : MonoBehaviour
         //按间隔开启集合判断
         InvokeRepeating("行动_目标集判断", Mannger.检测_时间点, Mannger.检测_时间间隔);
         //间隔递增
-        Mannger.检测_时间点 = Mannger.检测_时间点 += Time.deltaTime;
+        Mannger.检测_时间点 += Time.deltaTime;
         if (Mannger.检测_时间点 > Mannger.检测_时间上限)
         {
             Mannger.检测_时间点 = 0;
@@ -133,10 +133,10 @@ public class AI_高手僵尸ai : MonoBehaviour
             状态机_当前动画 = Data_主属性.状态机_状态;
             // Animation names are the state plus a variant index, currently always 0, e.g.
             // "walk0".
-            int randnum = 0;
+            int 动画次序 = 0;
             // Fading in only when the state string changes keeps the animation from restarting
             // every frame.
-            Data_主属性.Data_Arm.animation.FadeIn(状态机_当前动画 + randnum.ToString(), -1f, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
+            Data_主属性.Data_Arm.animation.FadeIn(状态机_当前动画 + 动画次序.ToString(), -1f, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
         }
         //动画更新
         if (Data_主属性.状态机_状态 == "stand")
@@ -217,15 +217,15 @@ public class AI_高手僵尸ai : MonoBehaviour
     {
         if (Data_主属性.判断_行 != 0)
         {
-            var list = new List<Data_单位主属性>();
-            list.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行));
+            var 单位集 = new List<Data_单位主属性>();
+            单位集.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行));
 
 
-            for (int i = 0; i < list.Count; i++)
+            for (int i = 0; i < 单位集.Count; i++)
             {
-                if (list[i] != null && 判断_目标判断(list[i]))
+                if (单位集[i] != null && 判断_目标判断(单位集[i]))
                 {
-                    Data_主属性.判断_当前目标 = list[i];
+                    Data_主属性.判断_当前目标 = 单位集[i];
                 }
             }
 
@@ -466,31 +466,31 @@ public class AI_高手僵尸ai : MonoBehaviour
                 Mannger_镜头管理器.GetMannger.震动(0.15f);
                 // Strikes collect the boss's row and the two rows below it; rows with no unit set
                 // return null and are skipped.
-                var cj1 = new List<Data_单位主属性>();
+                var 攻击1目标集 = new List<Data_单位主属性>();
                 if (Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行) != null)
                 {
-                    cj1.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行));
+                    攻击1目标集.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行));
                 }
                 if (Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 1) != null)
                 {
-                    cj1.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 1));
+                    攻击1目标集.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 1));
                 }
                 if (Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 2) != null)
                 {
-                    cj1.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 2));
+                    攻击1目标集.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 2));
                 }
-                for (int i = 0; i < cj1.Count; i++)
+                for (int i = 0; i < 攻击1目标集.Count; i++)
                 {
 
 
                     //检测范围响应
-                    if (cj1[i] != null && 判断_目标判断_近战范围(cj1[i]))
+                    if (攻击1目标集[i] != null && 判断_目标判断_近战范围(攻击1目标集[i]))
                     {
                         // Damage multipliers per event: ATTACK_1, 3 and 4 deal 3× base, ATTACK_2
                         // deals 5×.
-                        输出.输出_伤害(this.gameObject, cj1[i].gameObject, Data_主属性.攻击_伤害值 * 3 * Data_主属性.属性修正_伤害值, 伤害_攻击类型.钝伤, 伤害_属性类型.物理, 伤害_弹药类型.常规近战,false);
+                        输出.输出_伤害(this.gameObject, 攻击1目标集[i].gameObject, Data_主属性.攻击_伤害值 * 3 * Data_主属性.属性修正_伤害值, 伤害_攻击类型.钝伤, 伤害_属性类型.物理, 伤害_弹药类型.常规近战,false);
 
-                        输出.输出_状态(cj1[i].gameObject, "受伤", 0.1f);
+                        输出.输出_状态(攻击1目标集[i].gameObject, "受伤", 0.1f);
                     }
 
                 }
@@ -499,29 +499,29 @@ public class AI_高手僵尸ai : MonoBehaviour
             case "ATTACK_2":
                 输出.输出_音效(音效_枪炮攻击[Random.Range(0, 音效_枪炮攻击.Count)]);
                 Mannger_镜头管理器.GetMannger.震动(0.15f);
-                var cj = new List<Data_单位主属性>();
+                var 攻击2目标集 = new List<Data_单位主属性>();
                 if (Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行) != null)
                 {
-                    cj.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行));
+                    攻击2目标集.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行));
                 }
                 if (Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 1) != null)
                 {
-                    cj.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 1));
+                    攻击2目标集.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 1));
                 }
                 if (Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 2) != null)
                 {
-                    cj.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 2));
+                    攻击2目标集.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 2));
                 }
-                for (int i = 0; i < cj.Count; i++)
+                for (int i = 0; i < 攻击2目标集.Count; i++)
                 {
 
 
                     //检测范围响应
-                    if (cj[i] != null && 判断_目标判断_近战范围(cj[i]))
+                    if (攻击2目标集[i] != null && 判断_目标判断_近战范围(攻击2目标集[i]))
                     {
-                        输出.输出_伤害(this.gameObject, cj[i].gameObject, Data_主属性.攻击_伤害值 * 5 * Data_主属性.属性修正_伤害值, 伤害_攻击类型.钝伤, 伤害_属性类型.物理, 伤害_弹药类型.常规近战,false);
+                        输出.输出_伤害(this.gameObject, 攻击2目标集[i].gameObject, Data_主属性.攻击_伤害值 * 5 * Data_主属性.属性修正_伤害值, 伤害_攻击类型.钝伤, 伤害_属性类型.物理, 伤害_弹药类型.常规近战,false);
 
-                        输出.输出_状态(cj[i].gameObject, "受伤", 0.1f);
+                        输出.输出_状态(攻击2目标集[i].gameObject, "受伤", 0.1f);
                     }
 
                 }
@@ -529,28 +529,28 @@ public class AI_高手僵尸ai : MonoBehaviour
             case "ATTACK_3":
                 输出.输出_音效(音效_近战攻击[Random.Range(0, 音效_近战攻击.Count)]);
                 Mannger_镜头管理器.GetMannger.震动(0.15f);
-                var 枪械攻击 = new List<Data_单位主属性>();
+                var 攻击3目标集 = new List<Data_单位主属性>();
                 if (Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行) != null)
                 {
-                    枪械攻击.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行));
+                    攻击3目标集.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行));
                 }
                 if (Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 1) != null)
                 {
-                    枪械攻击.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 1));
+                    攻击3目标集.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 1));
                 }
                 if (Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 2) != null)
                 {
-                    枪械攻击.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 2));
+                    攻击3目标集.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 2));
                 }
-                for (int i = 0; i < 枪械攻击.Count; i++)
+                for (int i = 0; i < 攻击3目标集.Count; i++)
                 {
 
 
                     //检测范围响应
-                    if (枪械攻击[i] != null && 判断_目标判断_近战范围(枪械攻击[i]))
+                    if (攻击3目标集[i] != null && 判断_目标判断_近战范围(攻击3目标集[i]))
                     {
-                        输出.输出_伤害(this.gameObject, 枪械攻击[i].gameObject, Data_主属性.攻击_伤害值 * 3 * Data_主属性.属性修正_伤害值, 伤害_攻击类型.钝伤, 伤害_属性类型.物理, 伤害_弹药类型.常规近战,false);
-                        输出.输出_状态(枪械攻击[i].gameObject, "受伤", 0.1f);
+                        输出.输出_伤害(this.gameObject, 攻击3目标集[i].gameObject, Data_主属性.攻击_伤害值 * 3 * Data_主属性.属性修正_伤害值, 伤害_攻击类型.钝伤, 伤害_属性类型.物理, 伤害_弹药类型.常规近战,false);
+                        输出.输出_状态(攻击3目标集[i].gameObject, "受伤", 0.1f);
 
                     }
 
@@ -563,29 +563,29 @@ public class AI_高手僵尸ai : MonoBehaviour
             case "ATTACK_4":
                 输出.输出_音效(音效_近战攻击[Random.Range(0, 音效_近战攻击.Count)]);
                 Mannger_镜头管理器.GetMannger.震动(0.15f);
-                var cj3 = new List<Data_单位主属性>();
+                var 攻击4目标集 = new List<Data_单位主属性>();
                 if (Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行) != null)
                 {
-                    cj3.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行));
+                    攻击4目标集.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行));
                 }
                 if (Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 1) != null)
                 {
-                    cj3.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 1));
+                    攻击4目标集.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 1));
                 }
                 if (Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 2) != null)
                 {
-                    cj3.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 2));
+                    攻击4目标集.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(Data_主属性.判断_行 - 2));
                 }
-                for (int i = 0; i < cj3.Count; i++)
+                for (int i = 0; i < 攻击4目标集.Count; i++)
                 {
 
 
                     //检测范围响应
-                    if (cj3[i] != null && 判断_目标判断_近战范围(cj3[i]))
+                    if (攻击4目标集[i] != null && 判断_目标判断_近战范围(攻击4目标集[i]))
                     {
-                        输出.输出_伤害(this.gameObject, cj3[i].gameObject, Data_主属性.攻击_伤害值 * 3 * Data_主属性.属性修正_伤害值, 伤害_攻击类型.钝伤, 伤害_属性类型.物理, 伤害_弹药类型.常规近战,false);
+                        输出.输出_伤害(this.gameObject, 攻击4目标集[i].gameObject, Data_主属性.攻击_伤害值 * 3 * Data_主属性.属性修正_伤害值, 伤害_攻击类型.钝伤, 伤害_属性类型.物理, 伤害_弹药类型.常规近战,false);
 
-                        输出.输出_状态(cj3[i].gameObject, "受伤", 0.1f);
+                        输出.输出_状态(攻击4目标集[i].gameObject, "受伤", 0.1f);
 
                     }
 
@@ -630,15 +630,15 @@ public class AI_高手僵尸ai : MonoBehaviour
                     }
 
                     //设置判断框
-                    GameObject 实例damage1 = Instantiate(物体_伤害判断, new Vector3(this.transform.position.x, this.transform.position.y), Quaternion.identity);
-                    var data1 = 实例damage1.GetComponent<Data_单位主属性>();
-                    var ai1 = 实例damage1.GetComponent<AI_替受伤害跟随ai>();
-                    ai1.目标 = this.transform;
-                    data1.判断_阵营 = this.Data_主属性.判断_阵营;
-                    data1.替受伤害_判定点 = this.Data_主属性;
-                    data1.判断_Boss = true;
+                    GameObject 判断框 = Instantiate(物体_伤害判断, new Vector3(this.transform.position.x, this.transform.position.y), Quaternion.identity);
+                    var 判断框属性 = 判断框.GetComponent<Data_单位主属性>();
+                    var 判断框ai = 判断框.GetComponent<AI_替受伤害跟随ai>();
+                    判断框ai.目标 = this.transform;
+                    判断框属性.判断_阵营 = this.Data_主属性.判断_阵营;
+                    判断框属性.替受伤害_判定点 = this.Data_主属性;
+                    判断框属性.判断_Boss = true;
                     // 刷新 is set last, after target, faction and redirect are filled in.
-                    ai1.刷新 = true;
+                    判断框ai.刷新 = true;
                 }
 
 

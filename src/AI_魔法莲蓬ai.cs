@@ -70,10 +70,10 @@ public class AI_魔法莲蓬ai : MonoBehaviour
         if (Data_主属性.状态机_状态 != 状态机_当前动画)
         {
             状态机_当前动画 = Data_主属性.状态机_状态;
-            int tt = 0;
+            int 动画次序 = 0;
             // The animation name is the state name with "0" appended, e.g. "attack" plays
             // "attack0".
-            Data_主属性.Data_Arm.animation.FadeIn(状态机_当前动画 + tt, -1, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
+            Data_主属性.Data_Arm.animation.FadeIn(状态机_当前动画 + 动画次序, -1, -1, 0, null, AnimationFadeOutMode.SameLayerAndGroup);
         }
         if (Data_主属性.状态机_状态 == "stand")
         {
@@ -98,10 +98,10 @@ public class AI_魔法莲蓬ai : MonoBehaviour
         {
             Data_主属性.判断_当前目标 = null;
         }
-        string s = Data_主属性.状态机_状态;
+        string 当前状态 = Data_主属性.状态机_状态;
         Data_主属性.判断_当前方向 = Data_主属性.判断_前进方向;
 
-        if (Data_主属性.特征_无法攻击 == false && s == "stand")
+        if (Data_主属性.特征_无法攻击 == false && 当前状态 == "stand")
         {
             状态改变_攻击();
         }
