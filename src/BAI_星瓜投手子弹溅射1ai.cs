@@ -85,9 +85,9 @@ public class BAI_星瓜投手子弹溅射1ai : MonoBehaviour
         // The collider is stretched back over the x distance covered since last step, so a fast
         // shot cannot skip over a thin enemy. Example: a move of 0.5 with thickness 0.2 gives
         // width 0.7 and offset -0.25.
-        float num = Mathf.Abs(transform.position.x - Data_主属性.碰撞_碰撞箱上位置);
-        Data_主属性.Data_Col.size = new Vector2(num + Data_主属性.碰撞_碰撞箱厚度, Data_主属性.Data_Col.size.y);
-        Data_主属性.Data_Col.offset = new Vector2(-num / 2f, Data_主属性.Data_Col.offset.y);
+        float 补救x = Mathf.Abs(transform.position.x - Data_主属性.碰撞_碰撞箱上位置);
+        Data_主属性.Data_Col.size = new Vector2(补救x + Data_主属性.碰撞_碰撞箱厚度, Data_主属性.Data_Col.size.y);
+        Data_主属性.Data_Col.offset = new Vector2(-补救x / 2f, Data_主属性.Data_Col.offset.y);
         Data_主属性.碰撞_碰撞箱上位置 = transform.position.x;
 
 

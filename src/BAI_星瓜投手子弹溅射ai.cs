@@ -58,9 +58,9 @@ public class BAI_星瓜投手子弹溅射ai : MonoBehaviour
 
         // The collider is stretched back over the distance travelled this step, so fast movement
         // cannot tunnel through a thin enemy.
-        float num = Mathf.Abs(transform.position.x - Data_主属性.碰撞_碰撞箱上位置);
-        Data_主属性.Data_Col.size = new Vector2(num + Data_主属性.碰撞_碰撞箱厚度, Data_主属性.Data_Col.size.y);
-        Data_主属性.Data_Col.offset = new Vector2(-num / 2f, Data_主属性.Data_Col.offset.y);
+        float 补救x = Mathf.Abs(transform.position.x - Data_主属性.碰撞_碰撞箱上位置);
+        Data_主属性.Data_Col.size = new Vector2(补救x + Data_主属性.碰撞_碰撞箱厚度, Data_主属性.Data_Col.size.y);
+        Data_主属性.Data_Col.offset = new Vector2(-补救x / 2f, Data_主属性.Data_Col.offset.y);
         Data_主属性.碰撞_碰撞箱上位置 = transform.position.x;
 
 
