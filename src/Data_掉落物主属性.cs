@@ -76,10 +76,10 @@ public class Data_掉落物主属性 : MonoBehaviour
 		{
 			this.图像.position = new Vector2(this.图像.position.x, this.Y落点 + this.Y厚度 * this.尺寸);
 			// Landing on a collider tagged 水路 splashes and removes the loot instead of bouncing.
-			Collider2D[] array = Physics2D.OverlapPointAll(base.transform.position + new Vector3(0f, 0f, 0f));
-			for (int i = 0; i < array.Length; i++)
+			Collider2D[] 碰撞体 = Physics2D.OverlapPointAll(base.transform.position + new Vector3(0f, 0f, 0f));
+			for (int i = 0; i < 碰撞体.Length; i++)
 			{
-				if (array[i].tag == "水路")
+				if (碰撞体[i].tag == "水路")
 				{
 					List<AudioClip> list = Mannger_游戏管理器.GetMannger.音效_水花;
 					if (list.Count > 0)
