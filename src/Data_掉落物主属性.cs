@@ -81,10 +81,10 @@ public class Data_掉落物主属性 : MonoBehaviour
 			{
 				if (碰撞体[i].tag == "水路")
 				{
-					List<AudioClip> list = Mannger_游戏管理器.GetMannger.音效_水花;
-					if (list.Count > 0)
+					List<AudioClip> 音效_水花 = Mannger_游戏管理器.GetMannger.音效_水花;
+					if (音效_水花.Count > 0)
 					{
-						输出.输出_音效(list[UnityEngine.Random.Range(0, list.Count)]);
+						输出.输出_音效(音效_水花[UnityEngine.Random.Range(0, 音效_水花.Count)]);
 					}
 					GameObject 特效_水花 = Mannger_游戏管理器.GetMannger.特效_水花;
 					if (特效_水花 != null)
