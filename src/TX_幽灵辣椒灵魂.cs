@@ -49,7 +49,7 @@ public class TX_幽灵辣椒灵魂 : MonoBehaviour
         if (Vector2.Distance(transform.position + new Vector3(0, -0.5f), 目标.transform.position + new Vector3(0, 目标.Data_主属性.判断_高度)) < 0.25f)
         {
             输出.输出_音效(音效_灵魂[Random.Range(0, 音效_灵魂.Count)]);
-            GameObject obj = Instantiate(物体_特效, 目标.transform.position + new Vector3(0, 目标.Data_主属性.判断_高度 + 0.5f, 0), Quaternion.identity);
+            Instantiate(物体_特效, 目标.transform.position + new Vector3(0, 目标.Data_主属性.判断_高度 + 0.5f, 0), Quaternion.identity);
             目标.灵魂 += 强度;
             if (目标.灵魂 > 10)
             {
