@@ -19,8 +19,8 @@ public class Data_失败底线 : MonoBehaviour
 		// Ignored while the game speed is zero, so a paused game cannot be lost.
 		if (Mannger_游戏管理器.GetMannger.游戏属性_游戏速度 > 0f)
 		{
-			Data_单位主属性 component = collision.GetComponent<Data_单位主属性>();
-			if (component != null && component.判断_阵营 == 2 && component.生命值_当前值 > component.生命值_临界值 && !Mannger_UI管理器.GetMannger.无尽模式3)
+			Data_单位主属性 单位 = collision.GetComponent<Data_单位主属性>();
+			if (单位 != null && 单位.判断_阵营 == 2 && 单位.生命值_当前值 > 单位.生命值_临界值 && !Mannger_UI管理器.GetMannger.无尽模式3)
 			{
 				// In PVP the zombie side wins instead of the normal defeat screen.
 				if (Mannger_UI管理器.GetMannger.模式_PVP)

@@ -15,19 +15,19 @@ public class Data_水路判断 : MonoBehaviour
 
 	private void OnTriggerEnter2D(Collider2D collision)
 	{
-		Data_单位主属性 component = collision.GetComponent<Data_单位主属性>();
-		if (component != null)
+		Data_单位主属性 单位 = collision.GetComponent<Data_单位主属性>();
+		if (单位 != null)
 		{
-			component.判断_在水中 = true;
+			单位.判断_在水中 = true;
 		}
 	}
 
 	private void OnTriggerExit2D(Collider2D collision)
 	{
-		Data_单位主属性 component = collision.GetComponent<Data_单位主属性>();
-		if (component != null)
+		Data_单位主属性 单位 = collision.GetComponent<Data_单位主属性>();
+		if (单位 != null)
 		{
-			component.判断_在水中 = false;
+			单位.判断_在水中 = false;
 		}
 	}
 }
