@@ -48,10 +48,10 @@ public class Data_脑子 : MonoBehaviour
 		{
 			if (Mannger_UI管理器.GetMannger != null)
 			{
-				Vector3 vector = Camera.main.ScreenToWorldPoint(Mannger_UI管理器.GetMannger.UI_阳光框2.transform.position);
-				vector.z = 0f;
-				base.transform.position = Vector3.Lerp(base.transform.position, vector, Time.deltaTime * 3f);
-				if (Vector3.Distance(base.transform.position, vector) < 1f)
+				Vector3 目标位置 = Camera.main.ScreenToWorldPoint(Mannger_UI管理器.GetMannger.UI_阳光框2.transform.position);
+				目标位置.z = 0f;
+				base.transform.position = Vector3.Lerp(base.transform.position, 目标位置, Time.deltaTime * 3f);
+				if (Vector3.Distance(base.transform.position, 目标位置) < 1f)
 				{
 					UnityEngine.Object.Destroy(base.gameObject);
 					return;

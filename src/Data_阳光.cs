@@ -50,18 +50,18 @@ public class Data_阳光 : MonoBehaviour
 		{
 			if (Mannger_UI管理器.GetMannger != null)
 			{
-				Vector3 vector;
+				Vector3 目标位置;
 				if (this.阵营 == 1)
 				{
-					vector = Camera.main.ScreenToWorldPoint(Mannger_UI管理器.GetMannger.UI_阳光框.transform.position);
+					目标位置 = Camera.main.ScreenToWorldPoint(Mannger_UI管理器.GetMannger.UI_阳光框.transform.position);
 				}
 				else
 				{
-					vector = Camera.main.ScreenToWorldPoint(Mannger_UI管理器.GetMannger.UI_阳光框2.transform.position);
+					目标位置 = Camera.main.ScreenToWorldPoint(Mannger_UI管理器.GetMannger.UI_阳光框2.transform.position);
 				}
-				vector.z = 0f;
-				base.transform.position = Vector3.Lerp(base.transform.position, vector, Time.deltaTime * 3f);
-				if (Vector3.Distance(base.transform.position, vector) < 1f)
+				目标位置.z = 0f;
+				base.transform.position = Vector3.Lerp(base.transform.position, 目标位置, Time.deltaTime * 3f);
+				if (Vector3.Distance(base.transform.position, 目标位置) < 1f)
 				{
 					UnityEngine.Object.Destroy(base.gameObject);
 					return;
