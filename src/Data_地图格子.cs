@@ -63,7 +63,7 @@ public class Data_地图格子 : MonoBehaviour
             {
                 if (data.资源_单位.name == "Bt_割草机")
                 {
-                    GameObject obj = (GameObject)GameObject.Instantiate(data.资源_单位, transform.position + new Vector3(0, -0.65f, 0), Quaternion.identity);
+                    GameObject obj = GameObject.Instantiate(data.资源_单位, transform.position + new Vector3(0, -0.65f, 0), Quaternion.identity);
                     if (!Mannger_UI管理器.GetMannger.沙盒模式)
                     {
                         data.选中 = false;
@@ -74,7 +74,7 @@ public class Data_地图格子 : MonoBehaviour
                 else if (data.资源_单位.name == "Bt_铲子")
                 {
                     输出.输出_音效(Mannger_UI管理器.GetMannger.音效_铲子[UnityEngine.Random.Range(0, Mannger_UI管理器.GetMannger.音效_铲子.Count)]);
-                    GameObject obj = (GameObject)GameObject.Instantiate(data.资源_单位, transform.position + new Vector3(-1, 0.25f, 0), Quaternion.identity);
+                    GameObject obj = GameObject.Instantiate(data.资源_单位, transform.position + new Vector3(-1, 0.25f, 0), Quaternion.identity);
                     if (!Mannger_UI管理器.GetMannger.沙盒模式)
                     {
                         data.选中 = false;
@@ -386,7 +386,7 @@ public class Data_地图格子 : MonoBehaviour
                         if (种植类型 == "水中") 输出.输出_音效(mngr.音效_种植植物_水中[UnityEngine.Random.Range(0, mngr.音效_种植植物_水中.Count)]);
                         if (!不种植实体)
                         {
-                            GameObject obj = (GameObject)Instantiate(data.资源_单位, transform.position + new Vector3(0, -0.5f, 0), Quaternion.identity);
+                            GameObject obj = Instantiate(data.资源_单位, transform.position + new Vector3(0, -0.5f, 0), Quaternion.identity);
                             Data_单位主属性 dat = obj.GetComponent<Data_单位主属性>();
                             // Moving units sit a further 0.3 lower than planted ones.
                             if (dat.判断_移动型单位) dat.transform.position += new Vector3(0f, -0.3f, 0f);

@@ -76,7 +76,7 @@ public class Mannger_UI管理器 : MonoBehaviour{
 		// clicking a selectable card needs free frames to fill.
 		if(卡牌框数 > 0 && UI_卡牌框 != null){
 			for(int i = 0; i < 卡牌框数; i++){
-				GameObject OB = (GameObject)Instantiate(物体_卡牌框);
+				GameObject OB = Instantiate(物体_卡牌框);
 				OB.transform.SetParent(UI_卡牌框);
 				OB.transform.localScale = new Vector3(1,1,1);
 				OB.GetComponent<Data_卡槽>().模式_被选卡框 = true;
@@ -261,7 +261,7 @@ public class Mannger_UI管理器 : MonoBehaviour{
 		}		
 		if(卡牌框数 > 0 && UI_卡牌框2 != null){
 			for(int i = 0; i < 卡牌框数; i++){
-				GameObject OB = (GameObject)Instantiate(物体_卡牌框);
+				GameObject OB = Instantiate(物体_卡牌框);
 				OB.transform.SetParent(UI_卡牌框2);
 				OB.transform.localScale = new Vector3(1,1,1);
 				OB.GetComponent<Data_卡槽>().模式_被选卡框 = true;
@@ -270,7 +270,7 @@ public class Mannger_UI管理器 : MonoBehaviour{
 		}		
 		if(卡牌框数 > 0 && UI_卡牌框3 != null){
 			for(int i = 0; i < 卡牌框数; i++){
-				GameObject OB = (GameObject)Instantiate(物体_卡牌框);
+				GameObject OB = Instantiate(物体_卡牌框);
 				OB.transform.SetParent(UI_卡牌框3);
 				OB.transform.localScale = new Vector3(1,1,1);
 				OB.GetComponent<Data_卡槽>().模式_被选卡框 = true;
@@ -735,7 +735,7 @@ public class Mannger_UI管理器 : MonoBehaviour{
 			阳光降落_冷却 = 0;
 			// Dropped sun spawns at a random x in [-10, 8) above the field at y = 14. It falls to
 			// a random y in [-5, 4), is worth 25 and belongs to side 1.
-			GameObject OB = (GameObject)Instantiate (物体_阳光,new Vector3(UnityEngine.Random.Range(-10f,8f),14f,0),Quaternion.identity);
+			GameObject OB = Instantiate (物体_阳光,new Vector3(UnityEngine.Random.Range(-10f,8f),14f,0),Quaternion.identity);
 			Data_阳光 资源 = OB.GetComponent<Data_阳光>();
 			资源.Y落点 = UnityEngine.Random.Range(-5f,4f);
 			资源.从天而降 = true;
