@@ -94,13 +94,13 @@ public class Data_卡槽 : MonoBehaviour
 	{
 		if (资源_单位 != null)
 		{
-			Data_单位主属性 component = 资源_单位.GetComponent<Data_单位主属性>();
+			Data_单位主属性 单位 = 资源_单位.GetComponent<Data_单位主属性>();
 			// Price and cooldown changes here run once, in order, and each later rule works on the
 			// result of the earlier ones. Moving a block changes the final numbers. For example, a
 			// discount of 50 followed by doubling differs from doubling followed by the discount.
-			if (component != null)
+			if (单位 != null)
 			{
-				if (component.标签 == "霸王蕉" && Mannger_UI管理器.GetMannger.无尽模式 && PlayerPrefs.GetInt("无尽存档_霸王蕉") == 1)
+				if (单位.标签 == "霸王蕉" && Mannger_UI管理器.GetMannger.无尽模式 && PlayerPrefs.GetInt("无尽存档_霸王蕉") == 1)
 				{
 					// The stored experiment toggle is read as 0 or 1, so this price is 300 when it
 					// is off and 250 when it is on.
@@ -123,7 +123,7 @@ public class Data_卡槽 : MonoBehaviour
 				}
 				// Hard mode doubles every card price except the sun producers listed here and 霸王蕉.
 				// Sandbox and PVP are never doubled.
-				if (PlayerPrefs.GetInt("开关困难模式") == 1 && !Mannger_UI管理器.GetMannger.沙盒模式 && !Mannger_UI管理器.GetMannger.模式_PVP && component.标签 != "霸王蕉" && component.标签 != "向日葵" && component.标签 != "燃爆向日葵" && component.标签 != "阳光菇" && component.标签 != "鲜美萝卜")
+				if (PlayerPrefs.GetInt("开关困难模式") == 1 && !Mannger_UI管理器.GetMannger.沙盒模式 && !Mannger_UI管理器.GetMannger.模式_PVP && 单位.标签 != "霸王蕉" && 单位.标签 != "向日葵" && 单位.标签 != "燃爆向日葵" && 单位.标签 != "阳光菇" && 单位.标签 != "鲜美萝卜")
 				{
 					// 缩衣减食 never doubles. 僵王复仇 doubles only when both achievement flags are saved
 					// as 1. A 150 card then costs 300.
@@ -140,7 +140,7 @@ public class Data_卡槽 : MonoBehaviour
 				}
 				// Without experiment mode, these named cards and any card marked 实验模式植物 are
 				// locked. They get the alternate sprite and a message.
-				if (PlayerPrefs.GetInt("开关实验模式") != 1 && !Mannger_UI管理器.GetMannger.沙盒模式 && (component.标签 == "蔓延地刺" || component.标签 == "刺猬" || component.标签 == "鸡草" || component.标签 == "豌豆迫击炮" || component.标签 == "鲜美萝卜" || component.标签 == "寒冰菇" || component.标签 == "彼岸花" || component.标签 == "天使棉护卫" || component.标签 == "风滚草" || component.标签 == "反伤荆棘" || component.标签 == "蛙蛙" || component.标签 == "灵魂南瓜罩"))
+				if (PlayerPrefs.GetInt("开关实验模式") != 1 && !Mannger_UI管理器.GetMannger.沙盒模式 && (单位.标签 == "蔓延地刺" || 单位.标签 == "刺猬" || 单位.标签 == "鸡草" || 单位.标签 == "豌豆迫击炮" || 单位.标签 == "鲜美萝卜" || 单位.标签 == "寒冰菇" || 单位.标签 == "彼岸花" || 单位.标签 == "天使棉护卫" || 单位.标签 == "风滚草" || 单位.标签 == "反伤荆棘" || 单位.标签 == "蛙蛙" || 单位.标签 == "灵魂南瓜罩"))
 				{
 					无法使用 = true;
 					资源_图像 = 资源_图像2;
@@ -154,7 +154,7 @@ public class Data_卡槽 : MonoBehaviour
 				}
 				// In this endless mode, these three zombie cards stay locked while the saved wave
 				// count is 10 or less.
-				if (PlayerPrefs.GetInt("无尽_当前波数3") <= 10 && Mannger_UI管理器.GetMannger.无尽模式3 && (component.标签 == "胖墩僵尸" || component.标签 == "乌龟骑手僵尸" || component.标签 == "搏击手僵尸"))
+				if (PlayerPrefs.GetInt("无尽_当前波数3") <= 10 && Mannger_UI管理器.GetMannger.无尽模式3 && (单位.标签 == "胖墩僵尸" || 单位.标签 == "乌龟骑手僵尸" || 单位.标签 == "搏击手僵尸"))
 				{
 					无法使用 = true;
 					资源_图像 = 资源_图像2;
@@ -164,7 +164,7 @@ public class Data_卡槽 : MonoBehaviour
 				// set here replace any doubled price for these cards.
 				if (PlayerPrefs.GetInt("开关实验模式") == 1 && !Mannger_UI管理器.GetMannger.沙盒模式)
 				{
-					if (component.标签 == "野虎草")
+					if (单位.标签 == "野虎草")
 					{
 						资源_初始价格 = 275;
 						资源_价格 = 275;
@@ -172,73 +172,73 @@ public class Data_卡槽 : MonoBehaviour
 						冷却_上限值 += 20f;
 						资源_信息文字 = "【野虎草】 近战攻击，对前方竖向3格范围的敌人造成物理切割伤害，3X3范围内其它植物中雌性植物数量大于雄性植物数量时攻击速度会大幅提高，野虎草前后的植物会获得胆怯，减少20%攻击，两侧植物获得精力充沛，增加15%攻击，点击消耗50阳光使其转头攻击。";
 					}
-					if (component.标签 == "魔法闪耀根")
+					if (单位.标签 == "魔法闪耀根")
 					{
 						资源_信息文字 = "【魔法闪耀根】  点击该植物可发射强力魔法弹攻击本条线上的僵尸，攻击较慢子弹速度较慢但可以穿透最多8个【生物】单位，每穿透一次衰减75--100点伤害，无法穿透【护盾】且碰撞护盾时子弹将会消失，造成魔法元素伤害，攻击计算抗性的结果翻倍，必须在3x3范围至少存在5株“魔法”植物的位置种植。 ";
 					}
-					if (component.标签 == "宇宙西瓜")
+					if (单位.标签 == "宇宙西瓜")
 					{
 						资源_初始价格 = 350;
 						资源_价格 = 350;
 						资源_信息文字 = "【宇宙西瓜】    投掷西瓜炮弹对单格范围造成高伤害，造成能量钝击伤害，每次填装必须消耗1点宇宙能量，自身能储存3点宇宙能量，无能量时投射伤害大幅度削弱且无眩晕效果的西瓜炮弹。";
 					}
-					if (component.标签 == "宇宙苹果" && Mannger_UI管理器.GetMannger.模式_PVP)
+					if (单位.标签 == "宇宙苹果" && Mannger_UI管理器.GetMannger.模式_PVP)
 					{
 						资源_初始价格 = 250;
 						资源_价格 = 250;
 					}
-					if (component.标签 == "矿工僵尸" && Mannger_UI管理器.GetMannger.模式_PVP)
+					if (单位.标签 == "矿工僵尸" && Mannger_UI管理器.GetMannger.模式_PVP)
 					{
 						资源_初始价格 = 200;
 						资源_价格 = 200;
 					}
-					if (component.标签 == "西瓜投手")
+					if (单位.标签 == "西瓜投手")
 					{
 						资源_初始价格 = 250;
 						资源_价格 = 250;
 					}
-					if (component.标签 == "榴莲投手")
+					if (单位.标签 == "榴莲投手")
 					{
 						资源_初始价格 = 300;
 						资源_价格 = 300;
 					}
-					if (component.标签 == "宇宙葫芦")
+					if (单位.标签 == "宇宙葫芦")
 					{
 						资源_初始价格 = 75;
 						资源_价格 = 75;
 						资源_信息文字 = "【宇宙葫芦】     会将自身储存的宇宙能量提供给3x3范围内的其它可以接收“宇宙能量”的植物，自身能储存15点宇宙能量。";
 					}
-					if (component.标签 == "磁暴红莓")
+					if (单位.标签 == "磁暴红莓")
 					{
 						资源_初始价格 = 50;
 						资源_价格 = 50;
 					}
-					if (component.标签 == "窝瓜")
+					if (单位.标签 == "窝瓜")
 					{
 						资源_初始价格 = 75;
 						资源_价格 = 75;
 					}
-					if (component.标签 == "油糊地衣")
+					if (单位.标签 == "油糊地衣")
 					{
 						资源_信息文字 = "【油糊地衣】  踩在上面的僵尸附加油糊状态，油糊状态下的僵尸小幅度降低移动速度，并降低火焰伤害抗性和爆炸伤害抗性，不可被任何植物/僵尸锁定为攻击目标，可受到范围伤害。";
 					}
-					if (component.标签 == "复制松果")
+					if (单位.标签 == "复制松果")
 					{
 						资源_初始价格 = 250;
 						资源_价格 = 250;
 						冷却_上限值 += 2.5f;
 						资源_信息文字 = "【复制松果】 生成时会将3x3范围内的所有地面植物变形为新的复制松果，发射激光攻击本条线上的僵尸，造成造成能量元素伤害，场上每多一只复制松果便会使全场复制松果的伤害提高5%。";
 					}
-					if (component.标签 == "黑洞瓜")
+					if (单位.标签 == "黑洞瓜")
 					{
 						资源_初始价格 = 150;
 						资源_价格 = 150;
 					}
-					if (component.标签 == "远古香蕉")
+					if (单位.标签 == "远古香蕉")
 					{
 						资源_信息文字 = "【远古香蕉】 无法使用，直到使用啃咬近战攻击累积消灭20只僵尸后，此卡替换为“霸王蕉”，场上最多可以有三只'霸王蕉'存在。";
 					}
-					if (component.标签 == "焰皇花")
+					if (单位.标签 == "焰皇花")
 					{
 						紫卡 = true;
 						绿卡 = false;
@@ -246,19 +246,19 @@ public class Data_卡槽 : MonoBehaviour
 						资源_价格 = 325;
 						资源_信息文字 = "【焰皇花】   点击拖动指定位置施放火焰风暴，攻击3x3范围的敌人并向前移动，每次使用后需要较长时间的冷却，自身本格的非火焰系单位会持续受到伤害，造成火焰元素伤害，需要种植在鼓风草上。";
 					}
-					if (component.标签 == "鼓风草")
+					if (单位.标签 == "鼓风草")
 					{
 						资源_初始价格 = 200;
 						资源_价格 = 200;
 						资源_信息文字 = "【鼓风草】  喷射近距离火焰攻击前后的僵尸，造成火焰元素伤害,攻击穿透防具并且附带流血3s的效果，能使非机械单位持续扣除1-10之间的血量且火焰抗性降低25%。";
 					}
-					if (component.标签 == "大喷菇")
+					if (单位.标签 == "大喷菇")
 					{
 						资源_初始价格 = 100;
 						资源_价格 = 100;
 						资源_信息文字 = "【大喷菇】 发射中距离孢子穿透本条线上射程内的所有僵尸，造成毒液元素伤害，对大篷车僵尸可以造成更高的伤害，白天时会睡觉。";
 					}
-					if (component.标签 == "蔓延地刺")
+					if (单位.标签 == "蔓延地刺")
 					{
 						资源_初始价格 = 200;
 						资源_价格 = 200;
@@ -267,61 +267,61 @@ public class Data_卡槽 : MonoBehaviour
 						无法使用 = false;
 						资源_信息文字 = "【蔓延地刺】  攻击踩在自己身上及周围的所有地面僵尸，对它们造成物理穿刺伤害，可无限扎车，必须种植在荆棘地刺上，能攻击一整行的僵尸。";
 					}
-					if (component.标签 == "彼岸花")
+					if (单位.标签 == "彼岸花")
 					{
 						资源_初始价格 = 275;
 						资源_价格 = 275;
 						无法使用 = false;
 						资源_信息文字 = "【彼岸花】  必须种在鲜血花圈中，当血量被鲜血花圈消耗尽时，给全屏僵尸造成500点暗影元素伤害并给予7s的诅咒效果降低其100%暗影抗性，同时对3*3范围内的植物造成150点暗影元素伤害（不含外壳类植物），无法被急救萝卜救起。";
 					}
-					if (component.标签 == "黏液菇")
+					if (单位.标签 == "黏液菇")
 					{
 						资源_初始价格 = 75;
 						资源_价格 = 75;
 					}
-					if (component.标签 == "蒲公英")
+					if (单位.标签 == "蒲公英")
 					{
 						资源_初始价格 = 225;
 						资源_价格 = 225;
 					}
-					if (component.标签 == "毒爆菇")
+					if (单位.标签 == "毒爆菇")
 					{
 						资源_初始价格 = 125;
 						资源_价格 = 125;
 						资源_信息文字 = " 【毒爆菇】  种下后立即引爆，对3X3范围内的所有僵尸本体造成一定的毒液元素伤害，并在一段时间内使其中毒，减少500%毒液伤害抗性并小幅度降低移动速度。";
 					}
-					if (component.标签 == "火龙果炮")
+					if (单位.标签 == "火龙果炮")
 					{
 						资源_初始价格 = 350;
 						资源_价格 = 350;
 					}
-					if (component.标签 == "侍卫菇")
+					if (单位.标签 == "侍卫菇")
 					{
 						资源_初始价格 = 50;
 						资源_价格 = 50;
 					}
-					if (component.标签 == "国王菇")
+					if (单位.标签 == "国王菇")
 					{
 						资源_初始价格 = 350;
 						资源_价格 = 350;
 						资源_信息文字 = "【国王菇】   种下后在相邻格召唤侍卫菇，提升场上所有'蘑菇'40 % 的攻击力，白天时会睡觉并失去作用。";
 					}
-					if (component.标签 == "宇宙榛子炮")
+					if (单位.标签 == "宇宙榛子炮")
 					{
 						资源_初始价格 = 400;
 						资源_价格 = 400;
 					}
-					if (component.标签 == "毒蝎草")
+					if (单位.标签 == "毒蝎草")
 					{
 						资源_初始价格 = 350;
 						资源_价格 = 350;
 					}
-					if (component.标签 == "樱桃炸弹")
+					if (单位.标签 == "樱桃炸弹")
 					{
 						资源_初始价格 = 125;
 						资源_价格 = 125;
 					}
-					if (component.标签 == "宅宅萝卜")
+					if (单位.标签 == "宅宅萝卜")
 					{
 						// Storing the normal cooldown in 冷却_默认上限值 and zeroing the current value
 						// makes Update treat this card as charging from empty. Once the cooldown
@@ -329,7 +329,7 @@ public class Data_卡槽 : MonoBehaviour
 						冷却_默认上限值 = 冷却_上限值;
 						冷却_当前值 = 0f;
 					}
-					if (component.标签 == "燃爆向日葵")
+					if (单位.标签 == "燃爆向日葵")
 					{
 						资源_信息文字 = "【燃爆向日葵】 生产更大的阳光，但是死亡时会爆炸，对3x3范围的单位造成储存的阳光数量点+一定量的爆炸伤害，生产一段时间后也会自爆，非白天下降低生产速度，点击该植物可存储阳光，直到死亡或再次点击即可取出。";
 					}
@@ -342,7 +342,7 @@ public class Data_卡槽 : MonoBehaviour
 					冷却_默认上限值 = 冷却_上限值;
 					冷却_当前值 = 0f;
 				}
-				if (PlayerPrefs.GetInt("开关作弊_紫卡可种") == 1 && (Mannger_UI管理器.GetMannger.无尽模式 || Mannger_UI管理器.GetMannger.无尽模式2) && component.标签 != "西瓜迫击炮")
+				if (PlayerPrefs.GetInt("开关作弊_紫卡可种") == 1 && (Mannger_UI管理器.GetMannger.无尽模式 || Mannger_UI管理器.GetMannger.无尽模式2) && 单位.标签 != "西瓜迫击炮")
 				{
 					紫卡 = false;
 					绿卡 = true;
