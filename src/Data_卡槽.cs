@@ -389,44 +389,44 @@ public class Data_卡槽 : MonoBehaviour
 			// stack across frames.
 			资源_价格 = 资源_初始价格;
 			// Battle mode assumes 资源_单位 is set. An empty battle slot would throw here.
-			Data_单位主属性 component = 资源_单位.GetComponent<Data_单位主属性>();
-			if (component != null)
+			Data_单位主属性 单位 = 资源_单位.GetComponent<Data_单位主属性>();
+			if (单位 != null)
 			{
-				if (component.标签 == "迅猛萝猎手")
+				if (单位.标签 == "迅猛萝猎手")
 				{
-					System.Collections.Generic.List<Data_单位主属性> list = new System.Collections.Generic.List<Data_单位主属性>();
+					System.Collections.Generic.List<Data_单位主属性> 全部单位 = new System.Collections.Generic.List<Data_单位主属性>();
 					// Unit sets 1 to 6 are gathered into one list. This assumes those indices
 					// cover every unit on the field.
 					if (Mannger_游戏管理器.GetMannger.单位集_获取(1) != null)
 					{
-						list.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(1));
+						全部单位.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(1));
 					}
 					if (Mannger_游戏管理器.GetMannger.单位集_获取(2) != null)
 					{
-						list.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(2));
+						全部单位.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(2));
 					}
 					if (Mannger_游戏管理器.GetMannger.单位集_获取(3) != null)
 					{
-						list.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(3));
+						全部单位.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(3));
 					}
 					if (Mannger_游戏管理器.GetMannger.单位集_获取(4) != null)
 					{
-						list.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(4));
+						全部单位.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(4));
 					}
 					if (Mannger_游戏管理器.GetMannger.单位集_获取(5) != null)
 					{
-						list.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(5));
+						全部单位.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(5));
 					}
 					if (Mannger_游戏管理器.GetMannger.单位集_获取(6) != null)
 					{
-						list.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(6));
+						全部单位.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(6));
 					}
-					for (int i = 0; i < list.Count; i++)
+					for (int i = 0; i < 全部单位.Count; i++)
 					{
 						// Each 迅猛萝幼苗 on the field lowers the price by 10, down to a floor of 0.
 						// With a base of 100 and 12 seedlings, the price would go below zero, so
 						// it stops at 0.
-						if (list[i] != null && list[i].标签 == "迅猛萝幼苗")
+						if (全部单位[i] != null && 全部单位[i].标签 == "迅猛萝幼苗")
 						{
 							资源_价格 -= 10;
 							if (资源_价格 <= 0)
@@ -437,80 +437,80 @@ public class Data_卡槽 : MonoBehaviour
 						}
 					}
 				}
-				if (component.标签 == "复制松果" && PlayerPrefs.GetInt("开关实验模式") == 1)
+				if (单位.标签 == "复制松果" && PlayerPrefs.GetInt("开关实验模式") == 1)
 				{
-					System.Collections.Generic.List<Data_单位主属性> list2 = new System.Collections.Generic.List<Data_单位主属性>();
+					System.Collections.Generic.List<Data_单位主属性> 全部单位 = new System.Collections.Generic.List<Data_单位主属性>();
 					if (Mannger_游戏管理器.GetMannger.单位集_获取(1) != null)
 					{
-						list2.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(1));
+						全部单位.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(1));
 					}
 					if (Mannger_游戏管理器.GetMannger.单位集_获取(2) != null)
 					{
-						list2.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(2));
+						全部单位.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(2));
 					}
 					if (Mannger_游戏管理器.GetMannger.单位集_获取(3) != null)
 					{
-						list2.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(3));
+						全部单位.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(3));
 					}
 					if (Mannger_游戏管理器.GetMannger.单位集_获取(4) != null)
 					{
-						list2.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(4));
+						全部单位.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(4));
 					}
 					if (Mannger_游戏管理器.GetMannger.单位集_获取(5) != null)
 					{
-						list2.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(5));
+						全部单位.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(5));
 					}
 					if (Mannger_游戏管理器.GetMannger.单位集_获取(6) != null)
 					{
-						list2.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(6));
+						全部单位.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(6));
 					}
-					float num = 1f;
-					for (int i = 0; i < list2.Count; i++)
+					float 伤害倍率 = 1f;
+					for (int i = 0; i < 全部单位.Count; i++)
 					{
-						if (list2[i] != null && list2[i].标签 == "复制松果")
+						if (全部单位[i] != null && 全部单位[i].标签 == "复制松果")
 						{
 							// The multiplier grows by 5% with each match and is set on the prefab's
 							// 属性修正_伤害值, so 2 pine cones give 1.10.
-							num += 0.05f;
-							component.属性修正_伤害值 = num;
+							伤害倍率 += 0.05f;
+							单位.属性修正_伤害值 = 伤害倍率;
 						}
 					}
 				}
-				if (component.标签 == "骑士豌豆")
+				if (单位.标签 == "骑士豌豆")
 				{
-					System.Collections.Generic.List<Data_单位主属性> list3 = new System.Collections.Generic.List<Data_单位主属性>();
+					System.Collections.Generic.List<Data_单位主属性> 全部单位 = new System.Collections.Generic.List<Data_单位主属性>();
 					if (Mannger_游戏管理器.GetMannger.单位集_获取(1) != null)
 					{
-						list3.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(1));
+						全部单位.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(1));
 					}
 					if (Mannger_游戏管理器.GetMannger.单位集_获取(2) != null)
 					{
-						list3.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(2));
+						全部单位.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(2));
 					}
 					if (Mannger_游戏管理器.GetMannger.单位集_获取(3) != null)
 					{
-						list3.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(3));
+						全部单位.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(3));
 					}
 					if (Mannger_游戏管理器.GetMannger.单位集_获取(4) != null)
 					{
-						list3.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(4));
+						全部单位.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(4));
 					}
 					if (Mannger_游戏管理器.GetMannger.单位集_获取(5) != null)
 					{
-						list3.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(5));
+						全部单位.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(5));
 					}
 					if (Mannger_游戏管理器.GetMannger.单位集_获取(6) != null)
 					{
-						list3.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(6));
+						全部单位.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(6));
 					}
-					int num2 = 0;
-					for (int i = 0; i < list3.Count; i++)
+					int 豌豆数量 = 0;
+					for (int i = 0; i < 全部单位.Count; i++)
 					{
-						if (list3[i] != null && list3[i].种族_豌豆)
+						if (全部单位[i] != null && 全部单位[i].种族_豌豆)
 						{
-							num2++;
+							豌豆数量++;
 							// Counting stops at 10 pea units because only the threshold matters.
-							if (num2 >= 10)
+							if (豌豆数量 >= 10)
 							{
 								break;
 							}
@@ -521,7 +521,7 @@ public class Data_卡槽 : MonoBehaviour
 					// seconds. Otherwise the cooldown is 30 seconds.
 					if (冷却_上限值 > 0f)
 					{
-						if (num2 >= 10)
+						if (豌豆数量 >= 10)
 						{
 							资源_价格 -= 150;
 							冷却_上限值 = 15f;
