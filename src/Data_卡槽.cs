@@ -845,48 +845,48 @@ public class Data_卡槽 : MonoBehaviour
 		{
 			return;
 		}
-		bool flag = false;
-		Data_单位主属性 component = 资源_单位.GetComponent<Data_单位主属性>();
+		bool 霸王蕉已满 = false;
+		Data_单位主属性 单位 = 资源_单位.GetComponent<Data_单位主属性>();
 		if (点击立即触发)
 		{
 			// An instant card fires only if it is 兴奋剂, the cooldown is done, and the side can pay.
 			// Any other instant card does nothing.
-			if (!(component != null) || !(冷却_当前值 >= 冷却_上限值) || ((阵营 != 1 || !(Mannger_UI管理器.GetMannger.资源_阳光 >= 资源_价格)) && (阵营 != 2 || !(Mannger_UI管理器.GetMannger.资源_阳光2 >= 资源_价格))) || !(component.标签 == "Z科技兴奋剂"))
+			if (!(单位 != null) || !(冷却_当前值 >= 冷却_上限值) || ((阵营 != 1 || !(Mannger_UI管理器.GetMannger.资源_阳光 >= 资源_价格)) && (阵营 != 2 || !(Mannger_UI管理器.GetMannger.资源_阳光2 >= 资源_价格))) || !(单位.标签 == "Z科技兴奋剂"))
 			{
 				return;
 			}
-			System.Collections.Generic.List<Data_单位主属性> list2 = new System.Collections.Generic.List<Data_单位主属性>();
+			System.Collections.Generic.List<Data_单位主属性> 全部单位 = new System.Collections.Generic.List<Data_单位主属性>();
 			if (Mannger_游戏管理器.GetMannger.单位集_获取(1) != null)
 			{
-				list2.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(1));
+				全部单位.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(1));
 			}
 			if (Mannger_游戏管理器.GetMannger.单位集_获取(2) != null)
 			{
-				list2.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(2));
+				全部单位.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(2));
 			}
 			if (Mannger_游戏管理器.GetMannger.单位集_获取(3) != null)
 			{
-				list2.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(3));
+				全部单位.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(3));
 			}
 			if (Mannger_游戏管理器.GetMannger.单位集_获取(4) != null)
 			{
-				list2.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(4));
+				全部单位.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(4));
 			}
 			if (Mannger_游戏管理器.GetMannger.单位集_获取(5) != null)
 			{
-				list2.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(5));
+				全部单位.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(5));
 			}
 			if (Mannger_游戏管理器.GetMannger.单位集_获取(6) != null)
 			{
-				list2.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(6));
+				全部单位.AddRange(Mannger_游戏管理器.GetMannger.单位集_获取(6));
 			}
-			for (int i = 0; i < list2.Count; i++)
+			for (int i = 0; i < 全部单位.Count; i++)
 			{
 				// The buff lasts 8 seconds and goes only to living units on this side with 判断_体型
 				// of 1 or less.
-				if (list2[i] != null && list2[i].判断_阵营 == 阵营 && list2[i].判断_体型 <= 1 && list2[i].判断_生物)
+				if (全部单位[i] != null && 全部单位[i].判断_阵营 == 阵营 && 全部单位[i].判断_体型 <= 1 && 全部单位[i].判断_生物)
 				{
-					输出.输出_状态(list2[i].gameObject, "Z科技兴奋剂", 8f);
+					输出.输出_状态(全部单位[i].gameObject, "Z科技兴奋剂", 8f);
 				}
 			}
 			冷却_当前值 = 0f;
@@ -901,27 +901,26 @@ public class Data_卡槽 : MonoBehaviour
 		}
 		else
 		{
-			if (component != null && component.标签 == "霸王蕉" && !无法使用 && !Mannger_UI管理器.GetMannger.沙盒模式)
+			if (单位 != null && 单位.标签 == "霸王蕉" && !无法使用 && !Mannger_UI管理器.GetMannger.沙盒模式)
 			{
 				// When not in sandbox, this caps 霸王蕉 at 2 per side. A third card click is ignored
 				// silently, with no error sound.
-				int num = 0;
-				GameObject[] array = GameObject.FindGameObjectsWithTag("单位");
-				foreach (GameObject gameObject in array)
+				int 霸王蕉数量 = 0;
+				foreach (GameObject 物体 in GameObject.FindGameObjectsWithTag("单位"))
 				{
-					Data_单位主属性 component2 = gameObject.GetComponent<Data_单位主属性>();
-					if (component2 != null && component2.标签 == "霸王蕉" && component2.判断_阵营 == 阵营)
+					Data_单位主属性 已种单位 = 物体.GetComponent<Data_单位主属性>();
+					if (已种单位 != null && 已种单位.标签 == "霸王蕉" && 已种单位.判断_阵营 == 阵营)
 					{
-						num++;
-						if (num >= 2)
+						霸王蕉数量++;
+						if (霸王蕉数量 >= 2)
 						{
-							flag = true;
+							霸王蕉已满 = true;
 							break;
 						}
 					}
 				}
 			}
-			if (无法使用 || flag)
+			if (无法使用 || 霸王蕉已满)
 			{
 				return;
 			}
@@ -988,24 +987,24 @@ public class Data_卡槽 : MonoBehaviour
 				{
 					return;
 				}
-				Data_单位主属性 component3 = 资源_单位.GetComponent<Data_单位主属性>();
-				if (!(component3 != null))
+				Data_单位主属性 选中单位 = 资源_单位.GetComponent<Data_单位主属性>();
+				if (!(选中单位 != null))
 				{
 					return;
 				}
-				getMannger.沙盒数据栏_生命值.text = component3.生命值_上限值.ToString();
-				getMannger.沙盒数据栏_临界值.text = component3.生命值_临界值.ToString();
-				getMannger.沙盒数据栏_防具值.text = component3.防具_上限值.ToString();
-				getMannger.沙盒数据栏_攻击力.text = component3.攻击_伤害值.ToString();
-				getMannger.沙盒数据栏_移动速度.text = component3.移动_移动速度.ToString();
-				getMannger.沙盒数据栏_攻击范围.text = component3.攻击_范围.ToString();
-				getMannger.沙盒数据栏_尺寸.text = (component3.属性修正_尺寸 * 100f).ToString();
+				getMannger.沙盒数据栏_生命值.text = 选中单位.生命值_上限值.ToString();
+				getMannger.沙盒数据栏_临界值.text = 选中单位.生命值_临界值.ToString();
+				getMannger.沙盒数据栏_防具值.text = 选中单位.防具_上限值.ToString();
+				getMannger.沙盒数据栏_攻击力.text = 选中单位.攻击_伤害值.ToString();
+				getMannger.沙盒数据栏_移动速度.text = 选中单位.移动_移动速度.ToString();
+				getMannger.沙盒数据栏_攻击范围.text = 选中单位.攻击_范围.ToString();
+				getMannger.沙盒数据栏_尺寸.text = (选中单位.属性修正_尺寸 * 100f).ToString();
 				// In sandbox, the stats panel is written from the unit, but the bullet fields go
 				// the other way, from the values read off the text boxes onto the prefab.
-				component3.射击_子弹速度 = getMannger.沙盒数据_子弹速度;
-				component3.射击_子弹数量 = getMannger.沙盒数据_子弹数量;
-				component3.射击_子弹高度 = getMannger.沙盒数据_子弹高度;
-				component3.射击_子弹方向 = getMannger.沙盒数据_子弹方向;
+				选中单位.射击_子弹速度 = getMannger.沙盒数据_子弹速度;
+				选中单位.射击_子弹数量 = getMannger.沙盒数据_子弹数量;
+				选中单位.射击_子弹高度 = getMannger.沙盒数据_子弹高度;
+				选中单位.射击_子弹方向 = getMannger.沙盒数据_子弹方向;
 			}
 			else
 			{
