@@ -1264,9 +1264,9 @@ public class Data_主界面UI : MonoBehaviour
     /// This loads any scene by the name given from the UI event. The name must be in the build
     /// settings.
     /// </summary>
-    public void 切换场景(string S)
+    public void 切换场景(string 场景)
     {
-        SceneManager.LoadScene(S);
+        SceneManager.LoadScene(场景);
     }
 
 
