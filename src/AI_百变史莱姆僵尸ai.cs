@@ -392,7 +392,7 @@ public class AI_百变史莱姆僵尸ai : MonoBehaviour
     void 事件响应_伤害(object[] A)
     {
         // A third argument of 5 applies the burning status for 2 seconds.
-        if ((int)A[2] == (int)伤害_属性类型.火焰)
+        if ((伤害_属性类型)A[2] == 伤害_属性类型.火焰)
         {
             输出.输出_状态(this.gameObject, "史莱姆点燃", 2f);
         }

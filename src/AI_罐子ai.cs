@@ -160,7 +160,7 @@ public class AI_罐子ai : MonoBehaviour
     {
         // A hit starts or restarts a 0.5 pause only when the fourth argument is 0. The cast
         // requires that argument to be a boxed int.
-        if ((int)A[3] == (int)伤害_弹药类型.啃食近战)
+        if ((伤害_弹药类型)A[3] == 伤害_弹药类型.啃食近战)
         {
             受伤 = 0.5f;
         }
